@@ -1,7 +1,6 @@
 using NetOpenX.Rest.Core;
 using NetOpenX.Rest.Core.Interface;
 using NetOpenX.Rest.Core.Models.Attributes;
-using NetOpenX.Rest.Utils.Configuration;
 using System;
 using Newtonsoft.Json;
 

@@ -1,8 +1,6 @@
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using NetOpenX.Rest.Client.Client;
-using NetOpenX.Rest.Client.netOpenX.Infastructure;
 
 namespace NetOpenX.Rest.Client.Model.NetOpenX 
 {

@@ -2,8 +2,6 @@ using System.Web;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using NetOpenX.Rest.Client.Client;
-using NetOpenX.Rest.Client.netOpenX.Infastructure;
 using NetOpenX.Rest.Client.Helper;
 
 namespace NetOpenX.Rest.Client.Model.NetOpenX

@@ -107,13 +107,21 @@ namespace NetOpenX.Rest.Core.Helper
                 default: return "UnDefined Error.";
             }
         }
+        /// <summary>
+        /// The code numbered 103.
+        /// </summary>
+        public const ErrorCode ECode103 = ErrorCode.NotImplemented;
         public enum ErrorCode
         {
             /// <summary>
             /// Numbers are explicit, so renumbering changes the value seen by anything that stores
             /// or compares the raw code.
             /// </summary>
-            AddedToTransactionList = 50, EmptyData = 101, Exception = 102, NotImplemented = 103
+            AddedToTransactionList = 50, EmptyData = 101, Exception = 102, NotImplemented = 103,
+            DataReadError = 104, DorlevelDeleteItemError = 105, DorlevelError = 106, DorlevelException = 107,
+            DorlevelInsertItemError = 108, DorlevelUpdateItemError = 109, Dorlevel_ForeignTradeExpenseStatement_Kayit_Hata = 110,
+            ExceptionThrown = 111, FunctionNotImplemented = 112, GeneralException = 113, Index_Dongu_Prg_Fonksiyonu = 114,
+            JO001 = 115, Kayit_Silme_Hata = 116, NETOPENCOMERROR = 117, UnexpectedServerError = 118, Unknown = 119
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace NetOpenX.Rest.Client.Model.NetOpenX
+{
+    /// <summary>
+    /// Stok ek bilgileri
+    /// </summary>
+    public class ItemsSuppInfo
+    {
+    }
+}
