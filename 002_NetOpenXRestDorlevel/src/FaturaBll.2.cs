@@ -1,17 +1,16 @@
 using NetOpenX.Rest.Model;
 using NetOpenX.Rest.Utils;
 using NetOpenX.Rest.Core.Models;
-using NetOpenX.Rest.Core.Models.DAO;
 using NetOpenX.Rest.Core.Models.DTO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using NetOpenX.Rest.Model.Evtetor;
 using NetOpenX.Rest.Core.Helper;
 using NetOpenX.Rest.Core.Extention;
 using NetOpenX.Rest.Model.NetOpenX;
 using Newtonsoft.Json;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {
@@ -103,7 +102,7 @@ namespace NetOpenX.Rest.Dorlevel
             {
                 // An explicit FaturaTip takes precedence over the header's Tip, matching the
                 // FtIrSip value sent on the 64-bit path.
-                fat = Auth.NKernel.yeniFatura(Auth.NSirket, (Data.FaturaTip.isAssigned() ? Data.FaturaTip : Data.FatUst.Tip).Value);
+                fat = Auth.NKernel.yeniFatura(Auth.NSirket, (NetOpenX50.TFaturaTip)(Data.FaturaTip.isAssigned() ? Data.FaturaTip : Data.FatUst.Tip).Value);
 
                 // When the caller runs its own transaction, the document's transaction support is
                 // switched off.
@@ -350,7 +349,7 @@ namespace NetOpenX.Rest.Dorlevel
 
             try
             {
-                fat = this.Auth.NKernel.yeniFatura(this.Auth.NSirket, fatParam.DocumentType);
+                fat = this.Auth.NKernel.yeniFatura(this.Auth.NSirket, (NetOpenX50.TFaturaTip)fatParam.DocumentType);
 
                 if (this.UseTrans)
                 {

@@ -5,12 +5,11 @@ using NetOpenX50;
 using NetOpenX.Rest.Model.Custom;
 using NetOpenX.Rest.Model.Enums;
 using NetOpenX.Rest.Utils;
-using EntegreWs.Model;
 using NetOpenX.Rest.Core;
+using NetOpenX.Rest.Core.Models;
 using NetOpenX.Rest.Core.Models.DTO;
 using System.Dynamic;
 using System.Web.Script.Serialization;
-using NetOpenX.Rest.Model.Dto;
 using static System.Net.Mime.MediaTypeNames;
 using NetOpenX.Rest.Core.Helper;
 using static NetOpenX.Rest.Core.Helper.SafeNsUtility;
@@ -347,7 +346,7 @@ namespace NetOpenX.Rest.Dorlevel
             FatUst faturaUst = null;
             try
             {
-                fatura = Auth.NKernel.yeniFatura(Auth.NSirket, param.DocumentType);
+                fatura = Auth.NKernel.yeniFatura(Auth.NSirket, (TFaturaTip)param.DocumentType);
                 // With UseTrans set, the kernel's own transaction support is switched off on this
                 // object.
                 if (this.UseTrans) { fatura.TransactSupport = false; }
@@ -413,7 +412,7 @@ namespace NetOpenX.Rest.Dorlevel
                 Fatura fatura = null;
                 try
                 {
-                    fatura = Auth.NKernel.yeniFatura(Auth.NSirket, param.DocumentType);
+                    fatura = Auth.NKernel.yeniFatura(Auth.NSirket, (TFaturaTip)param.DocumentType);
                     if (this.UseTrans) { fatura.TransactSupport = false; }
                     string number = "";
                     // A missing kernel object yields success with an empty number rather than an
@@ -469,7 +468,7 @@ namespace NetOpenX.Rest.Dorlevel
                 Fatura fatura = null;
                 try
                 {
-                    fatura = Auth.NKernel.yeniFatura(Auth.NSirket, param.DocumentType);
+                    fatura = Auth.NKernel.yeniFatura(Auth.NSirket, (TFaturaTip)param.DocumentType);
                     if (this.UseTrans) { fatura.TransactSupport = false; }
                     string number = "";
                     if (fatura.isAssigned())
@@ -500,7 +499,7 @@ namespace NetOpenX.Rest.Dorlevel
             Fatura fatura = null;
             try
             {
-                fatura = Auth.NKernel.yeniFatura(Auth.NSirket, param.DocumentType);
+                fatura = Auth.NKernel.yeniFatura(Auth.NSirket, (TFaturaTip)param.DocumentType);
                 if (this.UseTrans) { fatura.TransactSupport = false; }
                 string number = "";
                 if (fatura.isAssigned())

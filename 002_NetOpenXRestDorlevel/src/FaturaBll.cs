@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {
@@ -294,7 +295,7 @@ namespace NetOpenX.Rest.Dorlevel
             {
                 // COM path. If yeniFatura gives back nothing, the method returns an empty
                 // ItemSlips as a success.
-                iFat = Auth.NKernel.yeniFatura(Auth.NSirket, param.DocumentType);
+                iFat = Auth.NKernel.yeniFatura(Auth.NSirket, (NetOpenX50.TFaturaTip)param.DocumentType);
                 if (iFat.isAssigned())
                 {
                     // The header and lines must be read before Ust, Kalem and the extra-info

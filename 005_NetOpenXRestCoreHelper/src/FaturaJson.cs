@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NetOpenX.Rest.Model.NetOpenX;
 
 namespace NetOpenX.Rest.Core.Helper
 {
@@ -58,6 +59,10 @@ namespace NetOpenX.Rest.Core.Helper
         public List<Kalem> YedekKalem { get; set; }
         public Fatuek Fatuek { get; set; }
         public int FtIrSip { get; set; }
+        /// <summary>
+        /// Quick receipts sent with the document.
+        /// </summary>
+        public List<MixedReceipts> Tahsilats { get; set; }
     }
     public class KalemSeriJson
     {

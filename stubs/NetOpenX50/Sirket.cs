@@ -137,7 +137,7 @@ namespace NetOpenX50
             tip = Nullable.GetUnderlyingType(tip) ?? tip;
             if (tip == typeof(string)) return "TEXT";
             if (tip == typeof(DateTime)) return "DATETIME";
-            if (tip == typeof(double) || tip == typeof(float) || tip == typeof(decimal)) return "REAL";
+            if (tip == typeof(double) || tip == typeof(float) || tip == typeof(decimal)) return "DOUBLE";
             if (tip.IsEnum || tip.IsPrimitive) return "INTEGER";
             return null;
         }
