@@ -4,6 +4,11 @@ using NetOpenX.Rest.Core.BLL;
 using NetOpenX.Rest.Core.Models;
 using NetOpenX.Rest.Core.Models.OAuth;
 using NetOpenX50;
+using Xunit;
+
+// The service keeps process-wide state (ErrorHelper's list, CurrencyManager's cache) that is not
+// meant to be changed from several threads at once, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace NetOpenX.Rest.Tests
 {
