@@ -1,18 +1,14 @@
 using System;
-using NetOpenX.Rest.Core.Extension;
 using NetOpenX.Rest.Core.Interface;
 using Newtonsoft.Json;
 
-using NetOpenX.Rest.Core.Models.Api;
 
 using NetOpenX.Rest.Core.Models.Attributes;
-using NetOpenX.Rest.Core.Helpers;
 
 using NetOpenX.Rest.Utils;
 
 
 
-using NetOpenX.Rest.Core.Models.Errors;
 
 using NetOpenX50;
 
