@@ -10,7 +10,7 @@ using NetOpenX.Rest.Core.DB;
 using static NetOpenX.Rest.Utils.UtiliyExtentions;
 using NetOpenX.Rest.Utils;
 using System.Threading.Tasks;
-using NetOpenX.Rest.Model.Enums;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {
@@ -31,7 +31,7 @@ namespace NetOpenX.Rest.Dorlevel
                 }
                 // The receipt is loaded by Id before deletion. A failure to load or delete is
                 // returned as DataReadError.
-                if (isAssigned(susk))
+                if (UtiliyExtentions.isAssigned(susk))
                 {
                     susk.FisYukle(Id);
                     susk.kayitSil();
@@ -86,7 +86,7 @@ namespace NetOpenX.Rest.Dorlevel
                             Parallel.ForEach(ret, x =>
                             {
                                 var tr = GetInternalByIdX(x.UretSon_FisNo);
-                                if (isAssigned(tr) && isAssigned(tr.Data))
+                                if (UtiliyExtentions.isAssigned(tr) && UtiliyExtentions.isAssigned(tr.Data))
                                 {
                                     lock (lcoker)
                                     {
@@ -106,7 +106,7 @@ namespace NetOpenX.Rest.Dorlevel
             }
             finally
             {
-                if (isAssigned(cnn))
+                if (UtiliyExtentions.isAssigned(cnn))
                 {
                     cnn.Dispose();
                 }
@@ -125,7 +125,7 @@ namespace NetOpenX.Rest.Dorlevel
                 susk = Auth.NKernel.yeniSerbestUSK(Auth.NSirket);
                 // When no id is passed, the request's Id is used. The parallel listing passes each
                 // row's receipt number instead.
-                if (isNotAssigned(_id))
+                if (UtiliyExtentions.isNotAssigned(_id))
                 {
                     _id = Id;
                 }
@@ -133,7 +133,7 @@ namespace NetOpenX.Rest.Dorlevel
                 ret.ToJson(susk);
                 // AltRecNo is cleared unless AltRecKullan is set and true, so a stale number is
                 // not reported when the feature is off.
-                if (!(isAssigned(ret.AltRecKullan) && NetOpenX.Rest.Core.Models.ModelCommon.GetValue(ret.AltRecKullan)))
+                if (!(UtiliyExtentions.isAssigned(ret.AltRecKullan) && NetOpenX.Rest.Core.Models.ModelCommon.GetValue(ret.AltRecKullan)))
                 {
                     ret.AltRecNo = null;
                 }
@@ -247,7 +247,7 @@ namespace NetOpenX.Rest.Dorlevel
                 // Bookkeeping and spare fields are reset so that the returned template can be
                 // posted as a new receipt without carrying over the keys, audit users or dates of
                 // a stored receipt.
-                if (!(isAssigned(ret.AltRecKullan) && NetOpenX.Rest.Core.Models.ModelCommon.GetValue(ret.AltRecKullan)))
+                if (!(UtiliyExtentions.isAssigned(ret.AltRecKullan) && NetOpenX.Rest.Core.Models.ModelCommon.GetValue(ret.AltRecKullan)))
                 {
                     ret.AltRecKullan = null;
                 }
@@ -317,7 +317,7 @@ namespace NetOpenX.Rest.Dorlevel
                     {
                         pSusk.KalemSeriSil(i, 0);
                     }
-                    if (isAssigned(item.KalemSeri))
+                    if (UtiliyExtentions.isAssigned(item.KalemSeri))
                     {
                         foreach (var serii in item.KalemSeri)
                         {
@@ -331,7 +331,7 @@ namespace NetOpenX.Rest.Dorlevel
                     {
                         pSusk.KalemFireDetaySil(i, 0);
                     }
-                    if (isAssigned(item.ShrinkageDetailList))
+                    if (UtiliyExtentions.isAssigned(item.ShrinkageDetailList))
                     {
                         foreach (var far in item.ShrinkageDetailList)
                         {
@@ -345,11 +345,11 @@ namespace NetOpenX.Rest.Dorlevel
                     // produced from the recipe are left in place.
                     if(kalem.GC == TGirisCikis.gcGiris) {
                         pSusk.kalemSil(i);
-                    }
                     // Stepping back keeps the index aligned after a removal, so the line that
                     // moved into slot i is examined on the next pass.
                     i--;
                     KalemSay--;
+                    }
                 }
                 nitem++;
             }
@@ -388,7 +388,7 @@ namespace NetOpenX.Rest.Dorlevel
                 bool fisyuklendi = false;
                 // If the receipt number loads, the stored receipt is edited. If it fails to load,
                 // the exception is swallowed and a new receipt is built from the request instead.
-                if (isAssigned(Data.UretSon_FisNo))
+                if (UtiliyExtentions.isAssigned(Data.UretSon_FisNo))
                 {
                     try
                     {
@@ -405,12 +405,12 @@ namespace NetOpenX.Rest.Dorlevel
                     Data.ToCom(ref susk);
                     // AltRecNo is copied when the request enables it explicitly, or when it is
                     // positive even without the flag.
-                    if ((isAssigned(Data.AltRecKullan) && isAssigned(Data.AltRecNo) && Data.AltRecKullan == true) || (isAssigned(Data.AltRecNo) && Data.AltRecNo > 0))
+                    if ((UtiliyExtentions.isAssigned(Data.AltRecKullan) && UtiliyExtentions.isAssigned(Data.AltRecNo) && Data.AltRecKullan == true) || (UtiliyExtentions.isAssigned(Data.AltRecNo) && Data.AltRecNo > 0))
                     {
                         susk.AltRecNo = Data.AltRecNo.Value;
                     }
                
-                    if (isAssigned(Data.FisSeri))
+                    if (UtiliyExtentions.isAssigned(Data.FisSeri))
                     {
                         // When a series is given, the receipt takes the next number in that series
                         // and any number set by ToCom is overwritten.
@@ -479,12 +479,12 @@ namespace NetOpenX.Rest.Dorlevel
                     susk.TransactSupport = false;
                 }
                 Data.ToCom(ref susk);
-                if ((isAssigned(Data.AltRecKullan) && isAssigned(Data.AltRecNo) && Data.AltRecKullan == true) || (isAssigned(Data.AltRecNo) && Data.AltRecNo > 0))
+                if ((UtiliyExtentions.isAssigned(Data.AltRecKullan) && UtiliyExtentions.isAssigned(Data.AltRecNo) && Data.AltRecKullan == true) || (UtiliyExtentions.isAssigned(Data.AltRecNo) && Data.AltRecNo > 0))
                 {
                     susk.AltRecNo = Data.AltRecNo.Value;
                 }
                
-                if (isAssigned(Data.FisSeri))
+                if (UtiliyExtentions.isAssigned(Data.FisSeri))
                 {
                     susk.UretSon_FisNo = susk.SonFisNumarasi(Data.FisSeri);
                 }
@@ -539,7 +539,7 @@ namespace NetOpenX.Rest.Dorlevel
                     // does, except that product scrap serials are not copied.
                     ret.ToJson(susk);
 
-                    if (!(isAssigned(ret.AltRecKullan) && NetOpenX.Rest.Core.Models.ModelCommon.GetValue(ret.AltRecKullan)))
+                    if (!(UtiliyExtentions.isAssigned(ret.AltRecKullan) && NetOpenX.Rest.Core.Models.ModelCommon.GetValue(ret.AltRecKullan)))
                     {
                         ret.AltRecNo = null;
                     }
