@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using NetOpenX.Rest.Core.Helper;
 using NetOpenX.Rest.Core.Models.DTO;
 using NetOpenX.Rest.Dorlevel;
@@ -33,6 +34,11 @@ namespace NetOpenX.Rest.Tests
                 FatUst = new ItemSlipsHeader { FATIRS_NO = no, CariKod = customer },
                 Kalems = stocks.Select(s => new ItemSlipLines { StokKodu = s, STra_GCMIK = 2, STra_NF = 10, STra_DOVTIP = 0 }).ToList()
             };
+        }
+
+        private static void ForgetCurrencies()
+        {
+            typeof(CurrencyManager).GetField("self", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         private static TResult<ItemSlips> Post(Company company, ItemSlips doc)
@@ -89,22 +95,27 @@ namespace NetOpenX.Rest.Tests
             {
                 company.Sirket.Yaz("TBLDOVIZ", new ForExs { Sira = 1, ISIM = "USD" });
                 ItemSlips waybill = Doc(JTFaturaTip.ftToptanSatisIrsaliye, "IRS1", "C1", "A", "B");
+                waybill.Kalems[1].STra_DOVTIP = 1;
                 waybill.FatUst.EIrsaliye = true;
                 waybill.EIrsEkBilgi = new EWaybillInfo { PLAKA = "34 AB 12" };
                 Post(company, waybill);
                 Post(company, Doc(JTFaturaTip.ftToptanSatisIrsaliye, "IRS2", "C2", "C"));
                 Post(company, Doc(JTFaturaTip.ftSiparis, "SIP1", "C1", "D"));
 
+                // The currency cache is process-wide: it is loaded here from this company and
+                // left empty again at the end, as other tests find it.
+                ForgetCurrencies();
                 TSelectData<ItemSlips> list = new FaturaBll(company.Task(dto: JTFaturaTip.ftToptanSatisIrsaliye)).GetInternal();
 
                 Assert.True(list.IsSuccessful, list.ErrorDesc);
                 Assert.Equal(2, list.TotalCount);
                 Assert.Equal(new[] { "IRS1", "IRS2" }, list.Data.Select(d => d.FatUst.FATIRS_NO));
                 Assert.Equal(new[] { "A", "B" }, list.Data[0].Kalems.Select(k => k.StokKodu));
-                Assert.Equal("TL", list.Data[0].Kalems[0].DovizAdi);
+                Assert.Equal(new[] { "TL", "USD" }, list.Data[0].Kalems.Select(k => k.DovizAdi));
                 Assert.Equal("34 AB 12", list.Data[0].EIrsEkBilgi.PLAKA);
                 Assert.Null(list.Data[1].EIrsEkBilgi.PLAKA);
                 Assert.Equal(new[] { "D" }, new FaturaBll(company.Task(dto: JTFaturaTip.ftSiparis)).GetInternal().Data.Single().Kalems.Select(k => k.StokKodu));
+                ForgetCurrencies();
             }
         }
 
