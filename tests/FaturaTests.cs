@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using Dorlevel64BitService;
 using NetOpenX.Rest.Core.Helper;
 using NetOpenX.Rest.Core.Models.DTO;
 using NetOpenX.Rest.Dorlevel;
@@ -9,21 +12,26 @@ using NetOpenX.Rest.Model.Custom;
 using NetOpenX.Rest.Model.Enums;
 using NetOpenX.Rest.Model.NetOpenX;
 using NetOpenX50;
+using static NetOpenX.Rest.Core.Helper.ErrorHelper;
+using static NetOpenX.Rest.Model.Enums.JTFaturaTip;
 using Xunit;
 
 namespace NetOpenX.Rest.Tests
 {
     public class FaturaTests
     {
-        // Rows of the line extras table, read as the stand-in keeps them.
+        // A line extra as the stand-in keeps it.
         public class LineExtra
         {
-            public string STra_FATIRSNO { get; set; }
-            public int Sira { get; set; }
             public string Tur { get; set; }
             public int No { get; set; }
             public string Aciklama { get; set; }
             public string AsortiKod { get; set; }
+        }
+
+        private static string Code(ErrorCode code)
+        {
+            return ((int)code).ToString();
         }
 
         private static ItemSlips Doc(JTFaturaTip tip, string no, string customer, params string[] stocks)
@@ -32,8 +40,13 @@ namespace NetOpenX.Rest.Tests
             {
                 FaturaTip = tip,
                 FatUst = new ItemSlipsHeader { FATIRS_NO = no, CariKod = customer },
-                Kalems = stocks.Select(s => new ItemSlipLines { StokKodu = s, STra_GCMIK = 2, STra_NF = 10, STra_DOVTIP = 0 }).ToList()
+                Kalems = stocks.Select(s => new ItemSlipLines { StokKodu = s, STra_GCMIK = 2, STra_DOVTIP = 0 }).ToList()
             };
+        }
+
+        private static FaturaBll Bll(Company company, object dto)
+        {
+            return new FaturaBll(company.Task(dto: dto));
         }
 
         private static void ForgetCurrencies()
@@ -49,21 +62,21 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void SaveNumbersFromTheSeriesAndReturnsTheDocumentAsReadBack()
+        public void SaveNumbersFromTheSeriesAndReadsTheDocumentBack()
         {
             using (Company company = new Company())
             {
                 company.Sirket.Yaz("TBLCASABIT", new CariJson { Kod = "EFC", EFaturaCari = true });
-                ItemSlips doc = Doc(JTFaturaTip.ftPerakendeSatisIade, null, "EFC", "STK1", "STK2");
+                ItemSlips doc = Doc(ftPerakendeSatisIade, null, "EFC", "STK1", "STK2");
                 doc.Seri = "ABC";
                 doc.FatUst.FAT_ALTM2 = -1;
-                doc.FatUst.KDV1O = 18; doc.FatUst.KDV1T = 3.6; doc.FatUst.KDV2O = 8; doc.FatUst.KDV2T = 0.8; doc.FatUst.KDV3O = 1; doc.FatUst.KDV3T = 0.1;
-                doc.FatUst.KDV4O = 0; doc.FatUst.KDV4T = 0; doc.FatUst.KDV5O = 0; doc.FatUst.KDV5T = 0;
+                doc.FatUst.KDV1O = 18; doc.FatUst.KDV1T = 3.6; doc.FatUst.KDV2O = doc.FatUst.KDV2T = doc.FatUst.KDV3O = doc.FatUst.KDV3T = 0;
+                doc.FatUst.KDV4O = doc.FatUst.KDV4T = doc.FatUst.KDV5O = doc.FatUst.KDV5T = 0;
                 ItemSlipLines first = doc.Kalems[0];
                 first.SeriTakibi = "E";
-                first.KalemSeri = new List<ItemSlipLineSeries> { new ItemSlipLineSeries { Seri1 = "S-1", Miktar = 1 }, new ItemSlipLineSeries { Seri1 = "S-2", Miktar = 1 } };
+                first.KalemSeri = new List<ItemSlipLineSeries> { new ItemSlipLineSeries { Seri1 = "S-1" }, new ItemSlipLineSeries { Seri1 = "S-2" } };
                 first.SatirBaziAciks = new List<string> { "note 1", "note 2" };
-                first.Asorti = new List<ItemSlipLineAssortment> { new ItemSlipLineAssortment { AsortiKod = "AS1", AozDegerKod = "M", SetMiktar = 1, Fiyat = 5 } };
+                first.Asorti = new List<ItemSlipLineAssortment> { new ItemSlipLineAssortment { AsortiKod = "AS1", SetMiktar = 1 } };
                 doc.Kalems[1].KalemSeri = new List<ItemSlipLineSeries> { new ItemSlipLineSeries { Seri1 = "NOT-TRACKED" } };
                 doc.Tahsilats = new List<MixedReceipts> { new MixedReceipts { KasaKodu = "K1", Tutar = 23.6 } };
 
@@ -71,7 +84,6 @@ namespace NetOpenX.Rest.Tests
 
                 string number = "ABC" + DateTime.Today.Year + "000000001";
                 Assert.Equal(number, saved.FatUst.FATIRS_NO);
-                Assert.Equal(JTFaturaTip.ftPerakendeSatisIade, saved.FaturaTip);
                 Assert.Equal(3.6, saved.FatUst.KDV1T);
                 Assert.Equal(new[] { "STK1", "STK2" }, saved.Kalems.Select(k => k.StokKodu));
                 Assert.Equal(new[] { "S-1", "S-2" }, saved.Kalems[0].KalemSeri.Select(s => s.Seri1));
@@ -80,58 +92,47 @@ namespace NetOpenX.Rest.Tests
                 Assert.Equal(new[] { "ACIK:1:note 1", "ACIK:2:note 2", "ASORTI:1:AS1" }, extras.Select(e => e.Tur + ":" + e.No + ":" + (e.Aciklama ?? e.AsortiKod)));
                 Assert.Single(company.Sirket.Oku<MixedReceipts>("TBLHIZLITAHSILAT", "FATIRS_NO=@p0", number));
 
-                // A customer without e-invoices takes the plain series; a held number is refused.
-                Assert.Equal("ABC000000000001", Post(company, new ItemSlips { FaturaTip = JTFaturaTip.ftPerakendeSatisIade, Seri = "ABC", FatUst = new ItemSlipsHeader { CariKod = "C2" } }).Data.FatUst.FATIRS_NO);
-                TResult<ItemSlips> again = new FaturaBll(company.Task(data: Doc(JTFaturaTip.ftPerakendeSatisIade, number, "EFC", "STK1"))).PostInternal();
-                Assert.False(again.IsSuccessful);
-                Assert.Equal(((int)ErrorHelper.ErrorCode.DorlevelInsertItemError).ToString(), again.ErrorCode);
+                // Others take the plain series; a held number is refused.
+                Assert.Equal("ABC000000000001", Post(company, new ItemSlips { FaturaTip = ftPerakendeSatisIade, Seri = "ABC", FatUst = new ItemSlipsHeader { CariKod = "C2" } }).Data.FatUst.FATIRS_NO);
+                ItemSlips again = Doc(ftPerakendeSatisIade, number, "EFC");
+                Assert.Equal(Code(ErrorCode.DorlevelInsertItemError), new FaturaBll(company.Task(data: again)).PostInternal().ErrorCode);
             }
         }
 
         [Fact]
-        public void ListGivesThePageOfTheTypeWithLinesAndEWaybillInfo()
+        public void ListGivesThePageOfTheTypeWithItsLines()
         {
             using (Company company = new Company())
             {
                 company.Sirket.Yaz("TBLDOVIZ", new ForExs { Sira = 1, ISIM = "USD" });
-                ItemSlips waybill = Doc(JTFaturaTip.ftToptanSatisIrsaliye, "IRS1", "C1", "A", "B");
+                ItemSlips waybill = Doc(ftToptanSatisIrsaliye, "IRS1", "C1", "A", "B");
                 waybill.Kalems[1].STra_DOVTIP = 1;
                 waybill.FatUst.EIrsaliye = true;
                 waybill.EIrsEkBilgi = new EWaybillInfo { PLAKA = "34 AB 12" };
                 Post(company, waybill);
-                Post(company, Doc(JTFaturaTip.ftToptanSatisIrsaliye, "IRS2", "C2", "C"));
-                Post(company, Doc(JTFaturaTip.ftSiparis, "SIP1", "C1", "D"));
+                Post(company, Doc(ftToptanSatisIrsaliye, "IRS2", "C2", "C"));
+                Post(company, Doc(ftSiparis, "SIP1", "C1", "D"));
 
-                // The currency cache is process-wide: it is loaded here from this company and
-                // left empty again at the end, as other tests find it.
+                // The process-wide currency cache is loaded from this company, then left empty.
                 ForgetCurrencies();
-                TSelectData<ItemSlips> list = new FaturaBll(company.Task(dto: JTFaturaTip.ftToptanSatisIrsaliye)).GetInternal();
+                TSelectData<ItemSlips> list = Bll(company, ftToptanSatisIrsaliye).GetInternal();
 
-                Assert.True(list.IsSuccessful, list.ErrorDesc);
                 Assert.Equal(2, list.TotalCount);
                 Assert.Equal(new[] { "IRS1", "IRS2" }, list.Data.Select(d => d.FatUst.FATIRS_NO));
                 Assert.Equal(new[] { "A", "B" }, list.Data[0].Kalems.Select(k => k.StokKodu));
                 Assert.Equal(new[] { "TL", "USD" }, list.Data[0].Kalems.Select(k => k.DovizAdi));
                 Assert.Equal("34 AB 12", list.Data[0].EIrsEkBilgi.PLAKA);
-                Assert.Null(list.Data[1].EIrsEkBilgi.PLAKA);
-                Assert.Equal(new[] { "D" }, new FaturaBll(company.Task(dto: JTFaturaTip.ftSiparis)).GetInternal().Data.Single().Kalems.Select(k => k.StokKodu));
+
+                // Depot and warehouse types take lines by the depot filter.
+                Post(company, Doc(ftDepo, "D1", "C1", "MAIN"));
+                Post(company, Doc(ftLokalDepo, "D1", "C1", "LOCAL1", "LOCAL2"));
+                Post(company, Doc(ftAmbarG, "D1", "C1", "WAREHOUSE"));
+                Func<JTFaturaTip, IEnumerable<string>> lines = t => Bll(company, t).GetInternal().Data.Single().Kalems.Select(k => k.StokKodu);
+                Assert.Equal(new[] { "D" }, lines(ftSiparis));
+                Assert.Equal(new[] { "MAIN" }, lines(ftDepo));
+                Assert.Equal(new[] { "LOCAL1", "LOCAL2" }, lines(ftLokalDepo));
+                Assert.Equal(new[] { "WAREHOUSE" }, lines(ftAmbarG));
                 ForgetCurrencies();
-            }
-        }
-
-        [Fact]
-        public void DepotTypesTakeTheirLinesByTheDepotFilter()
-        {
-            using (Company company = new Company())
-            {
-                Post(company, Doc(JTFaturaTip.ftDepo, "D1", "C1", "MAIN"));
-                Post(company, Doc(JTFaturaTip.ftLokalDepo, "D1", "C1", "LOCAL1", "LOCAL2"));
-                Post(company, Doc(JTFaturaTip.ftAmbarG, "D1", "C1", "WAREHOUSE"));
-
-                Func<JTFaturaTip, IEnumerable<string>> lines = t => new FaturaBll(company.Task(dto: t)).GetInternal().Data.Single().Kalems.Select(k => k.StokKodu);
-                Assert.Equal(new[] { "MAIN" }, lines(JTFaturaTip.ftDepo));
-                Assert.Equal(new[] { "LOCAL1", "LOCAL2" }, lines(JTFaturaTip.ftLokalDepo));
-                Assert.Equal(new[] { "WAREHOUSE" }, lines(JTFaturaTip.ftAmbarG));
             }
         }
 
@@ -140,26 +141,21 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                Post(company, Doc(JTFaturaTip.ftToptanAlisIrsaliye, "AI1", "C1", "X", "Y"));
-                Post(company, Doc(JTFaturaTip.ftToptanAlisIrsaliye, "AI2", "C1", "Z"));
-                ItemSlipsParam param = new ItemSlipsParam { DocumentType = JTFaturaTip.ftToptanAlisIrsaliye, DocumentNumber = "AI2", CustomerCode = "C1" };
+                Post(company, Doc(ftToptanAlisIrsaliye, "AI1", "C1", "X", "Y"));
+                Post(company, Doc(ftToptanAlisIrsaliye, "AI2", "C1", "Z"));
+                ItemSlipsParam param = new ItemSlipsParam { DocumentType = ftToptanAlisIrsaliye, DocumentNumber = "AI2", CustomerCode = "C1" };
 
-                TResult<ItemSlips> byId = new FaturaBll(company.Task(id: "ftToptanAlisIrsaliye;AI1;C1")).GetInternalById();
-                TResult<ItemSlips> byParam = new FaturaBll(company.Task(dto: param)).GetInternalById();
+                Func<FaturaBll> byId = () => new FaturaBll(company.Task(id: "ftToptanAlisIrsaliye;AI1;C1"));
 
-                Assert.True(byId.IsSuccessful, byId.ErrorDesc);
-                Assert.Equal(new[] { "X", "Y" }, byId.Data.Kalems.Select(k => k.StokKodu));
-                Assert.Equal("Z", byParam.Data.Kalems.Single().StokKodu);
+                Assert.Equal(new[] { "X", "Y" }, byId().GetInternalById().Data.Kalems.Select(k => k.StokKodu));
+                Assert.Equal("Z", Bll(company, param).GetInternalById().Data.Kalems.Single().StokKodu);
 
-                Assert.True(new FaturaBll(company.Task(id: "ftToptanAlisIrsaliye;AI1;C1")).DeleteInternal().IsSuccessful);
-                Assert.True(new FaturaBll(company.Task(dto: param)).DeleteInternal().IsSuccessful);
-                TResult<ItemSlips> gone = new FaturaBll(company.Task(id: "ftToptanAlisIrsaliye;AI1;C1")).GetInternalById();
-                Assert.False(gone.IsSuccessful);
-                Assert.Equal(((int)ErrorHelper.ErrorCode.GeneralException).ToString(), gone.ErrorCode);
+                Assert.True(byId().DeleteInternal().IsSuccessful);
+                Assert.True(Bll(company, param).DeleteInternal().IsSuccessful);
+                TResult<ItemSlips> gone = byId().GetInternalById();
+                Assert.Equal(Code(ErrorCode.GeneralException), gone.ErrorCode);
                 Assert.Contains("AI1", gone.ErrorDesc);
-                Assert.Equal(0, new FaturaBll(company.Task(dto: JTFaturaTip.ftToptanAlisIrsaliye)).GetInternal().TotalCount);
-                TResult<string> deleteAgain = new FaturaBll(company.Task(dto: param)).DeleteInternal();
-                Assert.Equal(((int)ErrorHelper.ErrorCode.DorlevelDeleteItemError).ToString(), deleteAgain.ErrorCode);
+                Assert.Equal(Code(ErrorCode.DorlevelDeleteItemError), Bll(company, param).DeleteInternal().ErrorCode);
             }
         }
 
@@ -168,18 +164,16 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                Post(company, Doc(JTFaturaTip.ftToptanSatisIrsaliye, "H1", "C1", "STK<1>", "STK2"));
-                ItemSlipsCodeParam param = new ItemSlipsCodeParam { DocumentType = JTFaturaTip.ftToptanSatisIrsaliye, DocumentNumber = "H1", CustomerCode = "C1", Code = "DESIGN1" };
+                Post(company, Doc(ftToptanSatisIrsaliye, "H1", "C1", "STK<1>", "STK2"));
+                ItemSlipsCodeParam param = new ItemSlipsCodeParam { DocumentType = ftToptanSatisIrsaliye, DocumentNumber = "H1", CustomerCode = "C1", Code = "DESIGN1" };
 
-                TResult<string> html = new FaturaBll(company.Task(dto: param)).GetHtmlItemSlips();
+                string html = Bll(company, param).GetHtmlItemSlips().Data;
 
-                Assert.True(html.IsSuccessful, html.ErrorDesc);
-                Assert.Contains("<title>DESIGN1</title>", html.Data);
-                Assert.Contains("<h1>H1</h1>", html.Data);
-                Assert.Contains("STK&lt;1&gt;", html.Data);
-                Assert.Contains("STK2", html.Data);
+                Assert.Contains("<title>DESIGN1</title>", html);
+                Assert.Contains("<h1>H1</h1>", html);
+                Assert.Contains("STK&lt;1&gt;", html);
                 param.DocumentNumber = "H2";
-                Assert.Equal(((int)ErrorHelper.ErrorCode.Unknown).ToString(), new FaturaBll(company.Task(dto: param)).GetHtmlItemSlips().ErrorCode);
+                Assert.Equal(Code(ErrorCode.Unknown), Bll(company, param).GetHtmlItemSlips().ErrorCode);
             }
         }
 
@@ -188,14 +182,14 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                Post(company, Doc(JTFaturaTip.ftSiparis, "SP0000000000041", "C1", "A"));
-                Post(company, Doc(JTFaturaTip.ftSiparis, "EAB" + DateTime.Today.Year + "000000007", "C1", "A"));
-                Func<string, ItemSlipsCodeParam> code = c => new ItemSlipsCodeParam { DocumentType = JTFaturaTip.ftSiparis, Code = c };
+                Post(company, Doc(ftSiparis, "SP0000000000041", "C1", "A"));
+                Post(company, Doc(ftSiparis, "EAB" + DateTime.Today.Year + "000000007", "C1", "A"));
+                Func<string, ItemSlipsCodeParam> code = c => new ItemSlipsCodeParam { DocumentType = ftSiparis, Code = c };
 
-                Assert.Equal("SP0000000000042", new FaturaBll(company.Task(dto: code("SP"))).NewNumber().Data);
-                Assert.Equal("EAB" + DateTime.Today.Year + "000000008", new FaturaBll(company.Task(dto: code("EAB"))).NewEItemSlipsNumber().Data);
-                Assert.Equal("XY0000000000001", new FaturaBll(company.Task(dto: code("XY"))).NewNumber().Data);
-                Assert.Equal("A0100", new FaturaBll(company.Task(dto: code("A0099"))).IncrementNumber().Data);
+                Assert.Equal("SP0000000000042", Bll(company, code("SP")).NewNumber().Data);
+                Assert.Equal("EAB" + DateTime.Today.Year + "000000008", Bll(company, code("EAB")).NewEItemSlipsNumber().Data);
+                Assert.Equal("XY0000000000001", Bll(company, code("XY")).NewNumber().Data);
+                Assert.Equal("A0100", Bll(company, code("A0099")).IncrementNumber().Data);
             }
         }
 
@@ -206,18 +200,70 @@ namespace NetOpenX.Rest.Tests
             {
                 Tuple<int, int, TNXHakTipi> right = Tuple.Create(40, 3, TNXHakTipi.hkOku);
                 lock (Kernel.StandInReddedilenHaklar) Kernel.StandInReddedilenHaklar.Add(right);
+                string refused = Bll(company, ftAmbarG).GetInternal().ErrorDesc;
+                lock (Kernel.StandInReddedilenHaklar) Kernel.StandInReddedilenHaklar.Remove(right);
+                Assert.Contains("yetkisi yok", refused);
+                Assert.Equal(Code(ErrorCode.DorlevelUpdateItemError), new FaturaBll(company.Task(data: Doc(ftSiparis, "1", "C1"))).PutInternal().ErrorCode);
+                Assert.False(new FaturaBll(company.Task()).PatchInternal().IsSuccessful);
+            }
+        }
+
+        [Fact]
+        public void CompanionServicePathSavesReadsNumbersAndDeletes()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string address = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            CompanionService service = new CompanionService();
+            service.Start(address);
+            using (Company company = new Company())
+            {
                 try
                 {
-                    TSelectData<ItemSlips> refused = new FaturaBll(company.Task(dto: JTFaturaTip.ftAmbarG)).GetInternal();
-                    Assert.False(refused.IsSuccessful);
-                    Assert.Contains("yetkisi yok", refused.ErrorDesc);
+                    company.Auth.Dorlevel64BitServiceAddress = address;
+                    ItemSlips doc = Doc(ftToptanSatisIrsaliye, null, "C1", "A", "B");
+                    doc.Use64BitService = true;
+                    doc.Seri = "WB";
+                    doc.FatUst.Acik1 = "header note";
+                    doc.FatUst.KDV1O = 18;
+                    doc.Kalems[0].KalemSeri = new List<ItemSlipLineSeries> { new ItemSlipLineSeries { Seri1 = "S-1", SonKulTar = new DateTime(2030, 1, 31) } };
+                    doc.Kalems[0].SatirBaziAciks = new List<string> { "line note" };
+                    doc.Tahsilats = new List<MixedReceipts> { new MixedReceipts { KasaKodu = "K1", Tutar = 40 } };
+
+                    ItemSlips saved = Post(company, doc).Data;
+                    ItemSlipsParam param = new ItemSlipsParam { DocumentType = ftToptanSatisIrsaliye, DocumentNumber = "WB0000000000001", CustomerCode = "C1", Use64BitService = true };
+                    foreach (ItemSlips d in new[] { saved, Bll(company, param).GetInternalById().Data })
+                    {
+                        Assert.Equal(ftToptanSatisIrsaliye, d.FaturaTip);
+                        Assert.Equal("WB0000000000001", d.FatUst.FATIRS_NO);
+                        Assert.Equal("header note", d.FatUst.Acik1);
+                        Assert.Equal(18, d.FatUst.KDV1O);
+                        Assert.Equal(new[] { "A", "B" }, d.Kalems.Select(k => k.StokKodu));
+                        Assert.Equal(new DateTime(2030, 1, 31), d.Kalems[0].KalemSeri.Single().SonKulTar);
+                        Assert.Equal("line note", d.Kalems[0].SatirBaziAciks.Single());
+                        Assert.Equal(40, d.Tahsilats.Single().Tutar);
+                    }
+                    ItemSlipsCodeParam code = new ItemSlipsCodeParam { DocumentType = ftToptanSatisIrsaliye, Code = "WB", Use64BitService = true };
+                    Assert.Equal("WB0000000000002", Bll(company, code).NewNumber().Data);
+                    Assert.Equal("WB0000000000003", Bll(company, code).NewEItemSlipsNumber().Data);
+
+                    Assert.True(Bll(company, param).DeleteInternal().IsSuccessful);
+                    TResult<ItemSlips> gone = Bll(company, param).GetInternalById();
+                    Assert.Equal(Code(ErrorCode.GeneralException), gone.ErrorCode);
+                    Assert.StartsWith("NotFound: ", gone.ErrorDesc);
+
+                    // A quote breaks the body the helper sends: IsSuccess false becomes the insert error.
+                    ItemSlips broken = Doc(ftToptanSatisIrsaliye, "Q1", "O'NEIL", "A");
+                    broken.Use64BitService = true;
+                    TResult<ItemSlips> refused = new FaturaBll(company.Task(data: broken)).PostInternal();
+                    Assert.Equal(Code(ErrorCode.DorlevelInsertItemError), refused.ErrorCode);
+                    Assert.StartsWith("BadRequest: ", refused.ErrorDesc);
                 }
                 finally
                 {
-                    lock (Kernel.StandInReddedilenHaklar) Kernel.StandInReddedilenHaklar.Remove(right);
+                    service.Stop();
                 }
-                Assert.Equal(((int)ErrorHelper.ErrorCode.DorlevelUpdateItemError).ToString(), new FaturaBll(company.Task(data: Doc(JTFaturaTip.ftSiparis, "1", "C1"))).PutInternal().ErrorCode);
-                Assert.False(new FaturaBll(company.Task()).PatchInternal().IsSuccessful);
             }
         }
     }

@@ -4,7 +4,7 @@
 // with the TBase64BitExecutionResponse shape, keeps what it is sent in memory and computes nothing.
 // Run: mono Dorlevel64BitService.exe http://127.0.0.1:<port>/   (tests: new CompanionService().Start(...))
 //
-// Documents are kept as FaturaJson {"GnlFat":{Ust,Kalem,YedekKalem,Fatuek,FtIrSip},"FaturaInfo":{...}}
+// Documents are kept as FaturaJson {"GnlFat":{Ust,Kalem,YedekKalem,Fatuek,Tahsilats,FtIrSip},"FaturaInfo":{...}}
 // under (FtIrSip, Ust.Cari.Kod, Ust.FatIrs_No). A document saved without a number gets the next free
 // number of its series (the GnlFat's or its Ust's "Seri"): series + zero-padded counter, 15 chars.
 // Statement headers are kept under their "Seri" and "No" values.
@@ -243,6 +243,7 @@ namespace Dorlevel64BitService
                 new JProperty("Kalem", sent["Kalem"] as JArray ?? new JArray()),
                 new JProperty("YedekKalem", sent["YedekKalem"] as JArray ?? new JArray()),
                 new JProperty("Fatuek", sent["Fatuek"] as JObject ?? new JObject()),
+                new JProperty("Tahsilats", sent["Tahsilats"] as JArray ?? new JArray()),
                 new JProperty("FtIrSip", FtIrSip(sent)));
         }
 
