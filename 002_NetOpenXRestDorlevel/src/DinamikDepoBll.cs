@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using NetOpenX.Rest.Utils;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {

@@ -7,6 +7,7 @@ using NetOpenX.Rest.Model.NetOpenX;
 using NetOpenX50;
 using System;
 using NetOpenX.Rest.Utils;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {

@@ -6,6 +6,7 @@ using NetOpenX.Rest.Model.NetOpenX;
 using NetOpenX.Rest.Utils;
 using System;
 using System.Collections.Generic;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 
 namespace NetOpenX.Rest.Dorlevel
