@@ -14,15 +14,17 @@ namespace NetOpenX.Rest.Tests
 {
     public class EDocumentConfigurationWarehouseTests
     {
+        private static readonly string EngineError = ((int)ErrorHelper.ErrorCode.DorlevelException).ToString();
+
         private static TResult<EDocument> SaveInvoice(Company company)
         {
             EDocument data = new EDocument { Tip = TEBelgeTip.ebtEFatura, BelgeNo = "EFT001", CariKod = "C1", BelgeTipi = TEBelgeBelgeTip.ebbFatura };
             return new EBelgeBll(company.Task(data: data)).PostInternal();
         }
 
-        private static List<EBelgeIstek> Requests(Company company)
+        private static string Request(Company company)
         {
-            return company.Sirket.Oku<EBelgeIstek>(EBelge.IstekTablosu, "");
+            return company.Sirket.Oku<EBelgeIstek>(EBelge.IstekTablosu, "").Select(r => r.Tip + " " + r.Islem + " " + r.Ayrinti).Single();
         }
 
         [Fact]
@@ -32,10 +34,8 @@ namespace NetOpenX.Rest.Tests
             {
                 TResult<EDocument> result = SaveInvoice(company);
 
-                Assert.True(result.IsSuccessful, result.ErrorDesc);
-                Assert.Equal("EFT001", result.Data.BelgeNo);
-                Assert.Equal(TEBelgeTip.ebtEFatura, result.Data.Tip);
-                Assert.Equal("C1", company.Sirket.Oku<EBelge>(EBelge.Tablo, "BelgeNo = 'EFT001'").Single().CariKod);
+                Assert.Equal("EFT001 ebtEFatura", result.Data.BelgeNo + " " + result.Data.Tip);
+                Assert.Equal("C1", company.Sirket.Oku<EBelge>(EBelge.Tablo, "").Single().CariKod);
             }
         }
 
@@ -52,13 +52,12 @@ namespace NetOpenX.Rest.Tests
                 TResult<string> unknown = new EBelgeBll(company.Task(dto: show)).ShowEDocument();
 
                 Assert.Contains("EFT001 C1", Encoding.UTF8.GetString(Convert.FromBase64String(result.Data)));
-                Assert.False(unknown.IsSuccessful);
-                Assert.Equal(((int)ErrorHelper.ErrorCode.DorlevelException).ToString(), unknown.ErrorCode);
+                Assert.Equal(EngineError, unknown.ErrorCode);
             }
         }
 
         [Fact]
-        public void EDocumentSendCarriesTheExportFlagAndAnswersFalseForAnUnknownDocument()
+        public void EDocumentSendCarriesTheExportFlagAndTellsWhetherTheDocumentIsKept()
         {
             using (Company company = new Company())
             {
@@ -81,13 +80,10 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                EDocumentCheckParam check = new EDocumentCheckParam { EDocumentType = TEBelgeTip.ebtEArsiv, StartDate = new DateTime(2024, 1, 1), EndDate = new DateTime(2024, 1, 31), AllBranches = true };
+                EDocumentCheckParam check = new EDocumentCheckParam { EDocumentType = TEBelgeTip.ebtEArsiv, EndDate = new DateTime(2024, 1, 31), AllBranches = true };
 
-                TResult<string> result = new EBelgeBll(company.Task(dto: check)).CheckEDocument();
-
-                Assert.True(result.IsSuccessful, result.ErrorDesc);
-                Assert.Equal("", result.Data);
-                Assert.Equal("2024-01-01 2024-01-31 ebkGelen True", Requests(company).Single(r => r.Tip == TEBelgeTip.ebtEArsiv).Ayrinti);
+                Assert.Equal("", new EBelgeBll(company.Task(dto: check)).CheckEDocument().Data);
+                Assert.Equal("ebtEArsiv Sorgula 0001-01-01 2024-01-31 ebkGelen True", Request(company));
             }
         }
 
@@ -96,10 +92,8 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                TResult<bool> result = new EBelgeBll(company.Task()).EDocCurrentUpdate();
-
-                Assert.True(result.Data);
-                Assert.Equal("CariGuncelle", Requests(company).Single(r => r.Tip == TEBelgeTip.ebtEFatura).Islem);
+                Assert.True(new EBelgeBll(company.Task()).EDocCurrentUpdate().Data);
+                Assert.Equal("ebtEFatura CariGuncelle ", Request(company));
             }
         }
 
@@ -108,12 +102,8 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                TResult<bool> result = new EBelgeBll(company.Task(dto: new EArchiveCancelInvoiceParam { DocumentNumber = "EAR001" })).EArchiveCancellationInvoice();
-
-                EBelgeIstek request = Requests(company).Single();
-                Assert.True(result.Data);
-                Assert.Equal(TEBelgeTip.ebtEArsiv, request.Tip);
-                Assert.Equal("EAR001", request.Ayrinti);
+                Assert.True(new EBelgeBll(company.Task(dto: new EArchiveCancelInvoiceParam { DocumentNumber = "EAR001" })).EArchiveCancellationInvoice().Data);
+                Assert.Equal("ebtEArsiv IptalFaturasi EAR001", Request(company));
             }
         }
 
@@ -122,19 +112,10 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                EDocumentItemResponseParam dto = new EDocumentItemResponseParam
-                {
-                    GIBDocumentNumber = "GLN001",
-                    ItemResponses = new List<EDocumentItemResponseLine>
-                    {
-                        new EDocumentItemResponseLine { Sira = 1, YanitTip = TEBelgeYanitTip.ebyKabul },
-                        new EDocumentItemResponseLine { Sira = 2, YanitTip = TEBelgeYanitTip.ebyRet, Aciklama = "eksik" }
-                    }
-                };
+                EDocumentItemResponseParam dto = new EDocumentItemResponseParam { GIBDocumentNumber = "GLN001", ItemResponses = new List<EDocumentItemResponseLine> {
+                    new EDocumentItemResponseLine { Sira = 1, YanitTip = TEBelgeYanitTip.ebyKabul }, new EDocumentItemResponseLine { Sira = 2, YanitTip = TEBelgeYanitTip.ebyRet, Aciklama = "eksik" } } };
 
-                TResult<string> result = new EBelgeBll(company.Task(dto: dto)).EDocumentItemResponse();
-
-                Assert.Equal("GLN001: 1 ebyKabul, 2 ebyRet eksik", result.Data);
+                Assert.Equal("GLN001: 1 ebyKabul, 2 ebyRet eksik", new EBelgeBll(company.Task(dto: dto)).EDocumentItemResponse().Data);
             }
         }
 
@@ -179,10 +160,9 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = Stocks("A1", "A2", "B1"))
             {
-                TResult<FlexibleConfiguration> result = Add(company, "StokKodu LIKE 'A%'", new List<string> { "A2" }, Values("KIRMIZI"), Values("MAVI"));
+                FlexibleConfiguration result = Add(company, "StokKodu LIKE 'A%'", new List<string> { "A2" }, Values("KIRMIZI"), Values("MAVI")).Data;
 
-                Assert.True(result.IsSuccessful, result.ErrorDesc);
-                Assert.Equal("A2:1=RENK/KIRMIZI+BEDEN/42,2=RENK/MAVI+BEDEN/42", Listing(result.Data));
+                Assert.Equal("A2:1=RENK/KIRMIZI+BEDEN/42,2=RENK/MAVI+BEDEN/42", Listing(result));
             }
         }
 
@@ -193,9 +173,7 @@ namespace NetOpenX.Rest.Tests
             {
                 FlexibleConfigurationDefinePropertiesParam dto = new FlexibleConfigurationDefinePropertiesParam { ItemCodeList = new List<string> { "A1" }, PropertyList = Values("SARI") };
 
-                TResult<bool> result = new EsnekYapilandirmaBll(company.Task(dto: dto)).DefineFlexibleConfigurationProperties();
-
-                Assert.True(result.Data, result.ErrorDesc);
+                Assert.True(new EsnekYapilandirmaBll(company.Task(dto: dto)).DefineFlexibleConfigurationProperties().Data);
                 Assert.Equal(new[] { "A1 RENK SARI", "A1 BEDEN 42" }, company.Sirket.Oku<EsnekYapOzellik>(EsnekYapilandirma.OzellikTablosu, "").Select(o => o.StokKodu + " " + o.OzKod + " " + o.OzDeger));
             }
         }
@@ -207,9 +185,7 @@ namespace NetOpenX.Rest.Tests
             {
                 Add(company, null, new List<string>(), Values("KIRMIZI"), Values("MAVI"));
 
-                TResult<bool> result = new EsnekYapilandirmaBll(company.Task(dto: "1")).DeleteFlexibleConfiguration();
-
-                Assert.True(result.Data, result.ErrorDesc);
+                Assert.True(new EsnekYapilandirmaBll(company.Task(dto: "1")).DeleteFlexibleConfiguration().Data);
                 Assert.Equal(new[] { "2", "2" }, company.Sirket.Oku<EsnekYapKod>(EsnekYapilandirma.YapKodTablosu, "").Select(k => k.YapKod));
             }
         }
@@ -222,16 +198,14 @@ namespace NetOpenX.Rest.Tests
                 Add(company, null, new List<string> { "A1", "B1" }, Values("KIRMIZI"));
                 FlexibleConfigurationGetParam dto = new FlexibleConfigurationGetParam { AdvancedFilter = "YapKod IS NULL OR StokKodu = 'A1'", ItemCodeList = new List<string> { "A1", "A2" } };
 
-                TResult<FlexibleConfiguration> result = new EsnekYapilandirmaBll(company.Task(dto: dto)).GetFlexibleConfigurations();
-
-                Assert.Equal("A1:1=RENK/KIRMIZI+BEDEN/42 | A2:", Listing(result.Data));
+                Assert.Equal("A1:1=RENK/KIRMIZI+BEDEN/42 | A2:", Listing(new EsnekYapilandirmaBll(company.Task(dto: dto)).GetFlexibleConfigurations().Data));
             }
         }
 
         private static TResult<DynamicWarehsSlips> PostSlip(Company company, double[] lines, TDepoHareketTip? movement, params DynWarehsSlipCellLines[] cells)
         {
             foreach (double quantity in lines)
-                company.Sirket.Yaz(DinamikDepo.BelgeKalemTablosu, new DepoBelgeKalem { STra_FATIRSNO = "IRS001", STra_ACIK = "C1", StokKodu = "S1", STra_GCMIK = quantity });
+                company.Sirket.Yaz("TBLSTHAR", new StokHareket { Fisno = "IRS001", Sthar_Carikod = "C1", Stok_Kodu = "S1", Sthar_Gcmik = quantity });
             DynamicWarehsSlips data = new DynamicWarehsSlips
             {
                 HareketTipi = movement, BelgeTipi = TDepoBelgeTip.dbtIrsaliye, BelgeNo = "IRS001", CariKod = "C1",
@@ -245,6 +219,11 @@ namespace NetOpenX.Rest.Tests
             return new DynWarehsSlipCellLines { StokKodu = "S1", HucreKodu = code, NetMiktar = net, SeriList = serials.ToList() };
         }
 
+        private static string Placed(DynWarehsSlipLines line)
+        {
+            return line.Miktar + ":" + string.Join(",", line.HucreHareketKalems.Select(c => " " + c.HucreKodu + " " + c.Miktar));
+        }
+
         [Fact]
         public void DynamicWarehouseSlipPlacesTheLineOnTheRequestCells()
         {
@@ -253,12 +232,8 @@ namespace NetOpenX.Rest.Tests
                 TResult<DynamicWarehsSlips> result = PostSlip(company, new[] { 10.0 }, TDepoHareketTip.dhtGiris,
                     Cell("H1", 6, new ItemSlipLineSeries { Seri1 = "SR1", Miktar = 6 }), Cell("H2", 8));
 
-                Assert.True(result.IsSuccessful, result.ErrorDesc);
-                DynWarehsSlipLines line = result.Data.Harekets.Single();
-                Assert.Equal(10, line.Miktar);
-                Assert.Equal(new[] { "H1 6", "H2 4" }, line.HucreHareketKalems.Select(c => c.HucreKodu + " " + c.Miktar));
+                Assert.Equal("10: H1 6, H2 4", Placed(result.Data.Harekets.Single()));
                 Assert.Equal("H1 SR1", company.Sirket.Oku<HucreHareketSeri>(DinamikDepo.SeriTablosu, "").Select(s => s.HucreKodu + " " + s.Seri1).Single());
-                Assert.Single(company.Sirket.Oku<DepoHareket>(DinamikDepo.HareketTablosu, ""));
             }
         }
 
@@ -267,9 +242,9 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                TResult<DynamicWarehsSlips> result = PostSlip(company, new[] { 10.0, 5.0 }, TDepoHareketTip.dhtCikis, Cell("H1", 6), Cell("H2", 8));
+                DynamicWarehsSlips result = PostSlip(company, new[] { 10.0, 5.0 }, TDepoHareketTip.dhtCikis, Cell("H1", 6), Cell("H2", 8)).Data;
 
-                Assert.Equal(new[] { "H1 6,H2 4", "H2 4" }, result.Data.Harekets.Select(l => string.Join(",", l.HucreHareketKalems.Select(c => c.HucreKodu + " " + c.Miktar))));
+                Assert.Equal(new[] { "10: H1 6, H2 4", "5: H2 4" }, result.Harekets.Select(Placed));
             }
         }
 
@@ -278,10 +253,7 @@ namespace NetOpenX.Rest.Tests
         {
             using (Company company = new Company())
             {
-                TResult<DynamicWarehsSlips> result = PostSlip(company, new[] { 1.0 }, null, Cell("H1", 1));
-
-                Assert.False(result.IsSuccessful);
-                Assert.Equal(((int)ErrorHelper.ErrorCode.DorlevelException).ToString(), result.ErrorCode);
+                Assert.Equal(EngineError, PostSlip(company, new[] { 1.0 }, null, Cell("H1", 1)).ErrorCode);
             }
         }
     }

@@ -1,6 +1,6 @@
-// Part of the engine stand-in (see Kernel.cs): the dynamic warehouse slip. Its lines are the lines
-// of the document the header names (TBLSTHAR, by STra_FATIRSNO and STra_ACIK); processing keeps
-// the movements in TBLDDEPOHAR, their cell lines in TBLDDEPOHUCRE and the cells' serials in
+// Part of the engine stand-in (see Kernel.cs): the dynamic warehouse slip. Its lines are the stock
+// transactions of the document the header names (TBLSTHAR, by Fisno and Sthar_Carikod); processing
+// keeps the movements in TBLDDEPOHAR, their cell lines in TBLDDEPOHUCRE and the cells' serials in
 // TBLDDEPOSERI.
 using System;
 using System.Collections.Generic;
@@ -60,8 +60,8 @@ namespace NetOpenX50
 
         public void KalemleriHazirla()
         {
-            hareketler = sirket.Oku<DepoBelgeKalem>(BelgeKalemTablosu, "STra_FATIRSNO = @p0 AND STra_ACIK = @p1", BelgeNo, CariKod)
-                .Select(k => new DepoHareket { BelgeNo = BelgeNo, StokKodu = k.StokKodu, Miktar = k.STra_GCMIK }).ToList();
+            hareketler = sirket.Oku<StokHareket>(BelgeKalemTablosu, "Fisno = @p0 AND Sthar_Carikod = @p1", BelgeNo, CariKod)
+                .Select(k => new DepoHareket { BelgeNo = BelgeNo, StokKodu = k.Stok_Kodu, Miktar = k.Sthar_Gcmik }).ToList();
         }
 
         /// <summary>
@@ -136,16 +136,5 @@ namespace NetOpenX50
         public string BelgeNo { get; set; }
         public string StokKodu { get; set; }
         public string HucreKodu { get; set; }
-    }
-
-    /// <summary>
-    /// A line of a stock document as the dynamic warehouse reads it from TBLSTHAR.
-    /// </summary>
-    public class DepoBelgeKalem
-    {
-        public string STra_FATIRSNO { get; set; }
-        public string STra_ACIK { get; set; }
-        public string StokKodu { get; set; }
-        public double STra_GCMIK { get; set; }
     }
 }
