@@ -11,6 +11,7 @@ using System.Linq;
 using static NetOpenX.Rest.Core.Helper.ErrorHelper;
 using NetOpenX50;
 using NetOpenX.Rest.Core.Helper;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {

@@ -6,6 +6,7 @@ using NetOpenX.Rest.Core.Models;
 using NetOpenX.Rest.Core.Models.DTO;
 using NetOpenX.Rest.Model.Custom;
 using NetOpenX.Rest.Model.NetOpenX;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {
