@@ -13,6 +13,7 @@ using NetOpenX.Rest.Model.NetOpenX;
 using NetOpenX50;
 using NetOpenX.Rest.Utils;
 using NetOpenX.Rest.Model.Custom;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {

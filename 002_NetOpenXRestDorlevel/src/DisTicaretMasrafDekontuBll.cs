@@ -1,5 +1,4 @@
 using NetOpenX.Rest.Core.DB;
-using NetOpenX.Rest.Core.Extentions;
 using NetOpenX.Rest.Core.Helper;
 using NetOpenX.Rest.Core.Models;
 using NetOpenX.Rest.Core.Models.DTO;
@@ -10,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using static NetOpenX.Rest.Dorlevel.Helpers.ModelExtentions;
 
 namespace NetOpenX.Rest.Dorlevel
 {
@@ -64,7 +64,7 @@ namespace NetOpenX.Rest.Dorlevel
                                 {
                                     // A new voucher object per row keeps each read from seeing the
                                     // previous row's state.
-                                    disTicMasrafDekont = disticaret.YeniMasrafDekont(disTicTip.Value);
+                                    disTicMasrafDekont = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)disTicTip.Value);
                                     var foreignTradeExpenseStatement = GetForeignTradeExpenseStatementInternal(disTicMasrafDekont, disTicTip.Value, detay.DekontNo.Value, Query.qpm.IsExpandLevelFull);
                                     items.Add(foreignTradeExpenseStatement);
                                 }
@@ -114,7 +114,7 @@ namespace NetOpenX.Rest.Dorlevel
             try
             {
                 disticaret = Auth.NKernel.yeniDisTicaret(Auth.NSirket);
-                disTicMasrafDekont = disticaret.YeniMasrafDekont(idet.DisTicTip);
+                disTicMasrafDekont = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)idet.DisTicTip);
 
                 var ret = new TResult<Model.NetOpenX.ForeignTradeExpenseStatement>(GetForeignTradeExpenseStatementInternal(disTicMasrafDekont, idet.DisTicTip, idet.DekontNo, idet.MasrafDagitimDetayDahil));
                 return ret;
@@ -222,7 +222,7 @@ namespace NetOpenX.Rest.Dorlevel
                 var masrafDagitimDahil = false;
 
                 disticaret = Auth.NKernel.yeniDisTicaret(Auth.NSirket);
-                masrafDekontNox = disticaret.YeniMasrafDekont(Data.DisTicTip);
+                masrafDekontNox = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)Data.DisTicTip);
                 // A missing or zero number means a new voucher, so the kernel assigns the next
                 // number. Any other number means replace: the stored voucher is deleted and
                 // rebuilt from the request.
@@ -238,12 +238,12 @@ namespace NetOpenX.Rest.Dorlevel
                     {
                         masrafDekontNox.DekontOku(Data.DekontNo.Value);
                         masrafDekontNox.kayitSil(); ;
-                        masrafDekontNox = disticaret.YeniMasrafDekont(Data.DisTicTip);
+                        masrafDekontNox = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)Data.DisTicTip);
                     }
                     catch (Exception)
                     {
                         DisposeComObject(masrafDekontNox);
-                        masrafDekontNox = disticaret.YeniMasrafDekont(Data.DisTicTip);
+                        masrafDekontNox = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)Data.DisTicTip);
                     }
                 }
 
@@ -359,7 +359,7 @@ namespace NetOpenX.Rest.Dorlevel
             try
             {
                 disticaret = Auth.NKernel.yeniDisTicaret(Auth.NSirket);
-                masrafDekontNox = disticaret.YeniMasrafDekont(idet.DisTicTip);
+                masrafDekontNox = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)idet.DisTicTip);
                 masrafDekontNox.DekontOku(idet.DekontNo);
                 masrafDekontNox.kayitSil();
                 // On success an empty string is returned as the data.
