@@ -52,6 +52,27 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
+        public void BatchListGivesThePageOfBatchesOfTheTypeEachWhole()
+        {
+            using (Company company = new Company())
+            {
+                Save(company, Batch(CekAnaBordrosu, "C1", "C2"));
+                Save(company, Batch(CekAnaBordrosu, "C3", "C4", "C5"));
+                Save(company, Batch(CekAnaBordrosu, "C6"));
+                Save(company, Batch(SenetAnaBordrosu, "S1"));
+                var query = new QueryManager { qpm = new RequestParamManager { Limit = 1, Offset = 1 } };
+
+                var result = new CekSenetAnaBll(company.Task(dto: CekAnaBordrosu, query: query)).GetInternal();
+
+                Assert.True(result.IsSuccessful, result.ErrorDesc);
+                Assert.Equal(3, result.TotalCount);
+                Assert.Equal(1, result.Offset);
+                Assert.Equal("2", result.Data.Single().BordroNo);
+                Assert.Equal(new[] { "C3", "C4", "C5" }, result.Data.Single().Evraklar.Select(e => e.SC_NO));
+            }
+        }
+
+        [Fact]
         public void BatchReadByIdOrDtoAndAnUnknownBatchGivesNoData()
         {
             using (Company company = new Company())
@@ -65,6 +86,22 @@ namespace NetOpenX.Rest.Tests
                 Assert.False(unknown.IsSuccessful);
                 Assert.Null(unknown.Data);
                 Assert.Throws<NotSupportedException>(() => new CekSenetAnaBll(company.Task(id: "CekBankaBordrosu;1")).PutInternal());
+            }
+        }
+
+        [Fact]
+        public void BatchDeleteByIdRemovesTheWholeBatchOnly()
+        {
+            using (Company company = new Company())
+            {
+                Save(company, Batch(SenetBankaBordrosu, "S1", "S2"));
+                Save(company, Batch(SenetBankaBordrosu, "S3"));
+
+                var result = new CekSenetAnaBll(company.Task(id: "SenetBankaBordrosu;1")).DeleteInternal();
+
+                Assert.True(result.IsSuccessful, result.ErrorDesc);
+                Assert.Null(new CekSenetAnaBll(company.Task(id: "SenetBankaBordrosu;1")).GetInternalById().Data);
+                Assert.Equal(new[] { "S3" }, Docs(new CekSenetAnaBll(company.Task(id: "SenetBankaBordrosu;2")).GetInternalById()));
             }
         }
 

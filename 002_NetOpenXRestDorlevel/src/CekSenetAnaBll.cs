@@ -160,11 +160,14 @@ namespace NetOpenX.Rest.Dorlevel
             try
             {
                 conn = GetConnection();
+                // A copy without the list's page and filter, so the batch comes back whole.
+                var query = Query.Copy();
+                query.Reset();
                 // Quotes are doubled by EscapeSql because the batch number is put straight into
                 // the filter text.
-                Query.qpm.Filter = $"{tableName}='{EscapeSql(id.BordroNo)}'";
+                query.qpm.Filter = $"{tableName}='{EscapeSql(id.BordroNo)}'";
 
-                using (DataTable dt = conn.ReadDataAsDT(Query.GenerateSelectQuery(typeof (CheckAndPNotes), EnumToDbDictionary[id.Tip.Value], true)))
+                using (DataTable dt = conn.ReadDataAsDT(query.GenerateSelectQuery(typeof (CheckAndPNotes), EnumToDbDictionary[id.Tip.Value], true)))
                 {
                     if (dt.Rows.Count > 0)
                     {
@@ -308,9 +311,7 @@ namespace NetOpenX.Rest.Dorlevel
 
                 var tableName = "SC_ALB_NO";
 
-                // The column is chosen from Data.Tip, whereas the COM object above is built from
-                // the parameter's Tip.
-                switch (Data.Tip)
+                switch (checkAndPNotes.Tip)
                 {
                     case JTCekSenType.CekAnaBordrosu:
 
