@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using Dorlevel64BitService;
+using NetOpenX.Rest.Core.BLL;
 using NetOpenX.Rest.Core.Helper;
 using NetOpenX.Rest.Core.Models.DTO;
 using NetOpenX.Rest.Dorlevel;
@@ -20,7 +21,6 @@ namespace NetOpenX.Rest.Tests
 {
     public class FaturaTests
     {
-        // A line extra as the stand-in keeps it.
         public class LineExtra
         {
             public string Tur { get; set; }
@@ -113,13 +113,13 @@ namespace NetOpenX.Rest.Tests
                 Post(company, Doc(ftToptanSatisIrsaliye, "IRS2", "C2", "C"));
                 Post(company, Doc(ftSiparis, "SIP1", "C1", "D"));
 
-                // The process-wide currency cache is loaded from this company, then left empty.
+                // The process-wide currency cache: loaded here, then left empty.
                 ForgetCurrencies();
-                TSelectData<ItemSlips> list = Bll(company, ftToptanSatisIrsaliye).GetInternal();
+                RequestParamManager page = new RequestParamManager { Filter = "CariKod IN ('C1','C2')", Limit = 1 };
+                TSelectData<ItemSlips> list = new FaturaBll(company.Task(ftToptanSatisIrsaliye, query: new QueryManager { qpm = page })).GetInternal();
 
                 Assert.Equal(2, list.TotalCount);
-                Assert.Equal(new[] { "IRS1", "IRS2" }, list.Data.Select(d => d.FatUst.FATIRS_NO));
-                Assert.Equal(new[] { "A", "B" }, list.Data[0].Kalems.Select(k => k.StokKodu));
+                Assert.Equal("IRS1", list.Data.Single().FatUst.FATIRS_NO);
                 Assert.Equal(new[] { "TL", "USD" }, list.Data[0].Kalems.Select(k => k.DovizAdi));
                 Assert.Equal("34 AB 12", list.Data[0].EIrsEkBilgi.PLAKA);
 
@@ -253,7 +253,7 @@ namespace NetOpenX.Rest.Tests
                     Assert.Equal(Code(ErrorCode.GeneralException), gone.ErrorCode);
                     Assert.StartsWith("NotFound: ", gone.ErrorDesc);
 
-                    // A quote breaks the body the helper sends: IsSuccess false becomes the insert error.
+                    // A quote breaks the helper's body: the failure is the insert error.
                     ItemSlips broken = Doc(ftToptanSatisIrsaliye, "Q1", "O'NEIL", "A");
                     broken.Use64BitService = true;
                     TResult<ItemSlips> refused = new FaturaBll(company.Task(data: broken)).PostInternal();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using NetOpenX.Rest.Core.Extention;
 using NetOpenX.Rest.Core.Helper;
+using NetOpenX.Rest.Core.Models;
 using NetOpenX.Rest.Model.Enums;
 using NetOpenX.Rest.Model.NetOpenX;
 using NetOpenX.Rest.Utils;
@@ -22,11 +23,14 @@ namespace NetOpenX.Rest.Dorlevel
         }
 
         /// <summary>
-        /// Fills the line's currency name from the currency cache, which is loaded on first use.
+        /// Fills the line's currency name from the currency cache, which is loaded on first use
+        /// with the request's session but without the document list's filter and page.
         /// </summary>
         private void FillCurrency(ref ItemSlipLines line)
         {
-            CurrencyManager.Self.Init(Params);
+            TaskParams currencyParams = Params.Clone();
+            currencyParams.Add("query", null);
+            CurrencyManager.Self.Init(currencyParams);
             line.DovizAdi = CurrencyManager.Self.GetName(line.STra_DOVTIP);
         }
 
