@@ -92,8 +92,10 @@ namespace NetOpenX.Rest.Tests
                 Assert.Equal(new[] { "ACIK:1:note 1", "ACIK:2:note 2", "ASORTI:1:AS1" }, extras.Select(e => e.Tur + ":" + e.No + ":" + (e.Aciklama ?? e.AsortiKod)));
                 Assert.Single(company.Sirket.Oku<MixedReceipts>("TBLHIZLITAHSILAT", "FATIRS_NO=@p0", number));
 
-                // Others take the plain series; a held number is refused.
-                Assert.Equal("ABC000000000001", Post(company, new ItemSlips { FaturaTip = ftPerakendeSatisIade, Seri = "ABC", FatUst = new ItemSlipsHeader { CariKod = "C2" } }).Data.FatUst.FATIRS_NO);
+                // Others take the plain series; KDV pairs without FAT_ALTM2 -1 are not written; a held number is refused.
+                ItemSlipsHeader plain = Post(company, new ItemSlips { FaturaTip = ftPerakendeSatisIade, Seri = "ABC", FatUst = new ItemSlipsHeader { CariKod = "C2", FAT_ALTM2 = 0, KDV1O = 18, KDV1T = 99 } }).Data.FatUst;
+                Assert.Equal("ABC000000000001", plain.FATIRS_NO);
+                Assert.Equal(new double?[] { 0, 0 }, new[] { plain.KDV1O, plain.KDV1T });
                 ItemSlips again = Doc(ftPerakendeSatisIade, number, "EFC");
                 Assert.Equal(Code(ErrorCode.DorlevelInsertItemError), new FaturaBll(company.Task(data: again)).PostInternal().ErrorCode);
             }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Reflection;
 using NetOpenX.Rest.Core.Interface;
+using NetOpenX.Rest.Core.Models.Attributes;
 
 namespace NetOpenX.Rest.Dorlevel.Helpers
 {
@@ -34,7 +35,8 @@ namespace NetOpenX.Rest.Dorlevel.Helpers
         }
 
         /// <summary>
-        /// Writes the model's values, leaving out the nulls, to the engine object.
+        /// Writes the model's values, leaving out the nulls and the [JXNoCom] members, to the engine
+        /// object.
         /// </summary>
         public static void ToCom<TCom>(this IModel model, ref TCom target)
         {
@@ -43,7 +45,7 @@ namespace NetOpenX.Rest.Dorlevel.Helpers
 
         /// <summary>
         /// Writes to the engine object only the model's values that carry a value and differ from
-        /// what it holds.
+        /// what it holds, leaving out the [JXNoCom] members.
         /// </summary>
         public static void ToComUpdated<TCom>(this IModel model, ref TCom target)
         {
@@ -55,7 +57,7 @@ namespace NetOpenX.Rest.Dorlevel.Helpers
             foreach (PropertyInfo source in model.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 PropertyInfo property = target.GetType().GetProperty(source.Name);
-                if (!source.CanRead || source.GetIndexParameters().Length > 0 || property == null || !property.CanWrite)
+                if (!source.CanRead || source.GetIndexParameters().Length > 0 || property == null || !property.CanWrite || source.IsDefined(typeof(JXNoComAttribute), true))
                     continue;
                 object value = source.GetValue(model);
                 if (value == null)

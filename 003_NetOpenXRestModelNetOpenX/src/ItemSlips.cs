@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using NetOpenX.Rest.Core.Interface;
+using NetOpenX.Rest.Core.Models.Attributes;
 using NetOpenX.Rest.Model.Enums;
 
 namespace NetOpenX.Rest.Model.NetOpenX
@@ -20,6 +21,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
         /// Series of the number given to a document sent without one.
         /// </summary>
         public string Seri { get; set; }
+        [JXNoCom]
         public bool? KasayaIslenmesin { get; set; }
         /// <summary>
         /// Save, read and delete through the 64-bit companion service instead of the engine.

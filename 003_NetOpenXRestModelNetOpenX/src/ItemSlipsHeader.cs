@@ -24,15 +24,25 @@ namespace NetOpenX.Rest.Model.NetOpenX
         /// -1: the KDV pairs below are given by the caller.
         /// </summary>
         public double? FAT_ALTM2 { get; set; }
+        [JXNoCom]
         public double? KDV1O { get; set; }
+        [JXNoCom]
         public double? KDV1T { get; set; }
+        [JXNoCom]
         public double? KDV2O { get; set; }
+        [JXNoCom]
         public double? KDV2T { get; set; }
+        [JXNoCom]
         public double? KDV3O { get; set; }
+        [JXNoCom]
         public double? KDV3T { get; set; }
+        [JXNoCom]
         public double? KDV4O { get; set; }
+        [JXNoCom]
         public double? KDV4T { get; set; }
+        [JXNoCom]
         public double? KDV5O { get; set; }
+        [JXNoCom]
         public double? KDV5T { get; set; }
         /// <summary>
         /// Header notes.
