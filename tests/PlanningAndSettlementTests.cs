@@ -33,8 +33,8 @@ namespace NetOpenX.Rest.Tests
             Assert.Equal(new object[] { "MAM", "K3", Day, 2 }, new object[] { run.StokKodu, run.Kod3, run.BitTarih, run.SafhaAdedi });
         }
 
-        private static TalepDengelemeSonuc Talep(string no, int kont, string stock, bool balanced = false) =>
-            new TalepDengelemeSonuc { SiparisNo = no, SipKont = kont, SaticiKodu = "S1", StokKodu = stock, TeslimTarihi = Day, Dengelendi = balanced };
+        private static TalepDengelemeSonuc Talep(string no, int kont, string stock, bool balanced = false, string vendor = "S1") =>
+            new TalepDengelemeSonuc { SiparisNo = no, SipKont = kont, SaticiKodu = vendor, StokKodu = stock, TeslimTarihi = Day, Dengelendi = balanced };
 
         private static string[] Keys(IEnumerable<RequisitionBalancingResult> list) =>
             list.Select(x => x.SiparisNo + "/" + x.SipKont).OrderBy(x => x).ToArray();
@@ -42,19 +42,20 @@ namespace NetOpenX.Rest.Tests
         [Fact]
         public void RequisitionBalancingSavesRowsSelectedOnAllKeysThenBalancesTheRest()
         {
-            foreach (TalepDengelemeSonuc row in new[] { Talep("T1", 1, "HAM"), Talep("T1", 2, "HAM"), Talep("T2", 1, "HAM"), Talep("T3", 1, "YAR"), Talep("T4", 1, "HAM", true) })
+            foreach (TalepDengelemeSonuc row in new[] { Talep("T1", 1, "HAM"), Talep("T1", 2, "HAM"), Talep("T2", 1, "HAM"), Talep("T3", 1, "YAR"), Talep("T4", 1, "HAM", true), Talep("T1", 1, "HAM", vendor: "S2") })
                 company.Sirket.Yaz("TBLTALEPDENGELEME", row);
             var prm = new RequisitionBalancingPrm { StokKodu = "HAM" };
 
             List<RequisitionBalancingResult> list = new MrpBll(company.Task(dto: prm)).PrepareRequisitionBalancing().Data;
-            Assert.Equal(new[] { "T1/1", "T1/2", "T2/1" }, Keys(list));
+            Assert.Equal(new[] { "T1/1", "T1/1", "T1/2", "T2/1" }, Keys(list));
 
-            list.ForEach(x => x.Secim = x.SiparisNo == "T1");
+            // Selected on all five keys: T1/1 of vendor S2 stays open.
+            list.ForEach(x => x.Secim = x.SiparisNo == "T1" && x.SaticiKodu == "S1");
             list.Single(x => x.SipKont == 2).SaticiKodu = "S9";
             var save = new SaveRequisitionBalancingParam { RequisitionBalancingParam = prm, RequisitionBalancingResultList = list };
             Assert.Equal(new[] { "T1/1" }, Keys(new MrpBll(company.Task(dto: save)).SaveRequisitionBalancing().Data));
 
-            Assert.Equal(new[] { "T1/2", "T2/1" }, Keys(new MrpBll(company.Task(dto: prm)).BalanceAllRequisitions().Data));
+            Assert.Equal(new[] { "T1/1", "T1/2", "T2/1" }, Keys(new MrpBll(company.Task(dto: prm)).BalanceAllRequisitions().Data));
             Assert.Equal(new[] { "T3/1" }, Keys(new MrpBll(company.Task(dto: new RequisitionBalancingPrm())).PrepareRequisitionBalancing().Data));
         }
 
@@ -76,26 +77,29 @@ namespace NetOpenX.Rest.Tests
         {
             for (int i = 1; i <= 3; i++)
                 company.Sirket.Yaz("TBLISEMRIDENGELEME", new IsEmriDengelemeSonuc { SiparisNo = "IE" + i, TeslimTarihi = Day.AddDays(4 * i) });
+            company.Sirket.Yaz("TBLISEMRIDENGELEME", new IsEmriDengelemeSonuc { SiparisNo = "IE2", TeslimTarihi = Day.AddDays(9) });
             var prm = new ProductionOrderBalancingPrm { BitTarih = Day.AddDays(10) };
 
             List<ProductionOrderBalancingResult> list = new MrpBll(company.Task(dto: prm)).PrepareProductionOrderBalancing().Data;
-            Assert.Equal(new[] { "IE1", "IE2" }, list.Select(x => x.SiparisNo).OrderBy(x => x));
+            Assert.Equal(new[] { "IE1", "IE2", "IE2" }, list.Select(x => x.SiparisNo).OrderBy(x => x));
 
-            list.Single(x => x.SiparisNo == "IE2").Secim = true;
+            // IE2's other delivery date stays open.
+            list.Single(x => x.TeslimTarihi == Day.AddDays(8)).Secim = true;
             var save = new SaveProductionOrderBalancingParam { ProductionOrderBalancingParam = prm, ProductionOrderBalancingResultList = list };
             Assert.Equal(new[] { "IE2" }, new MrpBll(company.Task(dto: save)).SaveProductionOrderBalancing().Data.Select(x => x.SiparisNo));
-            Assert.Equal(new[] { "IE1" }, new MrpBll(company.Task(dto: prm)).BalanceAllProductionOrders().Data.Select(x => x.SiparisNo));
+            Assert.Equal(new[] { "IE1", "IE2" }, new MrpBll(company.Task(dto: prm)).BalanceAllProductionOrders().Data.Select(x => x.SiparisNo).OrderBy(x => x));
         }
 
         [Fact]
         public void OrderBalancingSavesTheSelectedThenTheRest()
         {
             foreach (string no in new[] { "S1", "S2", "S3" })
-                company.Sirket.Yaz("TBLSIPARISDENGELEME", new SiparisDengelemeSonuc { SiparisNo = no, StokKodu = no == "S3" ? "YAR" : "MAM" });
+                company.Sirket.Yaz("TBLSIPARISDENGELEME", new SiparisDengelemeSonuc { SiparisNo = no, StokKodu = no == "S3" ? "YAR" : "MAM", Miktar = 5 });
             var prm = new OrderBalancingPrm { StokKodu = "MAM" };
 
             List<OrderBalancingResult> list = new MrpBll(company.Task(dto: prm)).PrepareOrderBalancing().Data;
             Assert.Equal(new[] { "S1", "S2" }, list.Select(x => x.SiparisNo).OrderBy(x => x));
+            Assert.Equal(5, list[0].Miktar);
 
             list.Single(x => x.SiparisNo == "S1").Secim = true;
             var save = new SaveOrderBalancingParam { OrderBalancingParam = prm, OrderBalancingResultList = list };

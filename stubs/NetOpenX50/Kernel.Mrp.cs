@@ -136,6 +136,23 @@ namespace NetOpenX50
     {
         public int SipKont { get; set; }
         public string SaticiKodu { get; set; }
+        public string SaticiIsim { get; set; }
+        public string StokIsim { get; set; }
+        public string IslemTipi { get; set; }
+        public DateTime EskiTeslimTarihi { get; set; }
+        public double EskiMiktar { get; set; }
+        public double Miktar { get; set; }
+        public int DepoKodu { get; set; }
+        public bool RevizeEdildi { get; set; }
+        public TDengelemeGuncellenecekSaha GuncellenecekSaha { get; set; }
+        public string YeniMusSipNo { get; set; }
+        public string EskiMusSipNo { get; set; }
+        public int YeniMusSipKont { get; set; }
+        public int EskiMusSipKont { get; set; }
+    }
+
+    public enum TDengelemeGuncellenecekSaha
+    {
     }
 
     public class IsEmriDengelemeSonuc : DengelemeSonuc
@@ -152,9 +169,9 @@ namespace NetOpenX50
         internal Mrp(Sirket sirket)
         {
             this.sirket = sirket;
-            talep = new Dengeleme<TalepDengelemeSonuc>(sirket, "TBLTALEPDENGELEME", "SiparisNo", "SipKont");
-            isEmri = new Dengeleme<IsEmriDengelemeSonuc>(sirket, "TBLISEMRIDENGELEME", "SiparisNo");
-            siparis = new Dengeleme<SiparisDengelemeSonuc>(sirket, "TBLSIPARISDENGELEME", "SiparisNo", "SipKont");
+            talep = new Dengeleme<TalepDengelemeSonuc>(sirket, "TBLTALEPDENGELEME", "SiparisNo", "SipKont", "SaticiKodu", "StokKodu", "TeslimTarihi");
+            isEmri = new Dengeleme<IsEmriDengelemeSonuc>(sirket, "TBLISEMRIDENGELEME", "SiparisNo", "StokKodu", "TeslimTarihi");
+            siparis = new Dengeleme<SiparisDengelemeSonuc>(sirket, "TBLSIPARISDENGELEME", "SiparisNo", "SipKont", "SaticiKodu", "StokKodu", "TeslimTarihi");
         }
 
         public DateTime BasTarih { get; set; }

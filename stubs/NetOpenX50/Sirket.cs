@@ -30,8 +30,8 @@ namespace NetOpenX50
         }
 
         /// <summary>
-        /// Writes the record; when key columns are named, the record held under the same key is
-        /// replaced.
+        /// Writes the record; when key columns are named, the record held under the same key (an
+        /// empty key column matching an empty one) is replaced.
         /// </summary>
         public void Yaz(string tablo, object kayit, params string[] anahtarlar)
         {
@@ -41,7 +41,7 @@ namespace NetOpenX50
             {
                 TabloOlustur(baglanti, tablo, kayit.GetType());
                 if (anahtarlar.Length > 0)
-                    Calistir(baglanti, "DELETE FROM " + tablo + " WHERE " + string.Join(" AND ", anahtarlar.Select((a, i) => a + "=@p" + i)),
+                    Calistir(baglanti, "DELETE FROM " + tablo + " WHERE " + string.Join(" AND ", anahtarlar.Select((a, i) => a + " IS @p" + i)),
                         anahtarlar.Select(a => kayit.GetType().GetProperty(a).GetValue(kayit)).ToArray());
                 Calistir(baglanti, "INSERT INTO " + tablo + " (" + string.Join(",", kolonlar.Select(k => k.Name)) + ") VALUES (" +
                     string.Join(",", kolonlar.Select((k, i) => "@p" + i)) + ")", kolonlar.Select(k => k.GetValue(kayit)).ToArray());
