@@ -6,6 +6,7 @@ using NetOpenX.Rest.Core.Helper;
 using NetOpenX.Rest.Core.Models.DTO;
 using NetOpenX.Rest.Dorlevel;
 using NetOpenX.Rest.Model.Custom;
+using NetOpenX.Rest.Model.Enums;
 using NetOpenX.Rest.Model.NetOpenX;
 using NetOpenX50;
 using Xunit;
@@ -204,8 +205,12 @@ namespace NetOpenX.Rest.Tests
 
         private static TResult<DynamicWarehsSlips> PostSlip(Company company, double[] lines, TDepoHareketTip? movement, params DynWarehsSlipCellLines[] cells)
         {
-            foreach (double quantity in lines)
-                company.Sirket.Yaz("TBLSTHAR", new StokHareket { Fisno = "IRS001", Sthar_Carikod = "C1", Stok_Kodu = "S1", Sthar_Gcmik = quantity });
+            ItemSlips waybill = new ItemSlips
+            {
+                FaturaTip = JTFaturaTip.ftToptanSatisIrsaliye, FatUst = new ItemSlipsHeader { FATIRS_NO = "IRS001", CariKod = "C1" },
+                Kalems = lines.Select(quantity => new ItemSlipLines { StokKodu = "S1", STra_GCMIK = quantity }).ToList()
+            };
+            Assert.True(new FaturaBll(company.Task(data: waybill)).PostInternal().IsSuccessful);
             DynamicWarehsSlips data = new DynamicWarehsSlips
             {
                 HareketTipi = movement, BelgeTipi = TDepoBelgeTip.dbtIrsaliye, BelgeNo = "IRS001", CariKod = "C1",

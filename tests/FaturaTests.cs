@@ -49,7 +49,7 @@ namespace NetOpenX.Rest.Tests
             return new FaturaBll(company.Task(dto: dto));
         }
 
-        private static void ForgetCurrencies()
+        internal static void ForgetCurrencies()
         {
             typeof(CurrencyManager).GetField("self", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
@@ -139,6 +139,25 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
+        public void ListsOfANewCompanyAreEmptyPages()
+        {
+            using (Company company = new Company())
+            {
+                foreach (dynamic list in new object[]
+                {
+                    new DovizBll(company.Task()).GetInternal(), new FaturaBll(company.Task(ftToptanSatisIrsaliye)).GetInternal(),
+                    new CekSenetAnaBll(company.Task(JTCekSenType.CekAnaBordrosu)).GetInternal(), new DisTicaretMasrafDekontuBll(company.Task(JTDisTicTip.Alis)).GetInternal(),
+                    new SerbestUSKBll(company.Task()).GetInternal()
+                })
+                {
+                    Assert.True(list.IsSuccessful, list.ErrorDesc);
+                    Assert.Equal(0, list.TotalCount);
+                    Assert.Empty(list.Data);
+                }
+            }
+        }
+
+        [Fact]
         public void ReadByIdOrParamAndDeleteThenReadFails()
         {
             using (Company company = new Company())
@@ -158,6 +177,23 @@ namespace NetOpenX.Rest.Tests
                 Assert.Equal(Code(ErrorCode.GeneralException), gone.ErrorCode);
                 Assert.Contains("AI1", gone.ErrorDesc);
                 Assert.Equal(Code(ErrorCode.DorlevelDeleteItemError), Bll(company, param).DeleteInternal().ErrorCode);
+            }
+        }
+
+        [Fact]
+        public void DocumentsOfTwoTypesWithOneNumberStayApart()
+        {
+            using (Company company = new Company())
+            {
+                ItemSlips entry = Doc(ftAmbarG, "W1", "C1", "IN");
+                entry.Kalems[0].SeriTakibi = "E";
+                entry.Kalems[0].KalemSeri = new List<ItemSlipLineSeries> { new ItemSlipLineSeries { Seri1 = "S-1" } };
+                Post(company, entry);
+
+                Assert.Equal(new[] { "OUT" }, Post(company, Doc(ftAmbarC, "W1", "C1", "OUT")).Data.Kalems.Select(k => k.StokKodu));
+                Assert.True(new FaturaBll(company.Task(id: "ftAmbarC;W1;C1")).DeleteInternal().IsSuccessful);
+                ItemSlipLines kept = new FaturaBll(company.Task(id: "ftAmbarG;W1;C1")).GetInternalById().Data.Kalems.Single();
+                Assert.Equal("IN S-1", kept.StokKodu + " " + kept.KalemSeri.Single().Seri1);
             }
         }
 

@@ -58,6 +58,7 @@ namespace NetOpenX.Rest.Tests
                     company.Sirket.Yaz("TBLDOVIZ", new ForExs { Sira = i, ISIM = "DOV" + i });
                 QueryManager query = new QueryManager { qpm = new RequestParamManager { Limit = 1 } };
 
+                FaturaTests.ForgetCurrencies();
                 CurrencyManager.Self.Init(company.Task(query: query));
 
                 Assert.Equal(1, query.qpm.Limit);

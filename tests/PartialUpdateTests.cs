@@ -46,28 +46,22 @@ namespace NetOpenX.Rest.Tests
         [Fact]
         public void StockTransactionUpdateWritesOnlyTheSentFieldsDatesIncluded()
         {
-            using (Company company = new Company())
+            StokHareket transaction = new StokHareket
             {
-                company.Sirket.Yaz("TBLSTHAR", new StokHareket
-                {
-                    IncKeyNo = 7, Stok_Kodu = "M1", Fisno = "F0001", Sthar_Gcmik = 4, DEPO_KODU = 1, Sthar_Htur = "A",
-                    Sthar_Tarih = new DateTime(2024, 3, 1), Vade_Tarihi = new DateTime(2024, 4, 1)
-                }, "IncKeyNo");
-                string body = "{\"Sthar_Gcmik\":6.5,\"DEPO_KODU\":2,\"Sthar_Aciklama\":\"moved\",\"Sthar_Tarih\":\"2024-03-05T00:00:00\"}";
+                IncKeyNo = 7, Stok_Kodu = "M1", Fisno = "F0001", Sthar_Gcmik = 4, DEPO_KODU = 1, Sthar_Htur = "A",
+                Sthar_Tarih = new DateTime(2024, 3, 1), Vade_Tarihi = new DateTime(2024, 4, 1)
+            };
+            string body = "{\"Sthar_Gcmik\":6.5,\"DEPO_KODU\":2,\"Sthar_Aciklama\":\"moved\",\"Sthar_Tarih\":\"2024-03-05T00:00:00\"}";
 
-                StokHareket transaction = company.Sirket.Oku<StokHareket>("TBLSTHAR", "IncKeyNo=@p0", 7).Single();
-                JsonConvert.DeserializeObject<ItemTransactions>(body).ToComUpdated(ref transaction);
-                company.Sirket.Yaz("TBLSTHAR", transaction, "IncKeyNo");
+            JsonConvert.DeserializeObject<ItemTransactions>(body).ToComUpdated(ref transaction);
 
-                StokHareket saved = company.Sirket.Oku<StokHareket>("TBLSTHAR", "").Single();
-                Assert.Equal(6.5, saved.Sthar_Gcmik);
-                Assert.Equal(2, saved.DEPO_KODU);
-                Assert.Equal("moved", saved.Sthar_Aciklama);
-                Assert.Equal(new DateTime(2024, 3, 5), saved.Sthar_Tarih);
-                Assert.Equal(new DateTime(2024, 4, 1), saved.Vade_Tarihi);
-                Assert.Equal("F0001", saved.Fisno);
-                Assert.Equal("A", saved.Sthar_Htur);
-            }
+            Assert.Equal(6.5, transaction.Sthar_Gcmik);
+            Assert.Equal(2, transaction.DEPO_KODU);
+            Assert.Equal("moved", transaction.Sthar_Aciklama);
+            Assert.Equal(new DateTime(2024, 3, 5), transaction.Sthar_Tarih);
+            Assert.Equal(new DateTime(2024, 4, 1), transaction.Vade_Tarihi);
+            Assert.Equal("F0001", transaction.Fisno);
+            Assert.Equal("A", transaction.Sthar_Htur);
         }
 
         [Fact]

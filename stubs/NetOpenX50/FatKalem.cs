@@ -65,6 +65,10 @@ namespace NetOpenX50
         public string C_Yedek6 { get; set; }
         public string ProjeKodu { get; set; }
         public string STra_FTIRSIP { get; set; }
+        /// <summary>
+        /// Stand-in only: the type of the saved document the line belongs to.
+        /// </summary>
+        public TFaturaTip FaturaTip { get; set; }
         public string STra_CARI_KOD { get; set; }
         public string STra_GC { get; set; }
         public int DEPO_KODU { get; set; }
@@ -213,6 +217,7 @@ namespace NetOpenX50
     {
         public string STra_FATIRSNO { get; set; }
         public string STra_FTIRSIP { get; set; }
+        public TFaturaTip FaturaTip { get; set; }
         public string STra_ACIK { get; set; }
         public int Sira { get; set; }
     }
@@ -224,6 +229,7 @@ namespace NetOpenX50
     {
         public string STra_FATIRSNO { get; set; }
         public string STra_FTIRSIP { get; set; }
+        public TFaturaTip FaturaTip { get; set; }
         public string STra_ACIK { get; set; }
         public int Sira { get; set; }
         public string Tur { get; set; }

@@ -1,5 +1,5 @@
-// Part of the engine stand-in (see Kernel.cs): the dynamic warehouse slip. Its lines are the stock
-// transactions of the document the header names (TBLSTHAR, by Fisno and Sthar_Carikod); processing
+// Part of the engine stand-in (see Kernel.cs): the dynamic warehouse slip. Its lines are the saved
+// lines of the document the header names (TBLSTHAR, by STra_FATIRSNO and STra_ACIK); processing
 // keeps the movements in TBLDDEPOHAR, their cell lines in TBLDDEPOHUCRE and the cells' serials in
 // TBLDDEPOSERI.
 using System;
@@ -60,8 +60,8 @@ namespace NetOpenX50
 
         public void KalemleriHazirla()
         {
-            hareketler = sirket.Oku<StokHareket>(BelgeKalemTablosu, "Fisno = @p0 AND Sthar_Carikod = @p1", BelgeNo, CariKod)
-                .Select(k => new DepoHareket { BelgeNo = BelgeNo, StokKodu = k.Stok_Kodu, Miktar = k.Sthar_Gcmik }).ToList();
+            hareketler = sirket.Oku<FatKalem>(BelgeKalemTablosu, "STra_FATIRSNO = @p0 AND STra_ACIK = @p1 ORDER BY Sira", BelgeNo, CariKod)
+                .Select(k => new DepoHareket { BelgeNo = BelgeNo, StokKodu = k.StokKodu, Miktar = k.STra_GCMIK }).ToList();
         }
 
         /// <summary>

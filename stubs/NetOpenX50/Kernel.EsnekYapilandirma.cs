@@ -44,7 +44,6 @@ namespace NetOpenX50
                 stoklar = sirket.Oku<EsnekYapStok>(StokTablosu, "");
                 return;
             }
-            sirket.Oku<EsnekYapKod>(YapKodTablosu, "0 = 1"); // makes sure the table exists for the join
             stoklar = sirket.Oku<EsnekYapStok>(StokTablosu, "StokKodu IN (SELECT StokKodu FROM (SELECT S.StokKodu, Y.YapKod FROM " + StokTablosu +
                 " S LEFT JOIN " + YapKodTablosu + " Y ON Y.StokKodu = S.StokKodu) X WHERE " + IleriKisit + ")");
         }

@@ -1,10 +1,11 @@
 // Part of the engine stand-in (see Kernel.cs): invoices, waybills and orders. A saved document
 // keeps its header in TBLFATUIRS (orders: TBLSIPAMAS) and its lines in TBLSTHAR (orders:
 // TBLSIPATRA), the lines with the number, type code and customer the service's list query filters
-// on; serials in TBLSERITRA, line notes and assortments in TBLSTHAREK, e-waybill details in
-// TBLEIRSEK, market-hall costs in TBLHALFATEK and quick receipts in TBLHIZLITAHSILAT. Whether a
-// customer takes e-invoices is read from TBLCASABIT (Kod, EFaturaCari). Numbers come from the
-// documents held; prices, taxes and other computations are not rebuilt.
+// on and, as their serials and notes, the document's type (FaturaTip); serials in TBLSERITRA, line
+// notes and assortments in TBLSTHAREK, e-waybill details in TBLEIRSEK, market-hall costs in
+// TBLHALFATEK and quick receipts in TBLHIZLITAHSILAT. Whether a customer takes e-invoices is read
+// from TBLCASABIT (Kod, EFaturaCari). Numbers come from the documents held; prices, taxes and other
+// computations are not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -181,9 +182,9 @@ namespace NetOpenX50
         {
             string yedek6Kosulu, yedek6;
             string tipKodu = KalemIsareti(out yedek6Kosulu, out yedek6);
-            Kalem = sirket.Oku<FatKalem>(KalemTablosu, "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2" + yedek6Kosulu + " ORDER BY Sira", ust.FATIRS_NO, ust.CariKod, tipKodu);
+            Kalem = sirket.Oku<FatKalem>(KalemTablosu, "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3" + yedek6Kosulu + " ORDER BY Sira", ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip);
             foreach (FatKalem kalem in Kalem)
-                kalem.Seriler = sirket.Oku<SeriKaydi>("TBLSERITRA", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND Sira=@p3", ust.FATIRS_NO, ust.CariKod, tipKodu, kalem.Sira).ToList<KalemSeri>();
+                kalem.Seriler = sirket.Oku<SeriKaydi>("TBLSERITRA", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3 AND Sira=@p4", ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip, kalem.Sira).ToList<KalemSeri>();
         }
 
         /// <summary>
@@ -208,6 +209,7 @@ namespace NetOpenX50
                 kalem.STra_FATIRSNO = ust.FATIRS_NO;
                 kalem.STra_ACIK = ust.CariKod;
                 kalem.STra_FTIRSIP = tipKodu;
+                kalem.FaturaTip = FaturaTip;
                 if (yedek6Kosulu != "")
                     kalem.C_Yedek6 = yedek6;
                 if (kalem.Sira == 0)
@@ -218,6 +220,7 @@ namespace NetOpenX50
                     seri.STra_FATIRSNO = ust.FATIRS_NO;
                     seri.STra_ACIK = ust.CariKod;
                     seri.STra_FTIRSIP = tipKodu;
+                    seri.FaturaTip = FaturaTip;
                     seri.Sira = kalem.Sira;
                     sirket.Yaz("TBLSERITRA", seri);
                 }
@@ -226,6 +229,7 @@ namespace NetOpenX50
                     ek.STra_FATIRSNO = ust.FATIRS_NO;
                     ek.STra_ACIK = ust.CariKod;
                     ek.STra_FTIRSIP = tipKodu;
+                    ek.FaturaTip = FaturaTip;
                     ek.Sira = kalem.Sira;
                     sirket.Yaz("TBLSTHAREK", ek);
                 }
@@ -258,9 +262,9 @@ namespace NetOpenX50
             sirket.Sil<FatUst>(BaslikTablosu, "FATIRS_NO=@p0 AND CariKod=@p1 AND Tip=@p2", belge);
             sirket.Sil<HalFaturasiEkBilgiler>("TBLHALFATEK", "FATIRS_NO=@p0 AND CariKod=@p1 AND Tip=@p2", belge);
             sirket.Sil<HizliTahsilat>("TBLHIZLITAHSILAT", "FATIRS_NO=@p0 AND CariKod=@p1 AND Tip=@p2", belge);
-            sirket.Sil<FatKalem>(KalemTablosu, "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2" + yedek6Kosulu, ust.FATIRS_NO, ust.CariKod, tipKodu);
-            sirket.Sil<SeriKaydi>("TBLSERITRA", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2", ust.FATIRS_NO, ust.CariKod, tipKodu);
-            sirket.Sil<KalemEki>("TBLSTHAREK", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2", ust.FATIRS_NO, ust.CariKod, tipKodu);
+            sirket.Sil<FatKalem>(KalemTablosu, "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3" + yedek6Kosulu, ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip);
+            sirket.Sil<SeriKaydi>("TBLSERITRA", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3", ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip);
+            sirket.Sil<KalemEki>("TBLSTHAREK", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3", ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip);
             if (ust.EIrsaliye)
                 sirket.Sil<EIrsEkBilgi>("TBLEIRSEK", "GIB_FATIRS_NO=@p0", ust.GIB_FATIRS_NO);
         }

@@ -33,11 +33,14 @@ namespace NetOpenX50
         }
 
         /// <summary>
-        /// Opens the company whose records live in the given SQLite database file.
+        /// Opens the company whose records live in the given SQLite database file, creating the
+        /// tables it lacks.
         /// </summary>
         public Sirket yeniSirket(string veritabaniDosyasi, string kullaniciAdi)
         {
-            return new Sirket(veritabaniDosyasi, kullaniciAdi);
+            Sirket sirket = new Sirket(veritabaniDosyasi, kullaniciAdi);
+            sirket.TablolariOlustur();
+            return sirket;
         }
 
         /// <summary>

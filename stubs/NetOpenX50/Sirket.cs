@@ -30,6 +30,40 @@ namespace NetOpenX50
         }
 
         /// <summary>
+        /// The tables of a company and the record kept in each.
+        /// </summary>
+        private static readonly Dictionary<string, Type> Tablolar = new Dictionary<string, Type>
+        {
+            { "TBLDOVIZ", typeof(Doviz) }, { "TBLCASABIT", typeof(CariKart) }, { "TBLCARISTOK", typeof(PlanlamaKayitlari) },
+            { "TBLFATUIRS", typeof(FatUst) }, { "TBLSIPAMAS", typeof(FatUst) }, { "TBLSTHAR", typeof(FatKalem) }, { "TBLSIPATRA", typeof(FatKalem) },
+            { "TBLSERITRA", typeof(SeriKaydi) }, { "TBLSTHAREK", typeof(KalemEki) }, { "TBLEIRSEK", typeof(EIrsEkBilgi) },
+            { "TBLHALFATEK", typeof(HalFaturasiEkBilgiler) }, { "TBLHIZLITAHSILAT", typeof(HizliTahsilat) },
+            { "TBLMCEK", typeof(CekSenet) }, { "TBLMSEN", typeof(CekSenet) }, { "TBLBCEK", typeof(CekSenet) }, { "TBLBSEN", typeof(CekSenet) },
+            { "TBLDISTICMASDEK", typeof(DisTicMasrafDekont) }, { "TBLDISTICMASDEKKLM", typeof(DisTicMasrafDekontKalem) },
+            { "TBLDISTICDAGBELGE", typeof(DisTicDekMasrafDagitimBelge) },
+            { DinamikDepo.HareketTablosu, typeof(DepoHareket) }, { DinamikDepo.HucreTablosu, typeof(HucreHareketKalem) }, { DinamikDepo.SeriTablosu, typeof(HucreHareketSeri) },
+            { EBelge.Tablo, typeof(EBelge) }, { EBelge.IstekTablosu, typeof(EBelgeIstek) },
+            { EsnekYapilandirma.StokTablosu, typeof(EsnekYapStok) }, { EsnekYapilandirma.YapKodTablosu, typeof(EsnekYapKod) },
+            { EsnekYapilandirma.DegerTablosu, typeof(EsnekYapOzellikDeger) }, { EsnekYapilandirma.OzellikTablosu, typeof(EsnekYapOzellik) },
+            { "TBLURUNMALZEMEMALIYET", typeof(UrunMalzemeMaliyet) }, { "TBLMRPCALISMA", typeof(MrpCalisma) }, { "TBLMRPGEREKSINIMPLAN", typeof(MrpGereksinimPlanOlusturPrm) },
+            { "TBLTALEPDENGELEME", typeof(TalepDengelemeSonuc) }, { "TBLISEMRIDENGELEME", typeof(IsEmriDengelemeSonuc) }, { "TBLSIPARISDENGELEME", typeof(SiparisDengelemeSonuc) },
+            { "TBLCARIHAREKET", typeof(OzelHesKapatHareket) }, { "TBLOZELHESKAPAT", typeof(OzelHesKapatKapanan) },
+            { "TBLISEMRI", typeof(IsEmri) }, { "TBLRECETE", typeof(RecetedenIsemriSecim) },
+            { SerbestUSK.Tablo, typeof(SerbestUSK) }, { SerbestUSK.KalemTablo, typeof(SerbestUSKKalem) }, { SerbestUSK.SeriTablo, typeof(SerbestUSKSeri) },
+            { SerbestUSK.FireTablo, typeof(SerbestUSKFireDetay) }, { "TBLSERBESTUSKISEMRI", typeof(SerbestUSKIsEmri) }, { "TBLSERBESTUSKRECETE", typeof(SerbestUSKRecete) }
+        };
+
+        /// <summary>
+        /// Creates the company's tables, so that a new company holds them all, empty.
+        /// </summary>
+        internal void TablolariOlustur()
+        {
+            using (DbConnection baglanti = Baglan())
+                foreach (KeyValuePair<string, Type> tablo in Tablolar)
+                    TabloOlustur(baglanti, tablo.Key, tablo.Value);
+        }
+
+        /// <summary>
         /// Writes the record; when key columns are named, the record held under the same key (an
         /// empty key column matching an empty one) is replaced.
         /// </summary>
@@ -148,5 +182,14 @@ namespace NetOpenX50
             if (hedef.IsEnum) return Enum.ToObject(hedef, Convert.ToInt64(deger));
             return Convert.ChangeType(deger, hedef);
         }
+    }
+
+    /// <summary>
+    /// A currency of the company (TBLDOVIZ).
+    /// </summary>
+    internal class Doviz
+    {
+        public int Sira { get; set; }
+        public string ISIM { get; set; }
     }
 }

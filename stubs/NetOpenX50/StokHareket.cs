@@ -1,5 +1,5 @@
-// Part of the engine stand-in (see Kernel.cs): a stock transaction, as kept in TBLSTHAR. Callers
-// create it with new.
+// Part of the engine stand-in (see Kernel.cs): the engine's stock-transaction object, which
+// ItemTransactions.ToComUpdated fills; the stand-in keeps no table of it. Callers create it with new.
 using System;
 
 namespace NetOpenX50
