@@ -77,6 +77,11 @@ namespace NetOpenX50
             get { return Kalem.Count; }
         }
 
+        /// <summary>
+        /// The key of a saved document's lines, serials and notes: number, customer and type.
+        /// </summary>
+        private const string KalemAnahtari = "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND FaturaTip=@p2";
+
         private string BaslikTablosu
         {
             get { return FaturaTip == TFaturaTip.ftSiparis ? "TBLSIPAMAS" : "TBLFATUIRS"; }
@@ -180,11 +185,9 @@ namespace NetOpenX50
         /// </summary>
         public void OkuKalem()
         {
-            string yedek6Kosulu, yedek6;
-            string tipKodu = KalemIsareti(out yedek6Kosulu, out yedek6);
-            Kalem = sirket.Oku<FatKalem>(KalemTablosu, "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3" + yedek6Kosulu + " ORDER BY Sira", ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip);
+            Kalem = sirket.Oku<FatKalem>(KalemTablosu, KalemAnahtari + " ORDER BY Sira", ust.FATIRS_NO, ust.CariKod, FaturaTip);
             foreach (FatKalem kalem in Kalem)
-                kalem.Seriler = sirket.Oku<SeriKaydi>("TBLSERITRA", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3 AND Sira=@p4", ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip, kalem.Sira).ToList<KalemSeri>();
+                kalem.Seriler = sirket.Oku<SeriKaydi>("TBLSERITRA", KalemAnahtari + " AND Sira=@p3", ust.FATIRS_NO, ust.CariKod, FaturaTip, kalem.Sira).ToList<KalemSeri>();
         }
 
         /// <summary>
@@ -256,15 +259,13 @@ namespace NetOpenX50
         /// </summary>
         public void kayitSil()
         {
-            string yedek6Kosulu, yedek6;
-            string tipKodu = KalemIsareti(out yedek6Kosulu, out yedek6);
             object[] belge = { ust.FATIRS_NO, ust.CariKod, FaturaTip };
             sirket.Sil<FatUst>(BaslikTablosu, "FATIRS_NO=@p0 AND CariKod=@p1 AND Tip=@p2", belge);
             sirket.Sil<HalFaturasiEkBilgiler>("TBLHALFATEK", "FATIRS_NO=@p0 AND CariKod=@p1 AND Tip=@p2", belge);
             sirket.Sil<HizliTahsilat>("TBLHIZLITAHSILAT", "FATIRS_NO=@p0 AND CariKod=@p1 AND Tip=@p2", belge);
-            sirket.Sil<FatKalem>(KalemTablosu, "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3" + yedek6Kosulu, ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip);
-            sirket.Sil<SeriKaydi>("TBLSERITRA", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3", ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip);
-            sirket.Sil<KalemEki>("TBLSTHAREK", "STra_FATIRSNO=@p0 AND STra_ACIK=@p1 AND STra_FTIRSIP=@p2 AND FaturaTip=@p3", ust.FATIRS_NO, ust.CariKod, tipKodu, FaturaTip);
+            sirket.Sil<FatKalem>(KalemTablosu, KalemAnahtari, belge);
+            sirket.Sil<SeriKaydi>("TBLSERITRA", KalemAnahtari, belge);
+            sirket.Sil<KalemEki>("TBLSTHAREK", KalemAnahtari, belge);
             if (ust.EIrsaliye)
                 sirket.Sil<EIrsEkBilgi>("TBLEIRSEK", "GIB_FATIRS_NO=@p0", ust.GIB_FATIRS_NO);
         }
