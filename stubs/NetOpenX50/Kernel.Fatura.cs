@@ -97,25 +97,23 @@ namespace NetOpenX50
         /// mark, local ones "8" and "D", warehouse entries and exits "" and "X", the rest their
         /// type's number and the line's own C_Yedek6.
         /// </summary>
-        private string KalemIsareti(out string yedek6Kosulu, out string yedek6)
+        private string KalemIsareti(out bool isaretli, out string yedek6)
         {
             yedek6 = null;
+            isaretli = true;
             switch (FaturaTip)
             {
                 case TFaturaTip.ftDepo:
-                    yedek6Kosulu = " AND C_Yedek6 IS NULL";
                     return "8";
                 case TFaturaTip.ftLokalDepo:
                     yedek6 = "D";
-                    yedek6Kosulu = " AND C_Yedek6='D'";
                     return "8";
                 case TFaturaTip.ftAmbarG:
                 case TFaturaTip.ftAmbarC:
                     yedek6 = "X";
-                    yedek6Kosulu = " AND C_Yedek6='X'";
                     return "";
                 default:
-                    yedek6Kosulu = "";
+                    isaretli = false;
                     return ((int)FaturaTip).ToString();
             }
         }
@@ -204,8 +202,9 @@ namespace NetOpenX50
                 ust.GIB_FATIRS_NO = ust.FATIRS_NO;
             sirket.Yaz(BaslikTablosu, ust);
 
-            string yedek6Kosulu, yedek6;
-            string tipKodu = KalemIsareti(out yedek6Kosulu, out yedek6);
+            bool isaretli;
+            string yedek6;
+            string tipKodu = KalemIsareti(out isaretli, out yedek6);
             for (int i = 0; i < Kalem.Count; i++)
             {
                 FatKalem kalem = Kalem[i];
@@ -213,7 +212,7 @@ namespace NetOpenX50
                 kalem.STra_ACIK = ust.CariKod;
                 kalem.STra_FTIRSIP = tipKodu;
                 kalem.FaturaTip = FaturaTip;
-                if (yedek6Kosulu != "")
+                if (isaretli)
                     kalem.C_Yedek6 = yedek6;
                 if (kalem.Sira == 0)
                     kalem.Sira = i + 1;
