@@ -115,7 +115,7 @@ namespace NetOpenX.Rest.Tests
                 Post(company, Doc(ftToptanSatisIrsaliye, "IRS2", "C2", "C"));
                 Post(company, Doc(ftSiparis, "SIP1", "C1", "D"));
 
-                // The process-wide currency cache: loaded here, then left empty.
+                // The process-wide currency cache is loaded afresh here.
                 ForgetCurrencies();
                 RequestParamManager page = new RequestParamManager { Filter = "CariKod IN ('C1','C2')", Limit = 1 };
                 TSelectData<ItemSlips> list = new FaturaBll(company.Task(ftToptanSatisIrsaliye, query: new QueryManager { qpm = page })).GetInternal();
@@ -134,7 +134,6 @@ namespace NetOpenX.Rest.Tests
                 Assert.Equal(new[] { "MAIN" }, lines(ftDepo));
                 Assert.Equal(new[] { "LOCAL1", "LOCAL2" }, lines(ftLokalDepo));
                 Assert.Equal(new[] { "WAREHOUSE" }, lines(ftAmbarG));
-                ForgetCurrencies();
             }
         }
 
