@@ -169,6 +169,10 @@ namespace NetOpenX.Rest.Tests
                 var export = Statement(Ihracat);
                 export.MasrafKalems.Add(Distributed(99));
                 Assert.Equal(1, Post(company, export).Data.DekontNo);
+                var failing = Statement(Alis);
+                failing.DekontNo = 1;
+                failing.MasrafKalems = null;
+                Assert.False(Post(company, failing).IsSuccessful);
                 Assert.Equal(new[] { 60.0, 20.0 }, Shares(new DisTicaretMasrafDekontuBll(company.Task(id: "Alis;1;True")).GetInternalById().Data.MasrafKalems[1]));
 
                 var replacement = Statement(Alis, "GUMRUK");

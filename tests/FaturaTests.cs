@@ -75,7 +75,7 @@ namespace NetOpenX.Rest.Tests
                 ItemSlipLines first = doc.Kalems[0];
                 first.SeriTakibi = "E";
                 first.KalemSeri = new List<ItemSlipLineSeries> { new ItemSlipLineSeries { Seri1 = "S-1" }, new ItemSlipLineSeries { Seri1 = "S-2" } };
-                first.SatirBaziAciks = new List<string> { "note 1", "note 2" };
+                first.SatirBaziAciks = Enumerable.Range(1, 11).Select(n => "note " + n).ToList();
                 first.Asorti = new List<ItemSlipLineAssortment> { new ItemSlipLineAssortment { AsortiKod = "AS1", SetMiktar = 1 } };
                 doc.Kalems[1].KalemSeri = new List<ItemSlipLineSeries> { new ItemSlipLineSeries { Seri1 = "NOT-TRACKED" } };
                 doc.Tahsilats = new List<MixedReceipts> { new MixedReceipts { KasaKodu = "K1", Tutar = 23.6 } };
@@ -89,7 +89,7 @@ namespace NetOpenX.Rest.Tests
                 Assert.Equal(new[] { "S-1", "S-2" }, saved.Kalems[0].KalemSeri.Select(s => s.Seri1));
                 Assert.Empty(saved.Kalems[1].KalemSeri);
                 List<LineExtra> extras = company.Sirket.Oku<LineExtra>("TBLSTHAREK", "STra_FATIRSNO=@p0 ORDER BY Tur, No", number);
-                Assert.Equal(new[] { "ACIK:1:note 1", "ACIK:2:note 2", "ASORTI:1:AS1" }, extras.Select(e => e.Tur + ":" + e.No + ":" + (e.Aciklama ?? e.AsortiKod)));
+                Assert.Equal(Enumerable.Range(1, 10).Select(n => "ACIK:" + n + ":note " + n).Concat(new[] { "ASORTI:1:AS1" }), extras.Select(e => e.Tur + ":" + e.No + ":" + (e.Aciklama ?? e.AsortiKod)));
                 Assert.Single(company.Sirket.Oku<MixedReceipts>("TBLHIZLITAHSILAT", "FATIRS_NO=@p0", number));
 
                 // Others take the plain series; KDV pairs without FAT_ALTM2 -1 are not written; a held number is refused.
@@ -98,6 +98,10 @@ namespace NetOpenX.Rest.Tests
                 Assert.Equal(new double?[] { 0, 0 }, new[] { plain.KDV1O, plain.KDV1T });
                 ItemSlips again = Doc(ftPerakendeSatisIade, number, "EFC");
                 Assert.Equal(Code(ErrorCode.DorlevelInsertItemError), new FaturaBll(company.Task(data: again)).PostInternal().ErrorCode);
+                // The document is read back as the type it was saved as, FaturaTip before the header's Tip.
+                ItemSlips order = Doc(ftSiparis, "SIP9", "C3", "X");
+                order.FatUst.Tip = ftToptanSatisIrsaliye;
+                Assert.Equal("SIP9", Post(company, order).Data.FatUst.FATIRS_NO);
             }
         }
 
@@ -238,8 +242,12 @@ namespace NetOpenX.Rest.Tests
                 Tuple<int, int, TNXHakTipi> right = Tuple.Create(40, 3, TNXHakTipi.hkOku);
                 lock (Kernel.StandInReddedilenHaklar) Kernel.StandInReddedilenHaklar.Add(right);
                 string refused = Bll(company, ftAmbarG).GetInternal().ErrorDesc;
+                string refusedById = new FaturaBll(company.Task(id: "ftAmbarG;D1;C1")).GetInternalById().ErrorDesc;
+                string refusedHtml = Bll(company, new ItemSlipsCodeParam { DocumentType = ftAmbarG, DocumentNumber = "D1", CustomerCode = "C1" }).GetHtmlItemSlips().ErrorDesc;
                 lock (Kernel.StandInReddedilenHaklar) Kernel.StandInReddedilenHaklar.Remove(right);
                 Assert.Contains("yetkisi yok", refused);
+                Assert.Contains("yetkisi yok", refusedById);
+                Assert.Contains("yetkisi yok", refusedHtml);
                 Assert.Equal(Code(ErrorCode.DorlevelUpdateItemError), new FaturaBll(company.Task(data: Doc(ftSiparis, "1", "C1"))).PutInternal().ErrorCode);
                 Assert.False(new FaturaBll(company.Task()).PatchInternal().IsSuccessful);
             }

@@ -230,6 +230,8 @@ namespace NetOpenX.Rest.Dorlevel
                 {
                     foreach (var item in Data.Evraklar)
                     {
+                        DisposeComObject(cse);
+                        cse = null;
                         cse = cs.EvrakYeni();
                         item.ToCom(ref cse);
                     }
@@ -275,8 +277,8 @@ namespace NetOpenX.Rest.Dorlevel
             }
             finally
             {
-                // Both COM objects are released on every path. Only the last document object is
-                // still held at this point.
+                // Both COM objects are released on every path. Earlier document objects were
+                // released in the loop; only the last one is still held at this point.
                 DisposeComObject(cse);
                 DisposeComObject(cs);
             }

@@ -56,6 +56,8 @@ namespace NetOpenX.Rest.Dorlevel
 					List<DynWarehsSlipCellLines> pickables = Data.Harekets.SelectMany(x => x.HucreHareketKalems).ToList();
 					for (int i = 0; i < dinamikDepo.HareketAdedi; i++)
 					{
+						DisposeComObject(depoHareket);
+						depoHareket = null;
 						depoHareket = dinamikDepo.get_Hareket(i);
 						double miktar = depoHareket.Miktar;
 						List<DynWarehsSlipCellLines> hucreHareketKalemList = pickables.Where(x => x.StokKodu == depoHareket.StokKodu).ToList();
@@ -65,6 +67,8 @@ namespace NetOpenX.Rest.Dorlevel
 							// cell once the line's quantity is fully placed.
 							if (item.NetMiktar > 0 && miktar > 0)
 							{
+								DisposeComObject(hucreHareket);
+								hucreHareket = null;
 								hucreHareket = depoHareket.YeniHucreHareketKalem(item.HucreKodu);
 								item.ToCom(ref hucreHareket);
 								
@@ -98,12 +102,16 @@ namespace NetOpenX.Rest.Dorlevel
 				{
 					DynWarehsSlipLines dynamicWarehsSlipLine = new DynWarehsSlipLines();
 					dynamicWarehsSlipLine.HucreHareketKalems = new List<DynWarehsSlipCellLines>();
+					DisposeComObject(depoHareket);
+					depoHareket = null;
 					depoHareket = dinamikDepo.get_Hareket(i);
 					dynamicWarehsSlipLine.ToJson(depoHareket);
 					dynamicWarehsSlip.Harekets.Add(dynamicWarehsSlipLine);
 					for (int j = 0; j < depoHareket.HucreHareketAdedi; j++)
 					{
 						DynWarehsSlipCellLines hucreHareketKalem = new DynWarehsSlipCellLines();
+						DisposeComObject(hucreHareket);
+						hucreHareket = null;
 						hucreHareket = depoHareket.get_HucreHareketKalem(j);
 						hucreHareketKalem.ToJson(hucreHareket);
 						dynamicWarehsSlipLine.HucreHareketKalems.Add(hucreHareketKalem);
@@ -119,8 +127,8 @@ namespace NetOpenX.Rest.Dorlevel
 			}
 			finally
 			{
-				// These release only the objects last assigned to each variable. Objects from
-				// earlier loop iterations are not passed here.
+				// Objects from earlier loop iterations were released before each reassignment;
+				// these release the ones last assigned.
 				DisposeComObject(hucreHareket);
 				DisposeComObject(depoHareket);
 				DisposeComObject(dinamikDepo);

@@ -217,6 +217,7 @@ namespace NetOpenX.Rest.Dorlevel
         {
             NetOpenX50.Disticaret disticaret = null;
             NetOpenX50.DisTicMasrafDekont masrafDekontNox = null;
+            NetOpenX50.DisTicMasrafDekont eskiDekontNox = null;
             try
             {
                 var masrafDagitimDahil = false;
@@ -224,20 +225,20 @@ namespace NetOpenX.Rest.Dorlevel
                 disticaret = Auth.NKernel.yeniDisTicaret(Auth.NSirket);
                 masrafDekontNox = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)Data.DisTicTip);
                 // A missing or zero number means a new voucher, so the kernel assigns the next
-                // number. Any other number means replace: the stored voucher is deleted and
-                // rebuilt from the request.
+                // number. Any other number means replace: the stored voucher is deleted once the
+                // new one is built, and the new one is saved in its place.
                 if (Data.DekontNo.isNotAssigned() || Data.DekontNo == 0)
                     Data.DekontNo = masrafDekontNox.YeniDekontNo();
                 else
                 {
-                    // After a delete, a fresh voucher object is taken so the rebuilt record starts
-                    // empty. If reading or deleting fails, for example because the number does not
-                    // exist yet, the failed object is dropped. Saving then goes ahead as an insert
-                    // under the requested number.
+                    // The stored voucher is kept for the delete, and a fresh voucher object is taken
+                    // so the rebuilt record starts empty. If reading fails, for example because the
+                    // number does not exist yet, the failed object is dropped. Saving then goes
+                    // ahead as an insert under the requested number.
                     try
                     {
                         masrafDekontNox.DekontOku(Data.DekontNo.Value);
-                        masrafDekontNox.kayitSil(); ;
+                        eskiDekontNox = masrafDekontNox;
                         masrafDekontNox = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)Data.DisTicTip);
                     }
                     catch (Exception)
@@ -305,7 +306,9 @@ namespace NetOpenX.Rest.Dorlevel
                     }
                 }
                 // The record is written only after every line and distribution has been built on
-                // the voucher object.
+                // the voucher object; a replaced voucher is deleted only then.
+                if (eskiDekontNox.isAssigned())
+                    eskiDekontNox.kayitSil();
                 masrafDekontNox.kayitYeni();
 
                 // Id uses the same "type;number;includeDistribution" layout that SetParam splits
@@ -322,6 +325,7 @@ namespace NetOpenX.Rest.Dorlevel
             finally
             {
                 DisposeComObject(disticaret);
+                DisposeComObject(eskiDekontNox);
                 DisposeComObject(masrafDekontNox);
             }
         }

@@ -200,6 +200,8 @@ namespace NetOpenX.Rest.Dorlevel
 				{
 					foreach (var item in eDocumentResponse.ItemResponses)
 					{
+						DisposeComObject(eBelgeYanitKalem);
+						eBelgeYanitKalem = null;
 						eBelgeYanitKalem = eBelge.EBelgeYanitKalemYeni();
 						item.ToCom(ref eBelgeYanitKalem);
 					}

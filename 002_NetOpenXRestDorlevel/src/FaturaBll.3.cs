@@ -346,6 +346,7 @@ namespace NetOpenX.Rest.Dorlevel
             FatUst faturaUst = null;
             try
             {
+                CheckUserAuthsFatura(param.DocumentType);
                 fatura = Auth.NKernel.yeniFatura(Auth.NSirket, (TFaturaTip)param.DocumentType);
                 // With UseTrans set, the kernel's own transaction support is switched off on this
                 // object.

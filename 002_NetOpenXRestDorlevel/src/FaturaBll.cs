@@ -233,6 +233,7 @@ namespace NetOpenX.Rest.Dorlevel
             {
                 try
                 {
+                    CheckUserAuthsFatura(param.DocumentType);
                     // The request JSON is built by hand. JsonConvert.ToString quotes and escapes
                     // the customer code and the document number. The document type goes in as the
                     // enum's integer written inside quotes. The shape is {"FtIrSip":
@@ -295,6 +296,7 @@ namespace NetOpenX.Rest.Dorlevel
             {
                 // COM path. If yeniFatura gives back nothing, the method returns an empty
                 // ItemSlips as a success.
+                CheckUserAuthsFatura(param.DocumentType);
                 iFat = Auth.NKernel.yeniFatura(Auth.NSirket, (NetOpenX50.TFaturaTip)param.DocumentType);
                 if (iFat.isAssigned())
                 {
@@ -328,6 +330,8 @@ namespace NetOpenX.Rest.Dorlevel
                     for (int i = 0; i < iFat.KalemAdedi; i++)
                     {
                         invLine = new ItemSlipLines();
+                        DisposeComObject(iFatKln);
+                        iFatKln = null;
                         iFatKln = iFat.Kalem[i];
                         invLine.ToJson(iFatKln);
 
@@ -336,6 +340,8 @@ namespace NetOpenX.Rest.Dorlevel
                         for (int j = 0; j < iFatKln.SeriSayisi; j++)
                         {
                             invLineSer = new ItemSlipLineSeries();
+                            DisposeComObject(iFatKlnSeri);
+                            iFatKlnSeri = null;
                             iFatKlnSeri = iFatKln.SeriOku(j);
                             invLineSer.ToJson(iFatKlnSeri);
                             invLine.KalemSeri.Add(invLineSer);

@@ -31,23 +31,33 @@ namespace NetOpenX.Rest.Dorlevel
             // A new object is created on every call from the current kernel and company, so
             // filters and selections never carry over from an earlier request.
             var oManualSettlementPrepareParam = Auth.NKernel.yeniOzelHesKapat(Auth.NSirket);
-            tmpManualSettlementPrepareParam.ToCom(ref oManualSettlementPrepareParam);
-            // Each filter list is optional. When a list is not assigned, nothing is added for it
-            // and that criterion is left as ToCom set it.
-            if (tmpManualSettlementPrepareParam.DovizTipiListesi.isAssigned())
-                foreach (var item in tmpManualSettlementPrepareParam.DovizTipiListesi)
-                    oManualSettlementPrepareParam.DovizTipiEkle(item);
-            if (tmpManualSettlementPrepareParam.ProjeKoduListesi.isAssigned())
-                foreach (var item in tmpManualSettlementPrepareParam.ProjeKoduListesi)
-                    oManualSettlementPrepareParam.ProjeKoduEkle(item);
-            if (tmpManualSettlementPrepareParam.PlasiyerKoduListesi.isAssigned())
-                foreach (var item in tmpManualSettlementPrepareParam.PlasiyerKoduListesi)
-                    oManualSettlementPrepareParam.PlasiyerKoduEkle(item);
-            // Hazirla must run after all filters are added, because it fills the debit, credit and
-            // matched lists from them. Filters added later would not affect the lists already
-            // loaded.
-            oManualSettlementPrepareParam.Hazirla();
-            return oManualSettlementPrepareParam;
+            // An object that fails while being prepared is released here, since the caller
+            // never receives it.
+            try
+            {
+                tmpManualSettlementPrepareParam.ToCom(ref oManualSettlementPrepareParam);
+                // Each filter list is optional. When a list is not assigned, nothing is added for it
+                // and that criterion is left as ToCom set it.
+                if (tmpManualSettlementPrepareParam.DovizTipiListesi.isAssigned())
+                    foreach (var item in tmpManualSettlementPrepareParam.DovizTipiListesi)
+                        oManualSettlementPrepareParam.DovizTipiEkle(item);
+                if (tmpManualSettlementPrepareParam.ProjeKoduListesi.isAssigned())
+                    foreach (var item in tmpManualSettlementPrepareParam.ProjeKoduListesi)
+                        oManualSettlementPrepareParam.ProjeKoduEkle(item);
+                if (tmpManualSettlementPrepareParam.PlasiyerKoduListesi.isAssigned())
+                    foreach (var item in tmpManualSettlementPrepareParam.PlasiyerKoduListesi)
+                        oManualSettlementPrepareParam.PlasiyerKoduEkle(item);
+                // Hazirla must run after all filters are added, because it fills the debit, credit and
+                // matched lists from them. Filters added later would not affect the lists already
+                // loaded.
+                oManualSettlementPrepareParam.Hazirla();
+                return oManualSettlementPrepareParam;
+            }
+            catch
+            {
+                DisposeComObject(oManualSettlementPrepareParam);
+                throw;
+            }
         }
 
         #region [ INTERNALS ]
