@@ -6,8 +6,8 @@ using NetOpenX.Rest.Core.Models.OAuth;
 using NetOpenX50;
 using Xunit;
 
-// The service keeps process-wide state (ErrorHelper's list, CurrencyManager's cache) that is not
-// meant to be changed from several threads at once, so the tests run one at a time.
+// The service keeps process-wide state (ErrorHelper's list, CurrencyManager's cache) that the
+// tests read and reset, so they run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace NetOpenX.Rest.Tests

@@ -298,12 +298,10 @@ namespace NetOpenX.Rest.Tests
                     Assert.Equal(Code(ErrorCode.GeneralException), gone.ErrorCode);
                     Assert.StartsWith("NotFound: ", gone.ErrorDesc);
 
-                    // A quote breaks the helper's body: the failure is the insert error.
-                    ItemSlips broken = Doc(ftToptanSatisIrsaliye, "Q1", "O'NEIL", "A");
-                    broken.Use64BitService = true;
-                    TResult<ItemSlips> refused = new FaturaBll(company.Task(data: broken)).PostInternal();
-                    Assert.Equal(Code(ErrorCode.DorlevelInsertItemError), refused.ErrorCode);
-                    Assert.StartsWith("BadRequest: ", refused.ErrorDesc);
+                    // A quote in a value reaches the service as sent.
+                    ItemSlips quoted = Doc(ftToptanSatisIrsaliye, "Q1", "O'NEIL", "A");
+                    quoted.Use64BitService = true;
+                    Assert.Equal("O'NEIL", Post(company, quoted).Data.FatUst.CariKod);
                 }
                 finally
                 {

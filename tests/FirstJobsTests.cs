@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using NetOpenX.Rest.Client.Model.NetOpenX;
 using NetOpenX.Rest.Core.BLL;
 using NetOpenX.Rest.Core.Helper;
@@ -29,6 +30,14 @@ namespace NetOpenX.Rest.Tests
             Assert.Equal(2, lines.Length);
             Assert.StartsWith("NetOpenX Kernel oluşturuldu. Versiyon: ", lines[0]);
             Assert.EndsWith("Hata sayısı: 0", lines[1]);
+
+            // Errors recorded from several threads, while the check reads them, are all kept.
+            int recorded = ErrorHelper.ErrorList.Count;
+            Task writers = Task.Run(() => Parallel.For(0, 20000, i => new TResult<string>(ErrorHelper.ErrorCode.GeneralException, new Exception("unrelated failure"))));
+            while (!writers.IsCompleted)
+                new HealthCheckBll().HealthCheck();
+            writers.Wait();
+            Assert.Equal(recorded + 20000, ErrorHelper.ErrorList.Count);
 
             new TResult<string>(ErrorHelper.ErrorCode.GeneralException, new Exception("unrelated failure"));
             new TResult<string>(ErrorHelper.ErrorCode.GeneralException, new Exception("engine call failed", new Exception("not enough memory for the call")));

@@ -45,24 +45,29 @@ namespace NetOpenX.Rest.Core.Helper
             new UnWantedExceptionType(){Message="Catastrophic failure"}
         };
         /// <summary>
-        /// Wraps the exception with the local time it was recorded and appends it; a null exception
-        /// is stored as given.
+        /// Wraps the exception with the local time it was recorded and appends it under the lock,
+        /// since requests record errors from several threads; a null exception is stored as given.
         /// </summary>
         public static void AddErrortoList(Exception ex)
         {
             UnWantedException ErrotList = new UnWantedException();
             ErrotList.CatchedException = ex;
             ErrotList.CatchedDate = DateTime.Now;
-            ErrorList.Add(ErrotList);
+            lock (lockMe)
+                ErrorList.Add(ErrotList);
         }
         /// <summary>
         /// Returns a new list of stored entries that match a check-list entry, tagging each match
-        /// with the first entry that fits; entries with no match are left out.
+        /// with the first entry that fits; entries with no match are left out. The entries are
+        /// copied under the lock first, so errors recorded meanwhile do not break the walk.
         /// </summary>
         public static List<UnWantedException> GetCatchedUnWantedExceptionList()
         {
             List<UnWantedException> CatchedUnWantedExceptionList = new List<UnWantedException>();
-            foreach (UnWantedException tmpError in ErrorList)
+            UnWantedException[] errors;
+            lock (lockMe)
+                errors = ErrorList.ToArray();
+            foreach (UnWantedException tmpError in errors)
             {
                 // FirstOrDefault stops at the first match, so check-list order decides which type
                 // gets attached when several match.

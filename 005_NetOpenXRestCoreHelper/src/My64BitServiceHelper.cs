@@ -1,5 +1,6 @@
 using NetOpenX.Rest.Core.Models.OAuth;
 using NetOpenX.Rest.Utils.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,15 +52,15 @@ namespace NetOpenX.Rest.Core.Helper
         public static TBase64BitExecutionResponse SaveItemSlips(OAuthItem Auth, string pGnlFatJson, string pFaturaJson)
         {
             StringBuilder strBuilder = new StringBuilder();
-            // Single-quoted keys and values are accepted by Newtonsoft.Json; each argument is
-            // inserted unescaped as a string value.
-            strBuilder.Append("{'FaturaJson':'");
-            strBuilder.Append(pFaturaJson);
-            strBuilder.Append("','GnlFatJson':'");
-            strBuilder.Append(pGnlFatJson);
-            strBuilder.Append("','NetSessionInfoJson':'");
-            strBuilder.Append(Auth.NetSessionInfo);
-            strBuilder.Append("'}");
+            // Each argument goes in as a JSON string value, quoted and escaped by JsonConvert, so
+            // quotes and backslashes in the nested JSON reach the service unchanged.
+            strBuilder.Append("{\"FaturaJson\":");
+            strBuilder.Append(JsonConvert.ToString(pFaturaJson));
+            strBuilder.Append(",\"GnlFatJson\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJson));
+            strBuilder.Append(",\"NetSessionInfoJson\":");
+            strBuilder.Append(JsonConvert.ToString(Auth.NetSessionInfo));
+            strBuilder.Append("}");
             // A fresh client per call with an Accept-Encoding header and a Trustedkey header built
             // from LogoCrypt.GenerateKey; every method below repeats this setup.
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate"},{"Trustedkey",LogoCrypt.GenerateKey("DORLEVEL")} } };
@@ -80,13 +81,13 @@ namespace NetOpenX.Rest.Core.Helper
         public static TBase64BitExecutionResponse CalculateItemSlips(OAuthItem Auth, string pGnlFatJson, string pFaturaJson)
         {
             StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append("{'FaturaJson':'");
-            strBuilder.Append(pFaturaJson);
-            strBuilder.Append("','GnlFatJson':'");
-            strBuilder.Append(pGnlFatJson);
-            strBuilder.Append("','NetSessionInfoJson':'");
-            strBuilder.Append(Auth.NetSessionInfo);
-            strBuilder.Append("'}");
+            strBuilder.Append("{\"FaturaJson\":");
+            strBuilder.Append(JsonConvert.ToString(pFaturaJson));
+            strBuilder.Append(",\"GnlFatJson\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJson));
+            strBuilder.Append(",\"NetSessionInfoJson\":");
+            strBuilder.Append(JsonConvert.ToString(Auth.NetSessionInfo));
+            strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" },{ "Trustedkey",LogoCrypt.GenerateKey("DORLEVEL")} } } ;
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
             using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "CalculateItemSlips", QueryContent).Result)
@@ -101,11 +102,11 @@ namespace NetOpenX.Rest.Core.Helper
         public static TBase64BitExecutionResponse DeleteItemSlips(OAuthItem Auth, string pGnlFatJson)
         {
             StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append("{'GnlFatJson':'");
-            strBuilder.Append(pGnlFatJson);
-            strBuilder.Append("','NetSessionInfoJson':'");
-            strBuilder.Append(Auth.NetSessionInfo);
-            strBuilder.Append("'}");
+            strBuilder.Append("{\"GnlFatJson\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJson));
+            strBuilder.Append(",\"NetSessionInfoJson\":");
+            strBuilder.Append(JsonConvert.ToString(Auth.NetSessionInfo));
+            strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
             using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "DeleteItemSlips", QueryContent).Result)
@@ -120,11 +121,11 @@ namespace NetOpenX.Rest.Core.Helper
         public static TBase64BitExecutionResponse GetItemSlips(OAuthItem Auth, string pGnlFatJson)
         {
             StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append("{'GnlFatJson':'");
-            strBuilder.Append(pGnlFatJson);
-            strBuilder.Append("','NetSessionInfoJson':'");
-            strBuilder.Append(Auth.NetSessionInfo);
-            strBuilder.Append("'}");
+            strBuilder.Append("{\"GnlFatJson\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJson));
+            strBuilder.Append(",\"NetSessionInfoJson\":");
+            strBuilder.Append(JsonConvert.ToString(Auth.NetSessionInfo));
+            strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
             using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "GetItemSlips", QueryContent).Result)
@@ -140,15 +141,15 @@ namespace NetOpenX.Rest.Core.Helper
         public static TBase64BitExecutionResponse IrsaliyeToFatura(OAuthItem Auth, string pGnlFatJsonFatura, string pFaturaJson, string pGnlFatJsonIrsaliye)
         {
             StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append("{'FaturaJson':'");
-            strBuilder.Append(pFaturaJson);
-            strBuilder.Append("','GnlFatJsonFatura':'");
-            strBuilder.Append(pGnlFatJsonFatura);
-            strBuilder.Append("','GnlFatJsonIrsaliye':'");
-            strBuilder.Append(pGnlFatJsonIrsaliye);
-            strBuilder.Append("','NetSessionInfoJson':'");
-            strBuilder.Append(Auth.NetSessionInfo);
-            strBuilder.Append("'}");
+            strBuilder.Append("{\"FaturaJson\":");
+            strBuilder.Append(JsonConvert.ToString(pFaturaJson));
+            strBuilder.Append(",\"GnlFatJsonFatura\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJsonFatura));
+            strBuilder.Append(",\"GnlFatJsonIrsaliye\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJsonIrsaliye));
+            strBuilder.Append(",\"NetSessionInfoJson\":");
+            strBuilder.Append(JsonConvert.ToString(Auth.NetSessionInfo));
+            strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
             using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "IrsToFat", QueryContent).Result)
@@ -162,15 +163,15 @@ namespace NetOpenX.Rest.Core.Helper
         public static TBase64BitExecutionResponse SiparisToIrsaliyeFatura(OAuthItem Auth, string pGnlFatJsonIrsFat, string pFaturaJson, string pGnlFatJsonSiparis)
         {
             StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append("{'FaturaJson':'");
-            strBuilder.Append(pFaturaJson);
-            strBuilder.Append("','GnlFatJsonIrsFat':'");
-            strBuilder.Append(pGnlFatJsonIrsFat);
-            strBuilder.Append("','GnlFatJsonSiparis':'");
-            strBuilder.Append(pGnlFatJsonSiparis);
-            strBuilder.Append("','NetSessionInfoJson':'");
-            strBuilder.Append(Auth.NetSessionInfo);
-            strBuilder.Append("'}");
+            strBuilder.Append("{\"FaturaJson\":");
+            strBuilder.Append(JsonConvert.ToString(pFaturaJson));
+            strBuilder.Append(",\"GnlFatJsonIrsFat\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJsonIrsFat));
+            strBuilder.Append(",\"GnlFatJsonSiparis\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJsonSiparis));
+            strBuilder.Append(",\"NetSessionInfoJson\":");
+            strBuilder.Append(JsonConvert.ToString(Auth.NetSessionInfo));
+            strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
             using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "SiparisToIrsFat", QueryContent).Result)
@@ -185,13 +186,13 @@ namespace NetOpenX.Rest.Core.Helper
         public static TBase64BitExecutionResponse NewEItemSlipsNumber(OAuthItem Auth, string pGnlFatJson, string pItemSlipsCodeParamJson)
         {
             StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append("{'ItemSlipsCodeParamJson':'");
-            strBuilder.Append(pItemSlipsCodeParamJson);
-            strBuilder.Append("','GnlFatJson':'");
-            strBuilder.Append(pGnlFatJson);
-            strBuilder.Append("','NetSessionInfoJson':'");
-            strBuilder.Append(Auth.NetSessionInfo);
-            strBuilder.Append("'}");
+            strBuilder.Append("{\"ItemSlipsCodeParamJson\":");
+            strBuilder.Append(JsonConvert.ToString(pItemSlipsCodeParamJson));
+            strBuilder.Append(",\"GnlFatJson\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJson));
+            strBuilder.Append(",\"NetSessionInfoJson\":");
+            strBuilder.Append(JsonConvert.ToString(Auth.NetSessionInfo));
+            strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
             using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "NewEItemSlipsNumber", QueryContent).Result)
@@ -238,13 +239,13 @@ namespace NetOpenX.Rest.Core.Helper
         public static TBase64BitExecutionResponse NewItemSlipsNumber(OAuthItem Auth, string pGnlFatJson, string pItemSlipsCodeParamJson)
         {
             StringBuilder strBuilder = new StringBuilder();
-            strBuilder.Append("{'ItemSlipsCodeParamJson':'");
-            strBuilder.Append(pItemSlipsCodeParamJson);
-            strBuilder.Append("','GnlFatJson':'");
-            strBuilder.Append(pGnlFatJson);
-            strBuilder.Append("','NetSessionInfoJson':'");
-            strBuilder.Append(Auth.NetSessionInfo);
-            strBuilder.Append("'}");
+            strBuilder.Append("{\"ItemSlipsCodeParamJson\":");
+            strBuilder.Append(JsonConvert.ToString(pItemSlipsCodeParamJson));
+            strBuilder.Append(",\"GnlFatJson\":");
+            strBuilder.Append(JsonConvert.ToString(pGnlFatJson));
+            strBuilder.Append(",\"NetSessionInfoJson\":");
+            strBuilder.Append(JsonConvert.ToString(Auth.NetSessionInfo));
+            strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
             using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "NewItemSlipsNumber", QueryContent).Result)

@@ -282,8 +282,8 @@ namespace Dorlevel64BitService
             return seri + "/" + no;
         }
 
-        /// <summary>A body part: the helper sends JSON inside single-quoted strings, inserted
-        /// unescaped; a part sent as a plain object is taken as it is.</summary>
+        /// <summary>A body part: the helper sends JSON inside escaped JSON strings; a part sent
+        /// as a plain object is taken as it is.</summary>
         static JObject Inner(JObject body, string name)
         {
             JToken t = body[name];
