@@ -44,18 +44,17 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     try
                         {
                         // If the setter rejects the date, the catch writes DateTime.MinValue into
-                        // this model's own STra_TAR, not into dal. The rejected value is therefore
-                        // never stored on the line, and any later read of the model sees MinValue
-                        // in place of what the caller sent. The same pattern repeats for every
-                        // date field below.
+                        // this model's own STra_TAR, not into dal, and passes the rejection on, so
+                        // the copy ends here and the caller reports the error. The same pattern
+                        // repeats for every date field below.
                         dal.STra_TAR = (DateTime)STra_TAR;
                         }
                     catch (Exception e)
                         {
-                        // This assignment is what keeps the null check above from being skipped on
-                        // a later call: the field is now non-null, so calling ToCom again on the
-                        // same object would try to set MinValue on dal.
+                        // The field stays non-null, so calling ToCom again on the same object
+                        // would try to set MinValue on dal.
                         STra_TAR = DateTime.MinValue;
+                        throw;
                         }
                 }
 
@@ -117,7 +116,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                 if (Irsaliyeno.isAssigned()) dal.Irsaliyeno = (string)this.Irsaliyeno;
 
                 // Same rule as STra_TAR: a rejected Irsaliyetar resets the model field to
-                // DateTime.MinValue and leaves dal.Irsaliyetar untouched.
+                // DateTime.MinValue, leaves dal.Irsaliyetar untouched and is passed on.
                 if (Irsaliyetar != null)
                 {
 
@@ -128,6 +127,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     catch (Exception e)
                     {
                         Irsaliyetar = DateTime.MinValue;
+                        throw;
                     }
                 }
 
@@ -146,13 +146,14 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     catch (Exception e)
                     {
                         STra_testar = DateTime.MinValue;
+                        throw;
                     }
                 }
 
                 if (Olcubr != null) dal.Olcubr = this.Olcubr.Value;
 
                 // Same reset-on-reject rule for Vadetar; a rejected due date never reaches the
-                // line.
+                // line, and the rejection is passed on.
                 if (Vadetar != null)
                 {
 
@@ -163,6 +164,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     catch (Exception e)
                     {
                         Vadetar = DateTime.MinValue;
+                        throw;
                     }
                 }
 
@@ -289,6 +291,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     catch (Exception e)
                     {
                         Stra_KosTar = DateTime.MinValue;
+                        throw;
                     }
                 }
 
@@ -303,6 +306,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     catch (Exception e)
                     {
                         Stra_FiyatTar = DateTime.MinValue;
+                        throw;
                     }
                 }
 
@@ -337,6 +341,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     catch (Exception e)
                     {
                         Stra_FiiliTar = DateTime.MinValue;
+                        throw;
                     }
                 }
 
@@ -383,6 +388,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     catch (Exception e)
                     {
                         D_YEDEK10 = DateTime.MinValue;
+                        throw;
                     }
                 }
 
@@ -419,7 +425,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                 if (IadeFaturaNo.isAssigned()) dal.IadeFaturaNo = (string)this.IadeFaturaNo;
 
                 // Same reset-on-reject rule for IadeFaturaTarihi, the last field copied; if it is
-                // rejected the method still returns normally.
+                // rejected the method throws after every other field was written.
                 if (IadeFaturaTarihi != null)
                 {
 
@@ -430,6 +436,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     catch (Exception e)
                     {
                         IadeFaturaTarihi = DateTime.MinValue;
+                        throw;
                     }
                 }
 
