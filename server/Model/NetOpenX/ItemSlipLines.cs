@@ -49,7 +49,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                         // repeats for every date field below.
                         dal.STra_TAR = (DateTime)STra_TAR;
                         }
-                    catch (Exception e)
+                    catch (Exception)
                         {
                         // The field stays non-null, so calling ToCom again on the same object
                         // would try to set MinValue on dal.
@@ -79,22 +79,20 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (STra_ODEGUN != null) dal.STra_ODEGUN = this.STra_ODEGUN.Value;
 
-                // The (string) casts keep the copy explicit for each COM property; their effect
-                // depends on the declared type of each field.
-                if (STra_KOD1.isAssigned()) dal.STra_KOD1 = (string)this.STra_KOD1;
-                if (STra_KOD2.isAssigned()) dal.STra_KOD2 = (string)this.STra_KOD2;
+                if (STra_KOD1.isAssigned()) dal.STra_KOD1 = this.STra_KOD1;
+                if (STra_KOD2.isAssigned()) dal.STra_KOD2 = this.STra_KOD2;
 
-                if (STra_SIPNUM.isAssigned()) dal.STra_SIPNUM = (string)this.STra_SIPNUM;
+                if (STra_SIPNUM.isAssigned()) dal.STra_SIPNUM = this.STra_SIPNUM;
 
-                if (STra_SIP_TURU.isAssigned()) dal.STra_SIP_TURU = (string)this.STra_SIP_TURU;
+                if (STra_SIP_TURU.isAssigned()) dal.STra_SIP_TURU = this.STra_SIP_TURU;
 
-                if (Plasiyer_Kodu.isAssigned()) dal.Plasiyer_Kodu = (string)this.Plasiyer_Kodu;
+                if (Plasiyer_Kodu.isAssigned()) dal.Plasiyer_Kodu = this.Plasiyer_Kodu;
 
-                if (Ekalanneden.isAssigned()) dal.Ekalanneden = (string)this.Ekalanneden;
+                if (Ekalanneden.isAssigned()) dal.Ekalanneden = this.Ekalanneden;
 
-                if (Ekalan.isAssigned()) dal.Ekalan = (string)this.Ekalan;
+                if (Ekalan.isAssigned()) dal.Ekalan = this.Ekalan;
 
-                if (Ekalan1.isAssigned()) dal.Ekalan1 = (string)this.Ekalan1;
+                if (Ekalan1.isAssigned()) dal.Ekalan1 = this.Ekalan1;
 
                 if (Stra_Otv != null) dal.Stra_Otv = this.Stra_Otv.Value;
 
@@ -103,7 +101,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (STra_SIPKONT != null) dal.STra_SIPKONT = this.STra_SIPKONT.Value;
 
-                if (Ambarkabulno.isAssigned()) dal.Ambarkabulno = (string)this.Ambarkabulno;
+                if (Ambarkabulno.isAssigned()) dal.Ambarkabulno = this.Ambarkabulno;
 
                 if (Firmadovtip != null) dal.Firmadovtip = this.Firmadovtip.Value;
 
@@ -111,9 +109,9 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (Firmadovmal != null) dal.Firmadovmal = this.Firmadovmal.Value;
 
-                if (Update_Kodu.isAssigned()) dal.Update_Kodu = (string)this.Update_Kodu;
+                if (Update_Kodu.isAssigned()) dal.Update_Kodu = this.Update_Kodu;
 
-                if (Irsaliyeno.isAssigned()) dal.Irsaliyeno = (string)this.Irsaliyeno;
+                if (Irsaliyeno.isAssigned()) dal.Irsaliyeno = this.Irsaliyeno;
 
                 // Same rule as STra_TAR: a rejected Irsaliyetar resets the model field to
                 // DateTime.MinValue, leaves dal.Irsaliyetar untouched and is passed on.
@@ -124,14 +122,14 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     {
                         dal.Irsaliyetar = (DateTime)Irsaliyetar;
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         Irsaliyetar = DateTime.MinValue;
                         throw;
                     }
                 }
 
-                if (Stra_KosulK.isAssigned()) dal.Stra_KosulK = (string)this.Stra_KosulK;
+                if (Stra_KosulK.isAssigned()) dal.Stra_KosulK = this.Stra_KosulK;
 
                 if (Ecza_fat_tip != null) dal.Ecza_fat_tip = this.Ecza_fat_tip.Value;
 
@@ -143,7 +141,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     {
                         dal.STra_testar = (DateTime)STra_testar;
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         STra_testar = DateTime.MinValue;
                         throw;
@@ -161,14 +159,14 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     {
                         dal.Vadetar = (DateTime)Vadetar;
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         Vadetar = DateTime.MinValue;
                         throw;
                     }
                 }
 
-                if (Listeno.isAssigned()) dal.Listeno = (string)this.Listeno;
+                if (Listeno.isAssigned()) dal.Listeno = this.Listeno;
 
                 if (BaglantiNo != null) dal.BaglantiNo = this.BaglantiNo.Value;
 
@@ -178,30 +176,30 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (Yed_Bf != null) dal.Yed_Bf = this.Yed_Bf.Value;
 
-                if (STra_BGTIP.isAssigned()) dal.STra_BGTIP = (string)this.STra_BGTIP;
+                if (STra_BGTIP.isAssigned()) dal.STra_BGTIP = this.STra_BGTIP;
 
-                if (MuhasebeKodu.isAssigned()) dal.MuhasebeKodu = (string)this.MuhasebeKodu;
+                if (MuhasebeKodu.isAssigned()) dal.MuhasebeKodu = this.MuhasebeKodu;
 
-                if (ReferansKodu.isAssigned()) dal.ReferansKodu = (string)this.ReferansKodu;
+                if (ReferansKodu.isAssigned()) dal.ReferansKodu = this.ReferansKodu;
 
-                if (C_Yedek6.isAssigned()) dal.C_Yedek6 = (string)this.C_Yedek6;
+                if (C_Yedek6.isAssigned()) dal.C_Yedek6 = this.C_Yedek6;
 
-                if (ProjeKodu.isAssigned()) dal.ProjeKodu = (string)this.ProjeKodu;
+                if (ProjeKodu.isAssigned()) dal.ProjeKodu = this.ProjeKodu;
 
 
-                if (STra_FTIRSIP.isAssigned()) dal.STra_FTIRSIP = (string)this.STra_FTIRSIP;
+                if (STra_FTIRSIP.isAssigned()) dal.STra_FTIRSIP = this.STra_FTIRSIP;
 
-                if (STra_CARI_KOD.isAssigned()) dal.STra_CARI_KOD = (string)this.STra_CARI_KOD;
+                if (STra_CARI_KOD.isAssigned()) dal.STra_CARI_KOD = this.STra_CARI_KOD;
 
-                if (STra_GC.isAssigned()) dal.STra_GC = (string)this.STra_GC;
+                if (STra_GC.isAssigned()) dal.STra_GC = this.STra_GC;
 
                 if (DEPO_KODU != null) dal.DEPO_KODU = this.DEPO_KODU.Value;
 
                 if (Gir_Depo_Kodu != null) dal.Gir_Depo_Kodu = this.Gir_Depo_Kodu.Value;
 
-                if (STra_ACIK.isAssigned()) dal.STra_ACIK = (string)this.STra_ACIK;
+                if (STra_ACIK.isAssigned()) dal.STra_ACIK = this.STra_ACIK;
 
-                if (Stra_OnayTipi.isAssigned()) dal.Stra_OnayTipi = (string)this.Stra_OnayTipi;
+                if (Stra_OnayTipi.isAssigned()) dal.Stra_OnayTipi = this.Stra_OnayTipi;
 
                 if (Stra_OnayNum != null) dal.Stra_OnayNum = this.Stra_OnayNum.Value;
 
@@ -221,23 +219,23 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (TesMFMik != null) dal.TesMFMik = this.TesMFMik.Value;
 
-                if (MALADI.isAssigned()) dal.MALADI = (string)this.MALADI;
+                if (MALADI.isAssigned()) dal.MALADI = this.MALADI;
 
-                if (SATREF_KOD.isAssigned()) dal.SATREF_KOD = (string)this.SATREF_KOD;
+                if (SATREF_KOD.isAssigned()) dal.SATREF_KOD = this.SATREF_KOD;
 
-                if (STOK_GRKOD.isAssigned()) dal.STOK_GRKOD = (string)this.STOK_GRKOD;
+                if (STOK_GRKOD.isAssigned()) dal.STOK_GRKOD = this.STOK_GRKOD;
 
-                if (STOK_FIYATKODU.isAssigned()) dal.STOK_FIYATKODU = (string)this.STOK_FIYATKODU;
+                if (STOK_FIYATKODU.isAssigned()) dal.STOK_FIYATKODU = this.STOK_FIYATKODU;
 
                 if (STMUHDKOD != null) dal.STMUHDKOD = this.STMUHDKOD.Value;
 
                 if (SONGIRBFIAT != null) dal.SONGIRBFIAT = this.SONGIRBFIAT.Value;
 
-                if (OBR1.isAssigned()) dal.OBR1 = (string)this.OBR1;
+                if (OBR1.isAssigned()) dal.OBR1 = this.OBR1;
 
-                if (OBR2.isAssigned()) dal.OBR2 = (string)this.OBR2;
+                if (OBR2.isAssigned()) dal.OBR2 = this.OBR2;
 
-                if (OBR3.isAssigned()) dal.OBR3 = (string)this.OBR3;
+                if (OBR3.isAssigned()) dal.OBR3 = this.OBR3;
 
                 if (SabitDepKod != null) dal.SabitDepKod = this.SabitDepKod.Value;
 
@@ -259,7 +257,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (Fiyatlar7 != null) dal.Fiyatlar7 = this.Fiyatlar7.Value;
 
-                if (Kilit.isAssigned()) dal.Kilit = (string)this.Kilit;
+                if (Kilit.isAssigned()) dal.Kilit = this.Kilit;
 
                 if (SatisKDVOran != null) dal.SatisKDVOran = this.SatisKDVOran.Value;
 
@@ -272,9 +270,9 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (SipTesKont != null) dal.SipTesKont = this.SipTesKont.Value;
 
-                if (Mamulmu.isAssigned()) dal.Mamulmu = (string)this.Mamulmu;
+                if (Mamulmu.isAssigned()) dal.Mamulmu = this.Mamulmu;
 
-                if (SeriTakibi.isAssigned()) dal.SeriTakibi = (string)this.SeriTakibi;
+                if (SeriTakibi.isAssigned()) dal.SeriTakibi = this.SeriTakibi;
 
                 if (Stra_Exportmik != null) dal.Stra_Exportmik = this.Stra_Exportmik.Value;
 
@@ -288,7 +286,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     {
                         dal.Stra_KosTar = (DateTime)Stra_KosTar;
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         Stra_KosTar = DateTime.MinValue;
                         throw;
@@ -303,20 +301,20 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     {
                         dal.Stra_FiyatTar = (DateTime)Stra_FiyatTar;
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         Stra_FiyatTar = DateTime.MinValue;
                         throw;
                     }
                 }
 
-                if (S_Yedek2.isAssigned()) dal.S_Yedek2 = (string)this.S_Yedek2;
+                if (S_Yedek2.isAssigned()) dal.S_Yedek2 = this.S_Yedek2;
 
                 if (Kul_Mik != null) dal.Kul_Mik = this.Kul_Mik.Value;
 
                 if (Fiat_birimi != null) dal.Fiat_birimi = this.Fiat_birimi.Value;
 
-                if (Satici_Kodu.isAssigned()) dal.Satici_Kodu = (string)this.Satici_Kodu;
+                if (Satici_Kodu.isAssigned()) dal.Satici_Kodu = this.Satici_Kodu;
 
                 if (Sat_IskTipleri1 != null) dal.Sat_IskTipleri1 = this.Sat_IskTipleri1.Value;
 
@@ -328,7 +326,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (KoliStok != null) dal.KoliStok = this.KoliStok.Value;
 
-                if (Tur.isAssigned()) dal.Tur = (string)this.Tur;
+                if (Tur.isAssigned()) dal.Tur = this.Tur;
 
                 // Same reset-on-reject rule for Stra_FiiliTar.
                 if (Stra_FiiliTar != null)
@@ -338,7 +336,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     {
                         dal.Stra_FiiliTar = (DateTime)Stra_FiiliTar;
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         Stra_FiiliTar = DateTime.MinValue;
                         throw;
@@ -365,7 +363,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (STra_SatIsk6 != null) dal.STra_SatIsk6 = this.STra_SatIsk6.Value;
 
-                if (Kull1S.isAssigned()) dal.Kull1S = (string)this.Kull1S;
+                if (Kull1S.isAssigned()) dal.Kull1S = this.Kull1S;
 
                 if (KKMalF != null) dal.KKMalF = this.KKMalF.Value;
 
@@ -373,7 +371,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (Stra_IrsKont != null) dal.Stra_IrsKont = this.Stra_IrsKont.Value;
 
-                if (SatisKilit.isAssigned()) dal.SatisKilit = (string)this.SatisKilit;
+                if (SatisKilit.isAssigned()) dal.SatisKilit = this.SatisKilit;
 
                 if (Payda_1 != null) dal.Payda_1 = this.Payda_1.Value;
 
@@ -385,7 +383,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     {
                         dal.D_YEDEK10 = (DateTime)D_YEDEK10;
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         D_YEDEK10 = DateTime.MinValue;
                         throw;
@@ -398,17 +396,17 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (Sat_IskTipleri6 != null) dal.Sat_IskTipleri6 = this.Sat_IskTipleri6.Value;
 
-                if (YapKod.isAssigned()) dal.YapKod = (string)this.YapKod;
+                if (YapKod.isAssigned()) dal.YapKod = this.YapKod;
 
                 if (Stra_OTVFiat != null) dal.Stra_OTVFiat = this.Stra_OTVFiat.Value;
 
                 if (BolgeFark != null) dal.BolgeFark = this.BolgeFark.Value;
 
-                if (KunyeNo.isAssigned()) dal.KunyeNo = (string)this.KunyeNo;
+                if (KunyeNo.isAssigned()) dal.KunyeNo = this.KunyeNo;
 
-                if (MalSahibi.isAssigned()) dal.MalSahibi = (string)this.MalSahibi;
+                if (MalSahibi.isAssigned()) dal.MalSahibi = this.MalSahibi;
 
-                if (MalSahibiTCKNO.isAssigned()) dal.MalSahibiTCKNO = (string)this.MalSahibiTCKNO;
+                if (MalSahibiTCKNO.isAssigned()) dal.MalSahibiTCKNO = this.MalSahibiTCKNO;
 
                 if (GEKAPTutar != null) dal.GEKAPTutar = this.GEKAPTutar.Value;
 
@@ -418,11 +416,11 @@ namespace NetOpenX.Rest.Model.NetOpenX
 
                 if (SevkSubeDepo != null) dal.SevkSubeDepo = this.SevkSubeDepo.Value;
 
-                if (MusteriyeSevk.isAssigned()) dal.MusteriyeSevk = (string)this.MusteriyeSevk;
+                if (MusteriyeSevk.isAssigned()) dal.MusteriyeSevk = this.MusteriyeSevk;
 
-                if (SarjSeri.isAssigned()) dal.SarjSeri = (string)this.SarjSeri;
+                if (SarjSeri.isAssigned()) dal.SarjSeri = this.SarjSeri;
 
-                if (IadeFaturaNo.isAssigned()) dal.IadeFaturaNo = (string)this.IadeFaturaNo;
+                if (IadeFaturaNo.isAssigned()) dal.IadeFaturaNo = this.IadeFaturaNo;
 
                 // Same reset-on-reject rule for IadeFaturaTarihi, the last field copied; if it is
                 // rejected the method throws after every other field was written.
@@ -433,7 +431,7 @@ namespace NetOpenX.Rest.Model.NetOpenX
                     {
                         dal.IadeFaturaTarihi = (DateTime)IadeFaturaTarihi;
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         IadeFaturaTarihi = DateTime.MinValue;
                         throw;

@@ -49,14 +49,14 @@ if( UtiliyExtentions.isAssigned(Stok_Kodu))
 {
 if(Stok_Kodu != dal.Stok_Kodu)
 {
-dal.Stok_Kodu = (string) Stok_Kodu;
+dal.Stok_Kodu = Stok_Kodu;
 }
 }
 if( UtiliyExtentions.isAssigned(Fisno))
 {
 if(Fisno != dal.Fisno)
 {
-dal.Fisno = (string) Fisno;
+dal.Fisno = Fisno;
 }
 }
 // Quantity fields are compared with exact equality, so any difference, however small, triggers a
@@ -86,7 +86,7 @@ if( UtiliyExtentions.isAssigned(Sthar_Gckod))
 {
 if(Sthar_Gckod != dal.Sthar_Gckod)
 {
-dal.Sthar_Gckod = (string) Sthar_Gckod;
+dal.Sthar_Gckod = Sthar_Gckod;
 }
 }
 // Date fields are wrapped in try/catch because reading or writing the COM date can throw when a
@@ -168,7 +168,7 @@ if( UtiliyExtentions.isAssigned(Sthar_Aciklama))
 {
 if(Sthar_Aciklama != dal.Sthar_Aciklama)
 {
-dal.Sthar_Aciklama = (string) Sthar_Aciklama;
+dal.Sthar_Aciklama = Sthar_Aciklama;
 }
 }
 if( Sthar_Satisk != null)
@@ -189,7 +189,7 @@ if( UtiliyExtentions.isAssigned(Sthar_Ftirsip))
 {
 if(Sthar_Ftirsip != dal.Sthar_Ftirsip)
 {
-dal.Sthar_Ftirsip = (string) Sthar_Ftirsip;
+dal.Sthar_Ftirsip = Sthar_Ftirsip;
 }
 }
 if( Sthar_Satisk2 != null)
@@ -210,7 +210,7 @@ if( UtiliyExtentions.isAssigned(Sthar_Htur))
 {
 if(Sthar_Htur != dal.Sthar_Htur)
 {
-dal.Sthar_Htur = (string) Sthar_Htur;
+dal.Sthar_Htur = Sthar_Htur;
 }
 }
 if( Sthar_Dovtip != null)
@@ -273,70 +273,70 @@ if( UtiliyExtentions.isAssigned(Sthar_Bgtip))
 {
 if(Sthar_Bgtip != dal.Sthar_Bgtip)
 {
-dal.Sthar_Bgtip = (string) Sthar_Bgtip;
+dal.Sthar_Bgtip = Sthar_Bgtip;
 }
 }
 if( UtiliyExtentions.isAssigned(Sthar_Kod1))
 {
 if(Sthar_Kod1 != dal.Sthar_Kod1)
 {
-dal.Sthar_Kod1 = (string) Sthar_Kod1;
+dal.Sthar_Kod1 = Sthar_Kod1;
 }
 }
 if( UtiliyExtentions.isAssigned(Sthar_Kod2))
 {
 if(Sthar_Kod2 != dal.Sthar_Kod2)
 {
-dal.Sthar_Kod2 = (string) Sthar_Kod2;
+dal.Sthar_Kod2 = Sthar_Kod2;
 }
 }
 if( UtiliyExtentions.isAssigned(Sthar_Sipnum))
 {
 if(Sthar_Sipnum != dal.Sthar_Sipnum)
 {
-dal.Sthar_Sipnum = (string) Sthar_Sipnum;
+dal.Sthar_Sipnum = Sthar_Sipnum;
 }
 }
 if( UtiliyExtentions.isAssigned(Sthar_Carikod))
 {
 if(Sthar_Carikod != dal.Sthar_Carikod)
 {
-dal.Sthar_Carikod = (string) Sthar_Carikod;
+dal.Sthar_Carikod = Sthar_Carikod;
 }
 }
 if( UtiliyExtentions.isAssigned(Sthar_Sip_Turu))
 {
 if(Sthar_Sip_Turu != dal.Sthar_Sip_Turu)
 {
-dal.Sthar_Sip_Turu = (string) Sthar_Sip_Turu;
+dal.Sthar_Sip_Turu = Sthar_Sip_Turu;
 }
 }
 if( UtiliyExtentions.isAssigned(Plasiyer_Kodu))
 {
 if(Plasiyer_Kodu != dal.Plasiyer_Kodu)
 {
-dal.Plasiyer_Kodu = (string) Plasiyer_Kodu;
+dal.Plasiyer_Kodu = Plasiyer_Kodu;
 }
 }
 if( UtiliyExtentions.isAssigned(Ekalan_Neden))
 {
 if(Ekalan_Neden != dal.Ekalan_Neden)
 {
-dal.Ekalan_Neden = (string) Ekalan_Neden;
+dal.Ekalan_Neden = Ekalan_Neden;
 }
 }
 if( UtiliyExtentions.isAssigned(Ekalan))
 {
 if(Ekalan != dal.Ekalan)
 {
-dal.Ekalan = (string) Ekalan;
+dal.Ekalan = Ekalan;
 }
 }
 if( UtiliyExtentions.isAssigned(Ekalan1))
 {
 if(Ekalan1 != dal.Ekalan1)
 {
-dal.Ekalan1 = (string) Ekalan1;
+dal.Ekalan1 = Ekalan1;
 }
 }
 if( Redmik != null)
@@ -371,7 +371,7 @@ if( UtiliyExtentions.isAssigned(Ambar_Kabulno))
 {
 if(Ambar_Kabulno != dal.Ambar_Kabulno)
 {
-dal.Ambar_Kabulno = (string) Ambar_Kabulno;
+dal.Ambar_Kabulno = Ambar_Kabulno;
 }
 }
 if( Firma_Dovtip != null)
@@ -399,14 +399,14 @@ if( UtiliyExtentions.isAssigned(Update_Kodu))
 {
 if(Update_Kodu != dal.Update_Kodu)
 {
-dal.Update_Kodu = (string) Update_Kodu;
+dal.Update_Kodu = Update_Kodu;
 }
 }
 if( UtiliyExtentions.isAssigned(Irsaliye_No))
 {
 if(Irsaliye_No != dal.Irsaliye_No)
 {
-dal.Irsaliye_No = (string) Irsaliye_No;
+dal.Irsaliye_No = Irsaliye_No;
 }
 }
 // Same date handling as for Sthar_Tarih: compare and write, one retry on the OleAut message, and
@@ -441,7 +441,7 @@ if( UtiliyExtentions.isAssigned(KOSULKODU))
 {
 if(KOSULKODU != dal.KOSULKODU)
 {
-dal.KOSULKODU = (string) KOSULKODU;
+dal.KOSULKODU = KOSULKODU;
 }
 }
 if( Ecza_fat_tip != null)
@@ -524,7 +524,7 @@ if( UtiliyExtentions.isAssigned(Liste_No))
 {
 if(Liste_No != dal.Liste_No)
 {
-dal.Liste_No = (string) Liste_No;
+dal.Liste_No = Liste_No;
 }
 }
 if( Baglanti_No != null)
@@ -545,21 +545,21 @@ if( UtiliyExtentions.isAssigned(Muh_Kodu))
 {
 if(Muh_Kodu != dal.Muh_Kodu)
 {
-dal.Muh_Kodu = (string) Muh_Kodu;
+dal.Muh_Kodu = Muh_Kodu;
 }
 }
 if( UtiliyExtentions.isAssigned(S_Yedek1))
 {
 if(S_Yedek1 != dal.S_Yedek1)
 {
-dal.S_Yedek1 = (string) S_Yedek1;
+dal.S_Yedek1 = S_Yedek1;
 }
 }
 if( UtiliyExtentions.isAssigned(S_Yedek2))
 {
 if(S_Yedek2 != dal.S_Yedek2)
 {
-dal.S_Yedek2 = (string) S_Yedek2;
+dal.S_Yedek2 = S_Yedek2;
 }
 }
 if( F_Yedek3 != null)
@@ -587,7 +587,7 @@ if( UtiliyExtentions.isAssigned(C_Yedek6))
 {
 if(C_Yedek6 != dal.C_Yedek6)
 {
-dal.C_Yedek6 = (string) C_Yedek6;
+dal.C_Yedek6 = C_Yedek6;
 }
 }
 if( B_Yedek7 != null)
@@ -642,7 +642,7 @@ if( UtiliyExtentions.isAssigned(Proje_Kodu))
 {
 if(Proje_Kodu != dal.Proje_Kodu)
 {
-dal.Proje_Kodu = (string) Proje_Kodu;
+dal.Proje_Kodu = Proje_Kodu;
 }
 }
 // Same date handling as for Sthar_Tarih.
@@ -786,7 +786,7 @@ if( UtiliyExtentions.isAssigned(OnayTipi))
 {
 if(OnayTipi != dal.OnayTipi)
 {
-dal.OnayTipi = (string) OnayTipi;
+dal.OnayTipi = OnayTipi;
 }
 }
 if( OnayNum != null)
@@ -814,7 +814,7 @@ if( UtiliyExtentions.isAssigned(YapKod))
 {
 if(YapKod != dal.YapKod)
 {
-dal.YapKod = (string) YapKod;
+dal.YapKod = YapKod;
 }
 }
 if( GirisDepoKodu != null)
