@@ -210,7 +210,7 @@ namespace NetOpenX.Rest.Tests
             Assert.Contains("YOK", recipe.ErrorDesc);
 
             var settlement = new OzelHesapKapatBll(company.Task(dto: new ManualSettlementSaveParam { CariKod = "C1" })).SaveManualSettlementInternal();
-            Assert.Equal(Code(ErrorHelper.ECode103), settlement.ErrorCode);
+            Assert.Equal(Code(ErrorHelper.ErrorCode.NotImplemented), settlement.ErrorCode);
         }
     }
 }

@@ -30,32 +30,32 @@ namespace NetOpenX.Rest.Dorlevel
         {
             // A new object is created on every call from the current kernel and company, so
             // filters and selections never carry over from an earlier request.
-            var oManualSettlementPrepareParam = Auth.NKernel.yeniOzelHesKapat(Auth.NSirket);
+            var oManualSettlementDetail = Auth.NKernel.yeniOzelHesKapat(Auth.NSirket);
             // An object that fails while being prepared is released here, since the caller
             // never receives it.
             try
             {
-                tmpManualSettlementPrepareParam.ToCom(ref oManualSettlementPrepareParam);
+                tmpManualSettlementPrepareParam.ToCom(ref oManualSettlementDetail);
                 // Each filter list is optional. When a list is not assigned, nothing is added for it
                 // and that criterion is left as ToCom set it.
                 if (tmpManualSettlementPrepareParam.DovizTipiListesi.isAssigned())
                     foreach (var item in tmpManualSettlementPrepareParam.DovizTipiListesi)
-                        oManualSettlementPrepareParam.DovizTipiEkle(item);
+                        oManualSettlementDetail.DovizTipiEkle(item);
                 if (tmpManualSettlementPrepareParam.ProjeKoduListesi.isAssigned())
                     foreach (var item in tmpManualSettlementPrepareParam.ProjeKoduListesi)
-                        oManualSettlementPrepareParam.ProjeKoduEkle(item);
+                        oManualSettlementDetail.ProjeKoduEkle(item);
                 if (tmpManualSettlementPrepareParam.PlasiyerKoduListesi.isAssigned())
                     foreach (var item in tmpManualSettlementPrepareParam.PlasiyerKoduListesi)
-                        oManualSettlementPrepareParam.PlasiyerKoduEkle(item);
+                        oManualSettlementDetail.PlasiyerKoduEkle(item);
                 // Hazirla must run after all filters are added, because it fills the debit, credit and
                 // matched lists from them. Filters added later would not affect the lists already
                 // loaded.
-                oManualSettlementPrepareParam.Hazirla();
-                return oManualSettlementPrepareParam;
+                oManualSettlementDetail.Hazirla();
+                return oManualSettlementDetail;
             }
             catch
             {
-                DisposeComObject(oManualSettlementPrepareParam);
+                DisposeComObject(oManualSettlementDetail);
                 throw;
             }
         }
@@ -104,30 +104,30 @@ namespace NetOpenX.Rest.Dorlevel
                     tmpManualSettlement.BorcListesi = new System.Collections.Generic.List<ManualSettlementARPsTra>();
                 for (int i = 0; i < borcCount; i++)
                 {
-                    var tmpBORCItem = oManualSettlementDetail.BorcListItem(i);
-                    ManualSettlementARPsTra tmpBorcListesi = new ManualSettlementARPsTra();
-                    tmpBorcListesi.ToJson(tmpBORCItem);
-                    tmpManualSettlement.BorcListesi.Add(tmpBorcListesi);
+                    var oBorcItem = oManualSettlementDetail.BorcListItem(i);
+                    ManualSettlementARPsTra tmpBorcItem = new ManualSettlementARPsTra();
+                    tmpBorcItem.ToJson(oBorcItem);
+                    tmpManualSettlement.BorcListesi.Add(tmpBorcItem);
                 }
                 var alacakCount = oManualSettlementDetail.AlacakListCount;
                 if (alacakCount > 0)
                     tmpManualSettlement.AlacakListesi = new System.Collections.Generic.List<ManualSettlementARPsTra>();
                 for (int i = 0; i < alacakCount; i++)
                 {
-                    var tmpALACAKItem = oManualSettlementDetail.AlacakListItem(i);
-                    ManualSettlementARPsTra tmpAlacakListesi = new ManualSettlementARPsTra();
-                    tmpAlacakListesi.ToJson(tmpALACAKItem);
-                    tmpManualSettlement.AlacakListesi.Add(tmpAlacakListesi);
+                    var oAlacakItem = oManualSettlementDetail.AlacakListItem(i);
+                    ManualSettlementARPsTra tmpAlacakItem = new ManualSettlementARPsTra();
+                    tmpAlacakItem.ToJson(oAlacakItem);
+                    tmpManualSettlement.AlacakListesi.Add(tmpAlacakItem);
                 }
                 var kapananCount = oManualSettlementDetail.KapananListCount;
                 if (kapananCount > 0)
                     tmpManualSettlement.KapananListesi = new System.Collections.Generic.List<ManualSettlementItem>();
                 for (int i = 0; i < kapananCount; i++)
                 {
-                    var tmpKAPANANItem = oManualSettlementDetail.KapananListItem(i);
-                    ManualSettlementItem tmpKapananListesi = new ManualSettlementItem();
-                    tmpKapananListesi.ToJson(tmpKAPANANItem);
-                    tmpManualSettlement.KapananListesi.Add(tmpKapananListesi);
+                    var oKapananItem = oManualSettlementDetail.KapananListItem(i);
+                    ManualSettlementItem tmpKapananItem = new ManualSettlementItem();
+                    tmpKapananItem.ToJson(oKapananItem);
+                    tmpManualSettlement.KapananListesi.Add(tmpKapananItem);
                 }
                 return new TResult<ManualSettlement>
                 {
@@ -138,8 +138,8 @@ namespace NetOpenX.Rest.Dorlevel
             catch (Exception ex)
             {
                 // Any failure, whether in preparing, marking, cancelling or reading results, is
-                // returned as an ECode103 result with the exception and is not rethrown.
-                return new TResult<ManualSettlement>(ECode103, ex);
+                // returned as a NotImplemented result with the exception and is not rethrown.
+                return new TResult<ManualSettlement>(ErrorCode.NotImplemented, ex);
             }
             finally
             {
@@ -170,30 +170,30 @@ namespace NetOpenX.Rest.Dorlevel
                     tmpManualSettlement.BorcListesi = new System.Collections.Generic.List<ManualSettlementARPsTra>();
                 for (int i = 0; i < borcCount; i++)
                 {
-                    var tmpBORCItem = oManualSettlementDetail.BorcListItem(i);
-                    ManualSettlementARPsTra tmpBorcListesi = new ManualSettlementARPsTra();
-                    tmpBorcListesi.ToJson(tmpBORCItem);
-                    tmpManualSettlement.BorcListesi.Add(tmpBorcListesi);
+                    var oBorcItem = oManualSettlementDetail.BorcListItem(i);
+                    ManualSettlementARPsTra tmpBorcItem = new ManualSettlementARPsTra();
+                    tmpBorcItem.ToJson(oBorcItem);
+                    tmpManualSettlement.BorcListesi.Add(tmpBorcItem);
                 }
                 var alacakCount = oManualSettlementDetail.AlacakListCount;
                 if (alacakCount > 0)
                     tmpManualSettlement.AlacakListesi = new System.Collections.Generic.List<ManualSettlementARPsTra>();
                 for (int i = 0; i < alacakCount; i++)
                 {
-                    var tmpALACAKItem = oManualSettlementDetail.AlacakListItem(i);
-                    ManualSettlementARPsTra tmpAlacakListesi = new ManualSettlementARPsTra();
-                    tmpAlacakListesi.ToJson(tmpALACAKItem);
-                    tmpManualSettlement.AlacakListesi.Add(tmpAlacakListesi);
+                    var oAlacakItem = oManualSettlementDetail.AlacakListItem(i);
+                    ManualSettlementARPsTra tmpAlacakItem = new ManualSettlementARPsTra();
+                    tmpAlacakItem.ToJson(oAlacakItem);
+                    tmpManualSettlement.AlacakListesi.Add(tmpAlacakItem);
                 }
                 var kapananCount = oManualSettlementDetail.KapananListCount;
                 if (kapananCount > 0)
                     tmpManualSettlement.KapananListesi = new System.Collections.Generic.List<ManualSettlementItem>();
                 for (int i = 0; i < kapananCount; i++)
                 {
-                    var tmpKAPANANItem = oManualSettlementDetail.KapananListItem(i);
-                    ManualSettlementItem tmpKapananListesi = new ManualSettlementItem();
-                    tmpKapananListesi.ToJson(tmpKAPANANItem);
-                    tmpManualSettlement.KapananListesi.Add(tmpKapananListesi);
+                    var oKapananItem = oManualSettlementDetail.KapananListItem(i);
+                    ManualSettlementItem tmpKapananItem = new ManualSettlementItem();
+                    tmpKapananItem.ToJson(oKapananItem);
+                    tmpManualSettlement.KapananListesi.Add(tmpKapananItem);
                 }
                 return new TResult<ManualSettlement>
                 {
@@ -203,7 +203,7 @@ namespace NetOpenX.Rest.Dorlevel
             }
             catch (Exception ex)
             {
-                return new TResult<ManualSettlement>(ECode103, ex);
+                return new TResult<ManualSettlement>(ErrorCode.NotImplemented, ex);
             }
             finally
             {
@@ -265,30 +265,30 @@ namespace NetOpenX.Rest.Dorlevel
                     tmpManualSettlement.BorcListesi = new System.Collections.Generic.List<ManualSettlementARPsTra>();
                 for (int i = 0; i < borcCount; i++)
                 {
-                    var tmpBORCItem = oManualSettlementDetail.BorcListItem(i);
-                    ManualSettlementARPsTra tmpBorcListesi = new ManualSettlementARPsTra();
-                    tmpBorcListesi.ToJson(tmpBORCItem);
-                    tmpManualSettlement.BorcListesi.Add(tmpBorcListesi);
+                    var oBorcItem = oManualSettlementDetail.BorcListItem(i);
+                    ManualSettlementARPsTra tmpBorcItem = new ManualSettlementARPsTra();
+                    tmpBorcItem.ToJson(oBorcItem);
+                    tmpManualSettlement.BorcListesi.Add(tmpBorcItem);
                 }
                 var alacakCount = oManualSettlementDetail.AlacakListCount;
                 if (alacakCount > 0)
                     tmpManualSettlement.AlacakListesi = new System.Collections.Generic.List<ManualSettlementARPsTra>();
                 for (int i = 0; i < alacakCount; i++)
                 {
-                    var tmpALACAKItem = oManualSettlementDetail.AlacakListItem(i);
-                    ManualSettlementARPsTra tmpAlacakListesi = new ManualSettlementARPsTra();
-                    tmpAlacakListesi.ToJson(tmpALACAKItem);
-                    tmpManualSettlement.AlacakListesi.Add(tmpAlacakListesi);
+                    var oAlacakItem = oManualSettlementDetail.AlacakListItem(i);
+                    ManualSettlementARPsTra tmpAlacakItem = new ManualSettlementARPsTra();
+                    tmpAlacakItem.ToJson(oAlacakItem);
+                    tmpManualSettlement.AlacakListesi.Add(tmpAlacakItem);
                 }
                 var kapananCount = oManualSettlementDetail.KapananListCount;
                 if (kapananCount > 0)
                     tmpManualSettlement.KapananListesi = new System.Collections.Generic.List<ManualSettlementItem>();
                 for (int i = 0; i < kapananCount; i++)
                 {
-                    var tmpKAPANANItem = oManualSettlementDetail.KapananListItem(i);
-                    ManualSettlementItem tmpKapananListesi = new ManualSettlementItem();
-                    tmpKapananListesi.ToJson(tmpKAPANANItem);
-                    tmpManualSettlement.KapananListesi.Add(tmpKapananListesi);
+                    var oKapananItem = oManualSettlementDetail.KapananListItem(i);
+                    ManualSettlementItem tmpKapananItem = new ManualSettlementItem();
+                    tmpKapananItem.ToJson(oKapananItem);
+                    tmpManualSettlement.KapananListesi.Add(tmpKapananItem);
                 }
                 return new TResult<ManualSettlement>
                 {
@@ -297,7 +297,7 @@ namespace NetOpenX.Rest.Dorlevel
             }
             catch (Exception ex)
             {
-                return new TResult<ManualSettlement>(ECode103, ex);
+                return new TResult<ManualSettlement>(ErrorCode.NotImplemented, ex);
             }
             finally
             {

@@ -50,11 +50,11 @@ namespace NetOpenX.Rest.Core.Helper
         /// </summary>
         public static void AddErrortoList(Exception ex)
         {
-            UnWantedException ErrotList = new UnWantedException();
-            ErrotList.CatchedException = ex;
-            ErrotList.CatchedDate = DateTime.Now;
+            UnWantedException error = new UnWantedException();
+            error.CatchedException = ex;
+            error.CatchedDate = DateTime.Now;
             lock (lockMe)
-                ErrorList.Add(ErrotList);
+                ErrorList.Add(error);
         }
         /// <summary>
         /// Returns a new list of stored entries that match a check-list entry, tagging each match
@@ -112,10 +112,6 @@ namespace NetOpenX.Rest.Core.Helper
                 default: return "UnDefined Error.";
             }
         }
-        /// <summary>
-        /// The code numbered 103.
-        /// </summary>
-        public const ErrorCode ECode103 = ErrorCode.NotImplemented;
         public enum ErrorCode
         {
             /// <summary>
