@@ -48,7 +48,7 @@ namespace NetOpenX.Rest.Dorlevel
                 JTCekSenType tip = Params.Get("dto");
 
 
-                var tableName = "SC_ALB_NO"; 
+                var columnName = "SC_ALB_NO"; 
 
                 // Each type needs its own user right before listing. A type outside these four
                 // skips the check and fails later at the dictionary lookup.
@@ -57,29 +57,29 @@ namespace NetOpenX.Rest.Dorlevel
                         case JTCekSenType.CekAnaBordrosu:
 
                             CheckUserAuths(9, 2, ListeHakTipi);
-                            tableName = "SC_ALB_NO";
+                            columnName = "SC_ALB_NO";
                             break;
                         
                         case JTCekSenType.SenetAnaBordrosu:
 
                             CheckUserAuths(7, 2, ListeHakTipi);
-                            tableName = "SC_ALB_NO";
+                            columnName = "SC_ALB_NO";
                             break;
 
                         case JTCekSenType.CekBankaBordrosu:
 
                             CheckUserAuths(10, 2, ListeHakTipi);
-                            tableName = "SC_VERB_NO";
+                            columnName = "SC_VERB_NO";
                             break;
 
                         case JTCekSenType.SenetBankaBordrosu:
 
                             CheckUserAuths(8, 2, ListeHakTipi);
-                            tableName = "SC_VERB_NO";
+                            columnName = "SC_VERB_NO";
                             break;
                     }
 
-                Query.GenerateDistinctSelectQuery(typeof(CheckAndPNotes), tableName, EnumToDbDictionary[tip]);
+                Query.GenerateDistinctSelectQuery(typeof(CheckAndPNotes), columnName, EnumToDbDictionary[tip]);
                 conn = GetConnection();
 
 
@@ -99,7 +99,7 @@ namespace NetOpenX.Rest.Dorlevel
                             {
                                 // Id is set to "type;batchNo" so that GetInternalById, through
                                 // GetParam, can split it back into its parts.
-                                Id = tip + ";" + dr[tableName];
+                                Id = tip + ";" + dr[columnName];
                                 resultList.Add(GetInternalById().Data);
                             }
                         }
@@ -129,33 +129,33 @@ namespace NetOpenX.Rest.Dorlevel
 
             CheckAndPNotesMainParam id = GetParam();
 
-            var tableName = "SC_ALB_NO"; 
+            var columnName = "SC_ALB_NO"; 
 
             switch(id.Tip)
             {
                 case JTCekSenType.CekAnaBordrosu:
 
-                    tableName = "SC_ALB_NO";
+                    columnName = "SC_ALB_NO";
                     break;
 
                 case JTCekSenType.SenetAnaBordrosu:
 
-                    tableName = "SC_ALB_NO";
+                    columnName = "SC_ALB_NO";
                     break;
 
                 case JTCekSenType.CekBankaBordrosu:
 
-                    tableName = "SC_VERB_NO";
+                    columnName = "SC_VERB_NO";
                     break;
 
                 case JTCekSenType.SenetBankaBordrosu:
 
-                    tableName = "SC_VERB_NO";
+                    columnName = "SC_VERB_NO";
                     break;
             }
 
             Conn conn = null;
-            var json = new CheckAndPNotesMain();
+            var batch = new CheckAndPNotesMain();
 
             try
             {
@@ -165,23 +165,23 @@ namespace NetOpenX.Rest.Dorlevel
                 query.Reset();
                 // Quotes are doubled by EscapeSql because the batch number is put straight into
                 // the filter text.
-                query.qpm.Filter = $"{tableName}='{EscapeSql(id.BordroNo)}'";
+                query.qpm.Filter = $"{columnName}='{EscapeSql(id.BordroNo)}'";
 
                 using (DataTable dt = conn.ReadDataAsDT(query.GenerateSelectQuery(typeof (CheckAndPNotes), EnumToDbDictionary[id.Tip.Value], true)))
                 {
                     if (dt.Rows.Count > 0)
                     {
-                        json.Tip = id.Tip;
-                        json.BordroNo = id.BordroNo;
-                        json.Evraklar = new List<CheckAndPNotes>();
+                        batch.Tip = id.Tip;
+                        batch.BordroNo = id.BordroNo;
+                        batch.Evraklar = new List<CheckAndPNotes>();
                         foreach (DataRow dr in dt.Rows)
                         {
-                            var json2 = new CheckAndPNotes();
-                            json2.ToJson(dr);
-                            json.Evraklar.Add(json2);
+                            var document = new CheckAndPNotes();
+                            document.ToJson(dr);
+                            batch.Evraklar.Add(document);
                         }
                         
-                        return new TResult<CheckAndPNotesMain>(json, Query.qpm);
+                        return new TResult<CheckAndPNotesMain>(batch, Query.qpm);
                     }
                     return new TResult<CheckAndPNotesMain>(null, Query.qpm){IsSuccessful = false};
                 }
@@ -311,28 +311,28 @@ namespace NetOpenX.Rest.Dorlevel
                 if (UseTrans)
                     cs.TransactSupport = false;
 
-                var tableName = "SC_ALB_NO";
+                var columnName = "SC_ALB_NO";
 
                 switch (checkAndPNotes.Tip)
                 {
                     case JTCekSenType.CekAnaBordrosu:
 
-                        tableName = "SC_ALB_NO";
+                        columnName = "SC_ALB_NO";
                         break;
 
                     case JTCekSenType.SenetAnaBordrosu:
 
-                        tableName = "SC_ALB_NO";
+                        columnName = "SC_ALB_NO";
                         break;
 
                     case JTCekSenType.CekBankaBordrosu:
 
-                        tableName = "SC_VERB_NO";
+                        columnName = "SC_VERB_NO";
                         break;
 
                     case JTCekSenType.SenetBankaBordrosu:
 
-                        tableName = "SC_VERB_NO";
+                        columnName = "SC_VERB_NO";
                         break;
                 }
 
@@ -340,7 +340,7 @@ namespace NetOpenX.Rest.Dorlevel
 
                 // The first call sets the alternate-key filter and the second positions on the
                 // first matching record, so kayitSil has a current record to act on.
-                cs.kayitOku(TOkumaTipi.prwAlternateKey, string.Format("{0}='{1}'", tableName, EscapeSql(checkAndPNotes.BordroNo)));
+                cs.kayitOku(TOkumaTipi.prwAlternateKey, string.Format("{0}='{1}'", columnName, EscapeSql(checkAndPNotes.BordroNo)));
                 cs.kayitOku(TOkumaTipi.prwFirst, "");
 
                 cs.kayitSil();

@@ -34,7 +34,7 @@ namespace NetOpenX.Rest.Dorlevel
                 // queries are built.
                 Query.qpm.FilterAppendCondition(GetTipWhereConditions(disTicTip));
 
-                var sql = Query.GenerateSelectQuery(typeof(Model.NetOpenX.ForeignTradeExpenseStatement), "");
+                Query.GenerateSelectQuery(typeof(Model.NetOpenX.ForeignTradeExpenseStatement), "");
                 int totalRowCount;
                 // The count query runs first, so Tables[0] holds the total row count and
                 // Tables[1], when present, holds the page rows.
@@ -44,9 +44,6 @@ namespace NetOpenX.Rest.Dorlevel
                     if (prDs.Tables.Count > 1)
                     {
                         DataTable dt = prDs.Tables[1];
-
-                        var query = Query.Copy();
-                        query.Reset();
 
                         NetOpenX50.Disticaret disticaret = null;
                         try
@@ -86,9 +83,7 @@ namespace NetOpenX.Rest.Dorlevel
             }
             catch (Exception ex)
             {
-                var orsmObj = new TSelectData<Model.NetOpenX.ForeignTradeExpenseStatement>(ErrorHelper.ErrorCode.Index_Dongu_Prg_Fonksiyonu, ex);
-
-                return orsmObj;
+                return new TSelectData<Model.NetOpenX.ForeignTradeExpenseStatement>(ErrorHelper.ErrorCode.Index_Dongu_Prg_Fonksiyonu, ex);
             }
 
             finally
@@ -100,29 +95,27 @@ namespace NetOpenX.Rest.Dorlevel
 
         public TResult<Model.NetOpenX.ForeignTradeExpenseStatement> GetInternalById()
         {
-            var idet = new ForeignTradeExpenseStatementParam();
+            var param = new ForeignTradeExpenseStatementParam();
             // Parameters come from "dto" when present, converted if needed. Otherwise Id is split
             // on ';', the same layout PostInternal writes.
             var prms = Params.Get("dto");
             if (prms != null)
-                idet = prms as ForeignTradeExpenseStatementParam ?? prms.ToObject<ForeignTradeExpenseStatementParam>();
+                param = prms as ForeignTradeExpenseStatementParam ?? prms.ToObject<ForeignTradeExpenseStatementParam>();
             else
-                idet.SetParam(Id.Split(';'));
+                param.SetParam(Id.Split(';'));
 
             NetOpenX50.Disticaret disticaret = null;
             NetOpenX50.DisTicMasrafDekont disTicMasrafDekont = null;
             try
             {
                 disticaret = Auth.NKernel.yeniDisTicaret(Auth.NSirket);
-                disTicMasrafDekont = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)idet.DisTicTip);
+                disTicMasrafDekont = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)param.DisTicTip);
 
-                var ret = new TResult<Model.NetOpenX.ForeignTradeExpenseStatement>(GetForeignTradeExpenseStatementInternal(disTicMasrafDekont, idet.DisTicTip, idet.DekontNo, idet.MasrafDagitimDetayDahil));
-                return ret;
+                return new TResult<Model.NetOpenX.ForeignTradeExpenseStatement>(GetForeignTradeExpenseStatementInternal(disTicMasrafDekont, param.DisTicTip, param.DekontNo, param.MasrafDagitimDetayDahil));
             }
             catch (Exception ex)
             {
-                var orsmObj = new TResult<Model.NetOpenX.ForeignTradeExpenseStatement>(ErrorHelper.ErrorCode.Dorlevel_ForeignTradeExpenseStatement_Kayit_Hata, ex);
-                return orsmObj;
+                return new TResult<Model.NetOpenX.ForeignTradeExpenseStatement>(ErrorHelper.ErrorCode.Dorlevel_ForeignTradeExpenseStatement_Kayit_Hata, ex);
             }
 
             finally
@@ -319,8 +312,7 @@ namespace NetOpenX.Rest.Dorlevel
             }
             catch (Exception ex)
             {
-                var orsmObj = new TResult<Model.NetOpenX.ForeignTradeExpenseStatement>(ErrorHelper.ErrorCode.Dorlevel_ForeignTradeExpenseStatement_Kayit_Hata, ex);
-                return orsmObj;
+                return new TResult<Model.NetOpenX.ForeignTradeExpenseStatement>(ErrorHelper.ErrorCode.Dorlevel_ForeignTradeExpenseStatement_Kayit_Hata, ex);
             }
             finally
             {
@@ -332,48 +324,46 @@ namespace NetOpenX.Rest.Dorlevel
 
         public TResult<Model.NetOpenX.ForeignTradeExpenseStatement> PutInternal()
         {
-            var idet = new ForeignTradeExpenseStatementParam();
+            var param = new ForeignTradeExpenseStatementParam();
             var prms = Params.Get("dto");
             // Only an already-typed parameter object is taken from "dto". Anything else falls back
             // to parsing the route Id.
             if (prms != null && prms.GetType() == typeof(ForeignTradeExpenseStatementParam))
-                idet = prms;
+                param = prms;
             else
-                idet.SetParam(Id.Split(';'));
+                param.SetParam(Id.Split(';'));
 
             // The target type and number come from the route, overriding the body. PostInternal
             // then takes the replace path for a non-zero number.
-            Data.DisTicTip = idet.DisTicTip;
-            Data.DekontNo = idet.DekontNo;
+            Data.DisTicTip = param.DisTicTip;
+            Data.DekontNo = param.DekontNo;
 
             return PostInternal();
         }
 
         public TResult<string> DeleteInternal()
         {
-            var idet = new ForeignTradeExpenseStatementParam();
+            var param = new ForeignTradeExpenseStatementParam();
             var prms = Params.Get("dto");
             if (prms != null)
-                idet = prms as ForeignTradeExpenseStatementParam ?? prms.ToObject<ForeignTradeExpenseStatementParam>();
+                param = prms as ForeignTradeExpenseStatementParam ?? prms.ToObject<ForeignTradeExpenseStatementParam>();
             else
-                idet.SetParam(Id.Split(';'));
+                param.SetParam(Id.Split(';'));
 
             NetOpenX50.Disticaret disticaret = null;
             NetOpenX50.DisTicMasrafDekont masrafDekontNox = null;
             try
             {
                 disticaret = Auth.NKernel.yeniDisTicaret(Auth.NSirket);
-                masrafDekontNox = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)idet.DisTicTip);
-                masrafDekontNox.DekontOku(idet.DekontNo);
+                masrafDekontNox = disticaret.YeniMasrafDekont((NetOpenX50.DisTicTipi)param.DisTicTip);
+                masrafDekontNox.DekontOku(param.DekontNo);
                 masrafDekontNox.kayitSil();
                 // On success an empty string is returned as the data.
                 return new TResult<string> { Data = "" };
             }
             catch (Exception ex)
             {
-                var eResult = new TResult<string>(ErrorHelper.ErrorCode.Kayit_Silme_Hata, ex);
-
-                return eResult;
+                return new TResult<string>(ErrorHelper.ErrorCode.Kayit_Silme_Hata, ex);
             }
 
             finally

@@ -61,21 +61,21 @@ namespace NetOpenX.Rest.Dorlevel
                     conf.FlexibleConfigCodeList = new List<FlexibleConfigCode>();
                     conf.ToJson(ys);
                     result.FlexibleConfigItemList.Add(conf);
-                    var yk = ys.YapKodListCount;
-                    for (int i = 0; i < yk; i++)
+                    var ykCnt = ys.YapKodListCount;
+                    for (int i = 0; i < ykCnt; i++)
                     {
                         var ss = ys.YapKodListItem(i);
-                        FlexibleConfigCode yk2 = new FlexibleConfigCode();
-                        yk2.FlexibleConfigurationPropertyList = new List<FlexibleConfigurationProperty>();
-                        yk2.ToJson(ss);
-                        conf.FlexibleConfigCodeList.Add(yk2);
-                        var ok = ss.OzellikDegerListCount;
-                        for (int k = 0; k < ok; k++)
+                        FlexibleConfigCode yk = new FlexibleConfigCode();
+                        yk.FlexibleConfigurationPropertyList = new List<FlexibleConfigurationProperty>();
+                        yk.ToJson(ss);
+                        conf.FlexibleConfigCodeList.Add(yk);
+                        var odCnt = ss.OzellikDegerListCount;
+                        for (int k = 0; k < odCnt; k++)
                         {
                             var yo = ss.OzellikDegerListItem(k);
-                            FlexibleConfigurationProperty conf2 = new FlexibleConfigurationProperty();
-                            conf2.ToJson(yo);
-                            yk2.FlexibleConfigurationPropertyList.Add(conf2);
+                            FlexibleConfigurationProperty property = new FlexibleConfigurationProperty();
+                            property.ToJson(yo);
+                            yk.FlexibleConfigurationPropertyList.Add(property);
                         }
                     }
                 }
@@ -97,7 +97,6 @@ namespace NetOpenX.Rest.Dorlevel
 
         public TResult<bool> DefineFlexibleConfigurationProperties()
         {
-            bool result = false;
             var dto = (FlexibleConfigurationDefinePropertiesParam)Params.Get("dto");
             var esnyap = Auth.NKernel.yeniEsnekYapilandirma(Auth.NSirket);
             try
@@ -125,10 +124,9 @@ namespace NetOpenX.Rest.Dorlevel
                     item.ToCom(ref es);
                 }
                 esnyap.OzellikKaydet();
-                result = true;
                 return new TResult<bool>()
                 {
-                    Data = result
+                    Data = true
                 };
             }
             catch (Exception exp)
@@ -144,7 +142,6 @@ namespace NetOpenX.Rest.Dorlevel
         public TResult<bool> DeleteFlexibleConfiguration()
         {
             string configNo = (string)Params.Get("dto");
-            bool result = false;
             var esnyap = Auth.NKernel.yeniEsnekYapilandirma(Auth.NSirket);
             try
             {
@@ -152,10 +149,9 @@ namespace NetOpenX.Rest.Dorlevel
                 esnyap.StoklariGetir();
                 esnyap.Hazirla();
                 esnyap.YapKodSil(configNo);
-                result = true;
                 return new TResult<bool>()
                 {
-                    Data = result
+                    Data = true
                 };
             }
 
@@ -204,21 +200,21 @@ namespace NetOpenX.Rest.Dorlevel
                     conf.FlexibleConfigCodeList = new List<FlexibleConfigCode>();
                     conf.ToJson(ys);
                     result.FlexibleConfigItemList.Add(conf);
-                    var yk = ys.YapKodListCount;
-                    for (int i = 0; i < yk; i++)
+                    var ykCnt = ys.YapKodListCount;
+                    for (int i = 0; i < ykCnt; i++)
                     {
                         var ss = ys.YapKodListItem(i);
-                        FlexibleConfigCode yk2 = new FlexibleConfigCode();
-                        yk2.FlexibleConfigurationPropertyList = new List<FlexibleConfigurationProperty>();
-                        yk2.ToJson(ss);
-                        conf.FlexibleConfigCodeList.Add(yk2);
-                        var ok = ss.OzellikDegerListCount;
-                        for (int k = 0; k < ok; k++)
+                        FlexibleConfigCode yk = new FlexibleConfigCode();
+                        yk.FlexibleConfigurationPropertyList = new List<FlexibleConfigurationProperty>();
+                        yk.ToJson(ss);
+                        conf.FlexibleConfigCodeList.Add(yk);
+                        var odCnt = ss.OzellikDegerListCount;
+                        for (int k = 0; k < odCnt; k++)
                         {
                             var yo = ss.OzellikDegerListItem(k);
-                            FlexibleConfigurationProperty conf2 = new FlexibleConfigurationProperty();
-                            conf2.ToJson(yo);
-                            yk2.FlexibleConfigurationPropertyList.Add(conf2);
+                            FlexibleConfigurationProperty property = new FlexibleConfigurationProperty();
+                            property.ToJson(yo);
+                            yk.FlexibleConfigurationPropertyList.Add(property);
                         }
                     }
                 }

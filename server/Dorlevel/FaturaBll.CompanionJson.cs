@@ -26,7 +26,7 @@ namespace NetOpenX.Rest.Dorlevel
         /// Fills the line's currency name from the currency cache, which is loaded on first use
         /// with the request's session but without the document list's filter and page.
         /// </summary>
-        private void FillCurrency(ref ItemSlipLines line)
+        private void FillCurrency(ItemSlipLines line)
         {
             TaskParams currencyParams = Params.Clone();
             currencyParams.Add("query", null);
@@ -38,7 +38,7 @@ namespace NetOpenX.Rest.Dorlevel
         /// The header part of the companion service's document: ,"Ust":{...}. The series goes with
         /// it, so that a document sent without a number is numbered from it.
         /// </summary>
-        private void GetGnlFatJsonUst(StringBuilder tmpSb, ItemSlips pData)
+        private void GetGnlFatJsonUst(StringBuilder gnlFatJson, ItemSlips pData)
         {
             ItemSlipsHeader header = pData.FatUst;
             Ust ust = new Ust();
@@ -58,30 +58,30 @@ namespace NetOpenX.Rest.Dorlevel
                 new KDVDetay { Oran = header.KDV4O.GetValueOrDefault(), Deger = header.KDV4T.GetValueOrDefault() },
                 new KDVDetay { Oran = header.KDV5O.GetValueOrDefault(), Deger = header.KDV5T.GetValueOrDefault() }
             };
-            tmpSb.Append(",\"Ust\":");
-            tmpSb.Append(JSonSerializer<Ust>.Serialize(ust));
+            gnlFatJson.Append(",\"Ust\":");
+            gnlFatJson.Append(JSonSerializer<Ust>.Serialize(ust));
         }
 
         /// <summary>
         /// The header notes: ,"Fatuek":{...}.
         /// </summary>
-        private void GetGnlFatJsonFatuek(StringBuilder tmpSb, ItemSlips pData)
+        private void GetGnlFatJsonFatuek(StringBuilder gnlFatJson, ItemSlips pData)
         {
             Fatuek fatuek = new Fatuek { Acik1 = pData.FatUst.Acik1, Acik2 = pData.FatUst.Acik2, Acik3 = pData.FatUst.Acik3 };
-            tmpSb.Append(",\"Fatuek\":");
-            tmpSb.Append(JSonSerializer<Fatuek>.Serialize(fatuek));
+            gnlFatJson.Append(",\"Fatuek\":");
+            gnlFatJson.Append(JSonSerializer<Fatuek>.Serialize(fatuek));
         }
 
         /// <summary>
         /// The lines and spare lines: ,"Kalem":[...],"YedekKalem":[...]; both lists are always sent,
         /// empty when the document has none.
         /// </summary>
-        private void GetGnlFatJsonKalem(StringBuilder tmpSb, ItemSlips pData)
+        private void GetGnlFatJsonKalem(StringBuilder gnlFatJson, ItemSlips pData)
         {
-            tmpSb.Append(",\"Kalem\":");
-            tmpSb.Append(JSonSerializer<List<Kalem>>.Serialize(ItemSlipsKalemsToJSon(pData.Kalems)));
-            tmpSb.Append(",\"YedekKalem\":");
-            tmpSb.Append(JSonSerializer<List<Kalem>>.Serialize(ItemSlipsKalemsToJSon(pData.YedekKalems)));
+            gnlFatJson.Append(",\"Kalem\":");
+            gnlFatJson.Append(JSonSerializer<List<Kalem>>.Serialize(ItemSlipsKalemsToJSon(pData.Kalems)));
+            gnlFatJson.Append(",\"YedekKalem\":");
+            gnlFatJson.Append(JSonSerializer<List<Kalem>>.Serialize(ItemSlipsKalemsToJSon(pData.YedekKalems)));
         }
 
         /// <summary>
@@ -296,11 +296,11 @@ namespace NetOpenX.Rest.Dorlevel
         /// (the inverse of GetGnlFatJsonUst, GetGnlFatJsonFatuek and GetGnlFatJsonTahsilats).
         /// Receipts are added only to a receipt list the caller created.
         /// </summary>
-        private void FaturaJSonToItemSlipsUst(ItemSlips info, GnlFatJson gnlFat)
+        private void FaturaJSonToItemSlipsUst(ItemSlips itemSlips, GnlFatJson gnlFat)
         {
             Ust ust = gnlFat.Ust;
-            ItemSlipsHeader header = info.FatUst;
-            header.Tip = info.FaturaTip;
+            ItemSlipsHeader header = itemSlips.FatUst;
+            header.Tip = itemSlips.FaturaTip;
             header.CariKod = ust.Cari.isAssigned() ? ust.Cari.Kod : null;
             header.FATIRS_NO = ust.FatIrs_No;
             header.TIPI = SetEnumValue<JTFaturaTipi>(ust.TIPI);
@@ -314,7 +314,7 @@ namespace NetOpenX.Rest.Dorlevel
             if (kdv.Count > 2) { header.KDV3O = kdv[2].Oran; header.KDV3T = kdv[2].Deger; }
             if (kdv.Count > 3) { header.KDV4O = kdv[3].Oran; header.KDV4T = kdv[3].Deger; }
             if (kdv.Count > 4) { header.KDV5O = kdv[4].Oran; header.KDV5T = kdv[4].Deger; }
-            info.Seri = ust.Seri;
+            itemSlips.Seri = ust.Seri;
 
             if (gnlFat.Fatuek.isAssigned())
             {
@@ -323,8 +323,8 @@ namespace NetOpenX.Rest.Dorlevel
                 header.Acik3 = gnlFat.Fatuek.Acik3;
             }
 
-            if (info.Tahsilats.isAssigned() && gnlFat.Tahsilats.isAssigned())
-                info.Tahsilats.AddRange(gnlFat.Tahsilats);
+            if (itemSlips.Tahsilats.isAssigned() && gnlFat.Tahsilats.isAssigned())
+                itemSlips.Tahsilats.AddRange(gnlFat.Tahsilats);
         }
     }
 }

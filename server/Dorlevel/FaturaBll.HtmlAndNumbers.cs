@@ -87,9 +87,9 @@ namespace NetOpenX.Rest.Dorlevel
                 // fill Fiyatlar1 to Fiyatlar3 and leave Fiyatlar4 to Fiyatlar7 unset. Each of
                 // these lists must be non-null, because Count is read without a null check.
                 if (item.BrCevrim.Count > 0)
-                    slipLine.BrCevrim1 = (Double?)item.BrCevrim[0];
+                    slipLine.BrCevrim1 = item.BrCevrim[0];
                 if (item.BrCevrim.Count > 1)
-                    slipLine.BrCevrim2 = (Double?)item.BrCevrim[1];
+                    slipLine.BrCevrim2 = item.BrCevrim[1];
 
                 slipLine.Yed_Bf = item.Yed_Bf;
                 slipLine.STra_BGTIP = item.STra_BGTIP;
@@ -130,19 +130,19 @@ namespace NetOpenX.Rest.Dorlevel
                 slipLine.DOVTIP = item.DOVTIP;
                 slipLine.DOVIZ_TURU = item.DOVIZ_TURU;
                 if (item.Fiyatlar.Count > 0)
-                    slipLine.Fiyatlar1 = (Double?)item.Fiyatlar[0];
+                    slipLine.Fiyatlar1 = item.Fiyatlar[0];
                 if (item.Fiyatlar.Count > 1)
-                    slipLine.Fiyatlar2 = (Double?)item.Fiyatlar[1];
+                    slipLine.Fiyatlar2 = item.Fiyatlar[1];
                 if (item.Fiyatlar.Count > 2)
-                    slipLine.Fiyatlar3 = (Double?)item.Fiyatlar[2];
+                    slipLine.Fiyatlar3 = item.Fiyatlar[2];
                 if (item.Fiyatlar.Count > 3)
-                    slipLine.Fiyatlar4 = (Double?)item.Fiyatlar[3];
+                    slipLine.Fiyatlar4 = item.Fiyatlar[3];
                 if (item.Fiyatlar.Count > 4)
-                    slipLine.Fiyatlar5 = (Double?)item.Fiyatlar[4];
+                    slipLine.Fiyatlar5 = item.Fiyatlar[4];
                 if (item.Fiyatlar.Count > 5)
-                    slipLine.Fiyatlar6 = (Double?)item.Fiyatlar[5];
+                    slipLine.Fiyatlar6 = item.Fiyatlar[5];
                 if (item.Fiyatlar.Count > 6)
-                    slipLine.Fiyatlar7 = (Double?)item.Fiyatlar[6];
+                    slipLine.Fiyatlar7 = item.Fiyatlar[6];
 
                 slipLine.Kilit = item.Kilit;
 
@@ -233,9 +233,7 @@ namespace NetOpenX.Rest.Dorlevel
                 // line.
                 KalemSeriJSonToItemSlipLineSeries(slipLine, item);
 
-                // FillCurrency takes the line by ref and may replace it, so the list add comes
-                // after it and stores the final instance.
-                FillCurrency(ref slipLine);
+                FillCurrency(slipLine);
 
                 pItemSlipLines.Add(slipLine);
             }
@@ -317,21 +315,21 @@ namespace NetOpenX.Rest.Dorlevel
         /// Fills a slip from the whole invoice JSON: type first, then flags, then header, then
         /// normal and spare lines.
         /// </summary>
-        private void FaturaJSonToItemSlipsData(ItemSlips info, FaturaJson faturaJson)
+        private void FaturaJSonToItemSlipsData(ItemSlips itemSlips, FaturaJson faturaJson)
         {
             // The enum cast does not validate, so an FtIrSip number with no matching JTFaturaTip
             // member still passes through unchanged.
-            info.FaturaTip = (JTFaturaTip)faturaJson.GnlFat.FtIrSip;
+            itemSlips.FaturaTip = (JTFaturaTip)faturaJson.GnlFat.FtIrSip;
 
             // Flags are applied before the header and lines are mapped.
-            FaturaJSonToItemSlips(info, faturaJson.FaturaInfo);
+            FaturaJSonToItemSlips(itemSlips, faturaJson.FaturaInfo);
 
-            FaturaJSonToItemSlipsUst(info, faturaJson.GnlFat);
+            FaturaJSonToItemSlipsUst(itemSlips, faturaJson.GnlFat);
 
-            // Kalems and YedekKalems must already be created on info, since lines are appended to
-            // them; GnlFat.Kalem and GnlFat.YedekKalem must be non-null.
-            FaturaJSonToItemSlipsKalems(info.Kalems, faturaJson.GnlFat.Kalem);
-            FaturaJSonToItemSlipsKalems(info.YedekKalems, faturaJson.GnlFat.YedekKalem);
+            // Kalems and YedekKalems must already be created on itemSlips, since lines are
+            // appended to them; GnlFat.Kalem and GnlFat.YedekKalem must be non-null.
+            FaturaJSonToItemSlipsKalems(itemSlips.Kalems, faturaJson.GnlFat.Kalem);
+            FaturaJSonToItemSlipsKalems(itemSlips.YedekKalems, faturaJson.GnlFat.YedekKalem);
         }
 
         /// <summary>

@@ -16,35 +16,35 @@ namespace NetOpenX.Rest.Dorlevel
 {
     public partial class FaturaBll : BaseBll<ItemSlips>, IBaseBll<ItemSlips>
     {
-        private void GetGnlFatJsonTahsilats(StringBuilder tmpSb, ItemSlips pData)
+        private void GetGnlFatJsonTahsilats(StringBuilder gnlFatJson, ItemSlips pData)
         {
             // The Tahsilats key is left out entirely when the list is null or empty.
             if (pData.Tahsilats.isAssigned() && pData.Tahsilats.Count > 0)
             {
-                tmpSb.Append(",\"Tahsilats\":");
-                tmpSb.Append(Utils.Json.JSonSerializer<List<MixedReceipts>>.Serialize(pData.Tahsilats));
+                gnlFatJson.Append(",\"Tahsilats\":");
+                gnlFatJson.Append(Utils.Json.JSonSerializer<List<MixedReceipts>>.Serialize(pData.Tahsilats));
             }
         }
-        private void GetGnlFatJson(StringBuilder tmpSb, ItemSlips pData)
+        private void GetGnlFatJson(StringBuilder gnlFatJson, ItemSlips pData)
         {
 
-            tmpSb.Append("{");
-            tmpSb.Append("\"CariKod\": ");
+            gnlFatJson.Append("{");
+            gnlFatJson.Append("\"CariKod\": ");
             // JsonConvert.ToString adds quotes and escaping, so codes containing quotes or
             // backslashes still produce valid JSON.
-            tmpSb.Append(JsonConvert.ToString(pData.FatUst.CariKod) + ",");
-            tmpSb.Append("\"FatirsNo\": ");
-            tmpSb.Append(JsonConvert.ToString(pData.FatUst.FATIRS_NO) + ",");
-            tmpSb.Append("\"FtIrSip\": \"");
+            gnlFatJson.Append(JsonConvert.ToString(pData.FatUst.CariKod) + ",");
+            gnlFatJson.Append("\"FatirsNo\": ");
+            gnlFatJson.Append(JsonConvert.ToString(pData.FatUst.FATIRS_NO) + ",");
+            gnlFatJson.Append("\"FtIrSip\": \"");
             // The type is written as its integer value inside a quoted string.
-            tmpSb.Append(((int)(pData.FaturaTip.isAssigned() ? pData.FaturaTip.Value : pData.FatUst.Tip.Value)).ToString() + "\"");
+            gnlFatJson.Append(((int)(pData.FaturaTip.isAssigned() ? pData.FaturaTip.Value : pData.FatUst.Tip.Value)).ToString() + "\"");
 
-            GetGnlFatJsonUst(tmpSb, pData);
-            GetGnlFatJsonFatuek(tmpSb, pData);
-            GetGnlFatJsonKalem(tmpSb, pData);
-            GetGnlFatJsonTahsilats(tmpSb, pData);
+            GetGnlFatJsonUst(gnlFatJson, pData);
+            GetGnlFatJsonFatuek(gnlFatJson, pData);
+            GetGnlFatJsonKalem(gnlFatJson, pData);
+            GetGnlFatJsonTahsilats(gnlFatJson, pData);
 
-            tmpSb.Append("}");
+            gnlFatJson.Append("}");
         }
         public TResult<ItemSlips> PostInternal()
         {
@@ -59,10 +59,10 @@ namespace NetOpenX.Rest.Dorlevel
                     StringBuilder paramFatJson = new StringBuilder();
                     GetFaturaNoxSaveJSon(paramFatJson, this.Data);
 
-                    var jsonResut = NetOpenX.Rest.Core.Helper.My64BitServiceHelper.SaveItemSlips(this.Auth, gnlFatJson.ToString(), paramFatJson.ToString());
-                    if (jsonResut.IsSuccess)
+                    var jsonResult = NetOpenX.Rest.Core.Helper.My64BitServiceHelper.SaveItemSlips(this.Auth, gnlFatJson.ToString(), paramFatJson.ToString());
+                    if (jsonResult.IsSuccess)
                     {
-                        var result = NetOpenX.Rest.Utils.Json.JSonSerializer<NetOpenX.Rest.Core.Helper.FaturaJson>.DeSerialize(jsonResut.DataJson);
+                        var result = NetOpenX.Rest.Utils.Json.JSonSerializer<NetOpenX.Rest.Core.Helper.FaturaJson>.DeSerialize(jsonResult.DataJson);
                         var data = new NetOpenX.Rest.Model.NetOpenX.ItemSlips();
                         data.FatUst = new ItemSlipsHeader();
                         data.EIrsEkBilgi = new EWaybillInfo();
@@ -75,14 +75,13 @@ namespace NetOpenX.Rest.Dorlevel
                         // fill them.
                         FaturaJSonToItemSlipsData(data, result);
 
-                        var query = new TResult<ItemSlips>(data, Query.qpm);
-                        return query;
+                        return new TResult<ItemSlips>(data, Query.qpm);
                     }
                     else
                     {
                         // A failed helper call is turned into an exception so it reaches the same
                         // insert-error result as other failures.
-                        throw new Exception(jsonResut.ErrorCode + ": " + jsonResut.ErrorDescription);
+                        throw new Exception(jsonResult.ErrorCode + ": " + jsonResult.ErrorDescription);
                     }
                 }
                 catch (Exception ex)
@@ -95,7 +94,6 @@ namespace NetOpenX.Rest.Dorlevel
             NetOpenX50.FatUst fatUst = null;
             NetOpenX50.FatKalem fatKalem = null;
             NetOpenX50.HizliTahsilat jTahsilat = null;
-            NetOpenX50.IKalemDetay iKalemDetay = null;
             NetOpenX50.EIrsEkBilgi jEIrsEkBilgi = null;
             NetOpenX50.HalFaturasiEkBilgiler jHalFat = null;
             try
@@ -276,7 +274,6 @@ namespace NetOpenX.Rest.Dorlevel
             }
             finally
             {
-                this.DisposeComObject(iKalemDetay);
                 this.DisposeComObject(jTahsilat);
                 this.DisposeComObject(fatKalem);
                 this.DisposeComObject(fatUst);
@@ -334,14 +331,14 @@ namespace NetOpenX.Rest.Dorlevel
                     gnlFat.Append("}");
                     gnlFat.Append("}");
 
-                    var jsonResut = NetOpenX.Rest.Core.Helper.My64BitServiceHelper.DeleteItemSlips(this.Auth, gnlFat.ToString());
+                    var jsonResult = NetOpenX.Rest.Core.Helper.My64BitServiceHelper.DeleteItemSlips(this.Auth, gnlFat.ToString());
                     
-                    if(jsonResut.IsSuccess)
+                    if(jsonResult.IsSuccess)
                     {
                         return new TResult<string>() { Data = "", IsSuccessful = true };
                     }else
                     {
-                        throw new Exception(jsonResut.ErrorCode + ": " + jsonResut.ErrorDescription);
+                        throw new Exception(jsonResult.ErrorCode + ": " + jsonResult.ErrorDescription);
                     }
                 }
                 catch (Exception ex)

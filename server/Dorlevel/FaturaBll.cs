@@ -176,7 +176,7 @@ namespace NetOpenX.Rest.Dorlevel
                                 // depot, NULL for main depot and 'X' for the warehouse types.
                                 qms.qpm.Filter = string.Format("STra_FATIRSNO='{0}' AND STra_FTIRSIP IN ({1}) AND C_YEDEK6 {2}",
                                                                          EscapeSql(iSlip.FatUst.FATIRS_NO),
-                                                                        dto.Contains("ftLokalDepo", "ftDepo") ? "'8','9'" : string.Format("''", iSlip.FatUst.Tip.GetValue()),
+                                                                        dto.Contains("ftLokalDepo", "ftDepo") ? "'8','9'" : "''",
                                                                         dto == JTFaturaTip.ftLokalDepo ? "='D'" : (dto == JTFaturaTip.ftDepo ? " IS NULL" : "='X'"));
                             }
 
@@ -191,7 +191,7 @@ namespace NetOpenX.Rest.Dorlevel
                                     {
                                         iLine = new ItemSlipLines();
                                         iLine.ToJson(rowm);
-                                        FillCurrency(ref iLine);
+                                        FillCurrency(iLine);
                                         iSlip.Kalems.Add(iLine);
                                     }
                                 }
@@ -348,7 +348,7 @@ namespace NetOpenX.Rest.Dorlevel
                         }
                         // Each line gets the same currency fill as in the list query, so both
                         // paths return matching line currency data.
-                        FillCurrency(ref invLine);
+                        FillCurrency(invLine);
                         itemSlips.Kalems.Add(invLine);
                     }
                 }

@@ -53,7 +53,7 @@ namespace NetOpenX.Rest.Dorlevel
 
         public TResult<bool> GenerateProductMaterialCosts()
         {
-            GenerateProductMaterialCostsParam c = GetParam();
+            GenerateProductMaterialCostsParam param = GetParam();
             UrunMalzemeMaliyet urun = null;
             try
             {                
@@ -62,19 +62,19 @@ namespace NetOpenX.Rest.Dorlevel
                 if (UseTrans)
                     urun.TransactSupport = false;               
 
-                urun.StokKodu = c.ItemCode;
-                urun.GrupKodu = c.GroupCode;
-                urun.KOD1 = c.Code1;
-                urun.KOD2 = c.Code2;
-                urun.Kod3 = c.Code3;
-                urun.Kod4 = c.Code4;
-                urun.Kod5 = c.Code5;
-                urun.SubelerDahil = c.IncludingBranches;
-                urun.SQLWhereClause = c.SQLWhereClause;
-                urun.BasTarih = c.StartDate;
-                urun.BitTarih = c.EndDate;
-                urun.SatIadeDonemORtFiyDegerlen = c.EvaluateSalesReturnsUsingThisPeriodAveragePrice;
-                urun.SafhaAdedi = c.PhaseCount;
+                urun.StokKodu = param.ItemCode;
+                urun.GrupKodu = param.GroupCode;
+                urun.KOD1 = param.Code1;
+                urun.KOD2 = param.Code2;
+                urun.Kod3 = param.Code3;
+                urun.Kod4 = param.Code4;
+                urun.Kod5 = param.Code5;
+                urun.SubelerDahil = param.IncludingBranches;
+                urun.SQLWhereClause = param.SQLWhereClause;
+                urun.BasTarih = param.StartDate;
+                urun.BitTarih = param.EndDate;
+                urun.SatIadeDonemORtFiyDegerlen = param.EvaluateSalesReturnsUsingThisPeriodAveragePrice;
+                urun.SafhaAdedi = param.PhaseCount;
                 
                 urun.Calistir();
                 return new TResult<bool>()
@@ -94,9 +94,7 @@ namespace NetOpenX.Rest.Dorlevel
 
         private GenerateProductMaterialCostsParam GetParam()
         {
-            GenerateProductMaterialCostsParam dto = new GenerateProductMaterialCostsParam();
-            dto = Params.Get("dto");
-            return dto;
+            return Params.Get("dto");
         }
 
         public TResult<List<RequisitionBalancingResult>> PrepareRequisitionBalancing()
@@ -158,7 +156,7 @@ namespace NetOpenX.Rest.Dorlevel
                 for (int i = 0; i < count; i++)
                 {
                     TalepDengelemeSonuc sonuc = mrp.get_TalepDengelemeListGetir(i);
-                    PrepareResltSelection(param.RequisitionBalancingResultList, sonuc);
+                    PrepareRequisitionSelection(param.RequisitionBalancingResultList, sonuc);
                 }
 
                 mrp.TalepDengelemeKaydet();
@@ -188,7 +186,7 @@ namespace NetOpenX.Rest.Dorlevel
             }
         }
 
-        private void PrepareResltSelection(List<RequisitionBalancingResult> pRequisitionBalancingResultList, TalepDengelemeSonuc pSonuc)
+        private void PrepareRequisitionSelection(List<RequisitionBalancingResult> pRequisitionBalancingResultList, TalepDengelemeSonuc pSonuc)
         {
             RequisitionBalancingResult jsonResult = pRequisitionBalancingResultList.FirstOrDefault(x => x.SiparisNo == pSonuc.SiparisNo && x.SipKont == pSonuc.SipKont && x.SaticiKodu == pSonuc.SaticiKodu && x.StokKodu == pSonuc.StokKodu && x.TeslimTarihi == pSonuc.TeslimTarihi);
             
@@ -274,9 +272,7 @@ namespace NetOpenX.Rest.Dorlevel
 
         private JMrpGereksinimPlanOlusturPrm GetGenerateRequirementPlanParam()
         {
-            JMrpGereksinimPlanOlusturPrm dto = new JMrpGereksinimPlanOlusturPrm();
-            dto = Params.Get("dto");
-            return dto;
+            return Params.Get("dto");
         }
 
         public TResult<bool> MaterialRequirementsPlanning()
@@ -319,9 +315,7 @@ namespace NetOpenX.Rest.Dorlevel
 
         private JMrp GetMaterialRequirementsPlanningParam()
         {
-            JMrp dto = new JMrp();
-            dto = Params.Get("dto");
-            return dto;
+            return Params.Get("dto");
         }
 
         public TResult<List<ProductionOrderBalancingResult>> PrepareProductionOrderBalancing()

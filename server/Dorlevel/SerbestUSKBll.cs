@@ -59,16 +59,15 @@ namespace NetOpenX.Rest.Dorlevel
                 CheckUserAuths(16, 15,TNXHakTipi.Okuma);
                 cnn = GetConnection();
                 Query.GenerateSelectQuery(typeof(FinishedGoodsReceiptWChanges), "", true);
-                int top = 0;
+                int totalCount = 0;
                 // The count query and the page query are sent together. Table 0 holds the total
                 // row count and table 1, when present, holds the rows.
                 using (DataSet ds = cnn.ReadDataAsDS(Query.LastCountQuery + ";" + Query.LastQuery))
                 {
-                    top = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
+                    totalCount = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
                     if (ds.Tables.Count > 1)
                     {
                         DataTable dt = ds.Tables[1];
-                        Query.Copy();
                         FinishedGoodsReceiptWChanges o = null;
                         foreach (DataRow r in dt.Rows)
                         {
@@ -82,13 +81,13 @@ namespace NetOpenX.Rest.Dorlevel
                         // finish in any order.
                         if (Query.qpm.IsExpandLevelFull)
                         {
-                            object lcoker = new object();
+                            object locker = new object();
                             Parallel.ForEach(ret, x =>
                             {
                                 var tr = GetInternalByIdX(x.UretSon_FisNo);
                                 if (UtiliyExtentions.isAssigned(tr) && UtiliyExtentions.isAssigned(tr.Data))
                                 {
-                                    lock (lcoker)
+                                    lock (locker)
                                     {
                                         var idx = ret.FindIndex(i => i.IncKeyNo == x.IncKeyNo);
                                         ret[idx] = tr.Data;
@@ -98,7 +97,7 @@ namespace NetOpenX.Rest.Dorlevel
                         }
                     }
                 }
-                return new TSelectData<FinishedGoodsReceiptWChanges>(ret, Query.qpm, top);
+                return new TSelectData<FinishedGoodsReceiptWChanges>(ret, Query.qpm, totalCount);
             }
             catch (Exception ex)
             {
@@ -179,14 +178,14 @@ namespace NetOpenX.Rest.Dorlevel
                 var lncnt = susk.KalemCount();
                 if (lncnt > 0)
                 {
-                    FinishedGoodsReceiptWChangesLines dt = null;
+                    FinishedGoodsReceiptWChangesLines line = null;
                     for (int i = 0; i < lncnt; i++)
                     {
                         var item = susk.KalemGetir(i);
-                        dt = new FinishedGoodsReceiptWChangesLines();
-                        dt.ToJson(item);
+                        line = new FinishedGoodsReceiptWChangesLines();
+                        line.ToJson(item);
 
-                        dt.KalemSeri = new List<ItemSlipLineSeries>();
+                        line.KalemSeri = new List<ItemSlipLineSeries>();
                         // Serials and scrap details are indexed per line, using i as the line
                         // index and j as the entry within that line.
                         int cnt = susk.KalemSeriCount(i);
@@ -198,11 +197,11 @@ namespace NetOpenX.Rest.Dorlevel
                                 var alt = susk.KalemSeriGetir(i, j);
                                 d = new ItemSlipLineSeries();
                                 d.ToJson(alt);
-                                dt.KalemSeri.Add(d);
+                                line.KalemSeri.Add(d);
                             }
                         }
 
-                        dt.ShrinkageDetailList = new List<ShrinkageDetail>();
+                        line.ShrinkageDetailList = new List<ShrinkageDetail>();
                         cnt = susk.KalemFireDetayCount(i);
                         if (cnt > 0)
                         {
@@ -212,10 +211,10 @@ namespace NetOpenX.Rest.Dorlevel
                                 var alt = susk.KalemFireDetayGetir(i, j);
                                 d = new ShrinkageDetail();
                                 d.ToJson(alt);
-                                dt.ShrinkageDetailList.Add(d);
+                                line.ShrinkageDetailList.Add(d);
                             }
                         }
-                        ret.Kalem.Add(dt);
+                        ret.Kalem.Add(line);
                     }
                 }
                 return new TResult<FinishedGoodsReceiptWChanges>(ret, Query.qpm);
@@ -239,8 +238,8 @@ namespace NetOpenX.Rest.Dorlevel
 
                 // The "dto" parameter is passed as-is to IsEmrindenGetir as the work order
                 // identifier.
-                var o = (string)Params.Get("dto");
-                susk.IsEmrindenGetir(o);
+                var isEmriNo = (string)Params.Get("dto");
+                susk.IsEmrindenGetir(isEmriNo);
                 ret.ToJson(susk);
                 ret.Aciklama = "";
 
@@ -309,11 +308,9 @@ namespace NetOpenX.Rest.Dorlevel
                     // scrap details are rebuilt from the request below.
                     var item = pData.GetItem(pIsReceiptExist ? kalem.IncKeyNo : nitem );
                     item.ToComUpdated(ref kalem);
-                    // The counter is decremented and incremented on every pass, so it stays at 0
-                    // and the loop runs until the line has no serials left, always removing the
-                    // first one. Existing serials are cleared this way so the request's list
-                    // replaces them rather than being appended to them.
-                    for (var seri = 0; seri < pSusk.KalemSeriCount(i); seri--, seri++)
+                    // The first serial of the line is removed until none are left, so the request's
+                    // list replaces the existing serials rather than being appended to them.
+                    while (pSusk.KalemSeriCount(i) > 0)
                     {
                         pSusk.KalemSeriSil(i, 0);
                     }
@@ -324,10 +321,9 @@ namespace NetOpenX.Rest.Dorlevel
                             pSusk.KalemSeriEkle(i, serii.Seri1, serii.Seri2, serii.Aciklama1, serii.Aciklama2, serii.Miktar ?? 0, serii.Miktar2 ?? 0, serii.Seri3, serii.Seri4, serii.ACIKLAMA3, serii.Aciklama4, (serii.SonKulTar ?? DateTime.MinValue).ToOADate());
                         }
                     }
-                    // Same pattern as the serial loop: the counter stays at 0 and the first scrap
-                    // detail of the line is removed until none remain, so the request's scrap list
-                    // fully replaces the stored one.
-                    for (var far = 0; far < pSusk.KalemFireDetayCount(i); far--, far++)
+                    // Same as the serials: the first scrap detail of the line is removed until none
+                    // remain, so the request's scrap list fully replaces the stored one.
+                    while (pSusk.KalemFireDetayCount(i) > 0)
                     {
                         pSusk.KalemFireDetaySil(i, 0);
                     }
@@ -572,14 +568,14 @@ namespace NetOpenX.Rest.Dorlevel
                     var lncnt = susk.KalemCount();
                     if (lncnt > 0)
                     {
-                        FinishedGoodsReceiptWChangesLines dt = null;
+                        FinishedGoodsReceiptWChangesLines line = null;
                         for (int i = 0; i < lncnt; i++)
                         {
                             var item = susk.KalemGetir(i);
-                            dt = new FinishedGoodsReceiptWChangesLines();
-                            dt.ToJson(item);
+                            line = new FinishedGoodsReceiptWChangesLines();
+                            line.ToJson(item);
 
-                            dt.KalemSeri = new List<ItemSlipLineSeries>();
+                            line.KalemSeri = new List<ItemSlipLineSeries>();
                             int cnt = susk.KalemSeriCount(i);
                             if (cnt > 0)
                             {
@@ -589,11 +585,11 @@ namespace NetOpenX.Rest.Dorlevel
                                     var alt = susk.KalemSeriGetir(i, j);
                                     d = new ItemSlipLineSeries();
                                     d.ToJson(alt);
-                                    dt.KalemSeri.Add(d);
+                                    line.KalemSeri.Add(d);
                                 }
                             }
 
-                            dt.ShrinkageDetailList = new List<ShrinkageDetail>();
+                            line.ShrinkageDetailList = new List<ShrinkageDetail>();
                             cnt = susk.KalemFireDetayCount(i);
                             if (cnt > 0)
                             {
@@ -603,10 +599,10 @@ namespace NetOpenX.Rest.Dorlevel
                                     var alt = susk.KalemFireDetayGetir(i, j);
                                     d = new ShrinkageDetail();
                                     d.ToJson(alt);
-                                    dt.ShrinkageDetailList.Add(d);
+                                    line.ShrinkageDetailList.Add(d);
                                 }
                             }
-                            ret.Kalem.Add(dt);
+                            ret.Kalem.Add(line);
                         }
                     }
                     // When posting is not allowed, the produced receipt is discarded with kayitSil

@@ -67,11 +67,11 @@ namespace NetOpenX.Rest.Core.Helper
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
             // Blocking wait; if no response arrives, the exception surfaces wrapped in an
             // AggregateException and is not caught here.
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "SaveItemSlips", QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "SaveItemSlips", QueryContent).Result)
             {
                 // The body is deserialized whatever the HTTP status, so the error reply must use
                 // the same response shape.
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
 
@@ -90,9 +90,9 @@ namespace NetOpenX.Rest.Core.Helper
             strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" },{ "Trustedkey",LogoCrypt.GenerateKey("DORLEVEL")} } } ;
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "CalculateItemSlips", QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "CalculateItemSlips", QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
 
@@ -109,9 +109,9 @@ namespace NetOpenX.Rest.Core.Helper
             strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "DeleteItemSlips", QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "DeleteItemSlips", QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
 
@@ -128,9 +128,9 @@ namespace NetOpenX.Rest.Core.Helper
             strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "GetItemSlips", QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "GetItemSlips", QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
 
@@ -152,9 +152,9 @@ namespace NetOpenX.Rest.Core.Helper
             strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "IrsToFat", QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "IrsToFat", QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
         /// <summary>
@@ -174,9 +174,9 @@ namespace NetOpenX.Rest.Core.Helper
             strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "SiparisToIrsFat", QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "SiparisToIrsFat", QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
 
@@ -195,9 +195,9 @@ namespace NetOpenX.Rest.Core.Helper
             strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "NewEItemSlipsNumber", QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "NewEItemSlipsNumber", QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
         /// <summary>
@@ -214,9 +214,9 @@ namespace NetOpenX.Rest.Core.Helper
             {
                 method = "UpdateStatementsHeader";
             }
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + method, QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + method, QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
         /// <summary>
@@ -226,10 +226,9 @@ namespace NetOpenX.Rest.Core.Helper
         {
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(dataJson, Encoding.UTF8, "application/json");
-            string method = "DeleteStatementsHeader";
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + method, QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "DeleteStatementsHeader", QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
 
@@ -248,9 +247,9 @@ namespace NetOpenX.Rest.Core.Helper
             strBuilder.Append("}");
             HttpClient client = new HttpClient(new HttpClientHandler()) { BaseAddress = new Uri(Auth.Dorlevel64BitServiceAddress), DefaultRequestHeaders = { { "Accept-Encoding", "gzip, deflate" }, { "Trustedkey", LogoCrypt.GenerateKey("DORLEVEL") } } };
             var QueryContent = new StringContent(strBuilder.ToString(), Encoding.UTF8, "application/json");
-            using (HttpResponseMessage responseMsgTask = client.PostAsync(client.BaseAddress + "NewItemSlipsNumber", QueryContent).Result)
+            using (HttpResponseMessage responseMsg = client.PostAsync(client.BaseAddress + "NewItemSlipsNumber", QueryContent).Result)
             {
-                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsgTask.Content.ReadAsStringAsync().Result);
+                return JSonSerializer<TBase64BitExecutionResponse>.DeSerialize(responseMsg.Content.ReadAsStringAsync().Result);
             }
         }
     }
