@@ -12,8 +12,8 @@ using NetOpenX50;
 namespace NetOpenX.Rest.Example
 {
     /// <summary>
-    /// Opens a stand-in company in a temporary folder and runs a few jobs the way the service's
-    /// controllers do, printing their results.
+    /// Opens a stand-in company in a temporary folder and calls a few business methods the way the
+    /// service's controllers do, printing their results.
     /// </summary>
     public static class Program
     {

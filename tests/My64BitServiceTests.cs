@@ -62,7 +62,7 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void J7_HealthIsTrueOnlyWhereTheServiceAnswers()
+        public void HealthIsTrueOnlyWhereTheServiceAnswers()
         {
             Assert.True(My64BitServiceHelper.ServiceHealthCheck(auth.Dorlevel64BitServiceAddress));
             Assert.False(My64BitServiceHelper.ServiceHealthCheck("http://127.0.0.1:" + FreePort() + "/"));
@@ -70,7 +70,7 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void J8_SaveKeepsTheDocumentAndNumbersItFromItsSeries()
+        public void SaveKeepsTheDocumentAndNumbersItFromItsSeries()
         {
             FaturaJson saved = Fatura(My64BitServiceHelper.SaveItemSlips(auth, Document(Invoice, "C001", "", "STK1"), Info));
 
@@ -85,7 +85,7 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void J9_ReadGivesTheHeldDocumentAndFailsForAnother()
+        public void ReadGivesTheHeldDocumentAndFailsForAnother()
         {
             My64BitServiceHelper.SaveItemSlips(auth, Document(Invoice, "C001", "F00000000000007", "STK1"), Info);
 
@@ -99,7 +99,7 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void J10_DeleteRemovesTheDocument()
+        public void DeleteRemovesTheDocument()
         {
             My64BitServiceHelper.SaveItemSlips(auth, Document(Invoice, "C001", "F00000000000001", "STK1"), Info);
 
@@ -109,7 +109,7 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void J11_CalculateReturnsTheDocumentWithoutKeepingIt()
+        public void CalculateReturnsTheDocumentWithoutKeepingIt()
         {
             FaturaJson calculated = Fatura(My64BitServiceHelper.CalculateItemSlips(auth, Document(Invoice, "C001", "F00000000000001", "STK1"), Info));
 
@@ -118,7 +118,7 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void J12_ConversionBuildsTheTargetFromTheHeldSource()
+        public void ConversionBuildsTheTargetFromTheHeldSource()
         {
             My64BitServiceHelper.SaveItemSlips(auth, Document(Order, "C001", "S00000000000001", "STK1"), Info);
 
@@ -136,7 +136,7 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void J13_NumbersFollowOneAnotherAndSkipHeldOnes()
+        public void NumbersFollowOneAnotherAndSkipHeldOnes()
         {
             string type = "{\"FtIrSip\": \"" + Invoice + "\"}", code = "{\"Code\":\"XYZ\"}";
 
@@ -147,7 +147,7 @@ namespace NetOpenX.Rest.Tests
         }
 
         [Fact]
-        public void J14_StatementHeadersAreKeptUpdatedAndDeleted()
+        public void StatementHeadersAreKeptUpdatedAndDeleted()
         {
             string header = "{\"Seri\":\"DK\",\"No\":\"1\",\"Aciklama\":\"first\"}";
 

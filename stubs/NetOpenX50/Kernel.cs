@@ -1,6 +1,6 @@
 // Stand-in for the ERP engine's COM library (NetOpenX50), which cannot be had here. It offers the
 // types and members the service calls and keeps what it records in the company's SQLite database
-// (see Sirket). It does not rebuild the engine's own computations. Later pieces of the engine
+// (see Sirket). It does not rebuild the engine's own computations. Other pieces of the engine
 // (invoices, cheques, ...) add their factories to Kernel in files of their own.
 using System;
 using System.Collections.Generic;

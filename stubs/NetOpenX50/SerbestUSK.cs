@@ -137,17 +137,17 @@ namespace NetOpenX50
                 kalem.UretSon_FisNo = UretSon_FisNo;
                 sirket.Yaz(KalemTablo, kalem);
             }
-            foreach (var seri in seriler.Select(s => new { s, k = 0 }).Concat(kalemler.SelectMany(k => k.seriler, (k, s) => new { s, k = k.IncKeyNo })))
+            foreach (var x in seriler.Select(s => new { Seri = s, KalemNo = 0 }).Concat(kalemler.SelectMany(k => k.seriler, (k, s) => new { Seri = s, KalemNo = k.IncKeyNo })))
             {
-                seri.s.UretSon_FisNo = UretSon_FisNo;
-                seri.s.KalemNo = seri.k;
-                sirket.Yaz(SeriTablo, seri.s);
+                x.Seri.UretSon_FisNo = UretSon_FisNo;
+                x.Seri.KalemNo = x.KalemNo;
+                sirket.Yaz(SeriTablo, x.Seri);
             }
-            foreach (var fire in fireler.Select(f => new { f, k = 0 }).Concat(kalemler.SelectMany(k => k.fireler, (k, f) => new { f, k = k.IncKeyNo })))
+            foreach (var x in fireler.Select(f => new { Fire = f, KalemNo = 0 }).Concat(kalemler.SelectMany(k => k.fireler, (k, f) => new { Fire = f, KalemNo = k.IncKeyNo })))
             {
-                fire.f.UretSon_FisNo = UretSon_FisNo;
-                fire.f.KalemNo = fire.k;
-                sirket.Yaz(FireTablo, fire.f);
+                x.Fire.UretSon_FisNo = UretSon_FisNo;
+                x.Fire.KalemNo = x.KalemNo;
+                sirket.Yaz(FireTablo, x.Fire);
             }
             yuklenenNo = UretSon_FisNo;
             return true;

@@ -3,7 +3,6 @@
 // caller, with one column per public property (of a plain type) of the class that is kept there.
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Reflection;

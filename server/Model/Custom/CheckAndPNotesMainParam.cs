@@ -15,10 +15,10 @@ namespace NetOpenX.Rest.Model.Custom
         /// <summary>
         /// Reads the parts of an Id "type;batchNo"; the type is given by name or number.
         /// </summary>
-        public void SetParam(string[] prms)
+        public void SetParam(string[] parts)
         {
-            Tip = (JTCekSenType)Enum.Parse(typeof(JTCekSenType), prms[0], true);
-            BordroNo = prms[1];
+            Tip = (JTCekSenType)Enum.Parse(typeof(JTCekSenType), parts[0], true);
+            BordroNo = parts[1];
         }
     }
 }

@@ -19,11 +19,11 @@ namespace NetOpenX.Rest.Model.Custom
         /// Reads the parts of an Id "type;number;includeDistribution"; without the third part the
         /// distribution documents are left out.
         /// </summary>
-        public void SetParam(string[] prms)
+        public void SetParam(string[] parts)
         {
-            DisTicTip = (JTDisTicTip)Enum.Parse(typeof(JTDisTicTip), prms[0], true);
-            DekontNo = int.Parse(prms[1]);
-            MasrafDagitimDetayDahil = prms.Length > 2 && bool.Parse(prms[2]);
+            DisTicTip = (JTDisTicTip)Enum.Parse(typeof(JTDisTicTip), parts[0], true);
+            DekontNo = int.Parse(parts[1]);
+            MasrafDagitimDetayDahil = parts.Length > 2 && bool.Parse(parts[2]);
         }
     }
 }

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace NetOpenX.Rest.Tests
 {
-    public class FirstJobsTests
+    public class ServiceBasicsTests
     {
         [Fact]
         public void HelpPageLabelNamesTheEngineObjectOfAListedGroupOnly()
