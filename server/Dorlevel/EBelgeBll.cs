@@ -222,10 +222,8 @@ namespace NetOpenX.Rest.Dorlevel
 
 		public TResult<string> EDocumentResponse()
 		{ 
-			EDocumentResponseParam eDocumentResponse = new EDocumentResponseParam();
+			EDocumentResponseParam eDocumentResponse = Params.Get("dto");
 			EBelge eBelge = null;
-			// This assignment replaces the instance created above.
-			eDocumentResponse = Params.Get("dto");
 			try
 			{
 				eBelge = Auth.NKernel.yeniEBelge(Auth.NSirket, eDocumentResponse.EDocumentType);

@@ -10,7 +10,6 @@ using NetOpenX.Rest.Core.Models;
 using NetOpenX.Rest.Core.Models.DTO;
 using System.Dynamic;
 using System.Web.Script.Serialization;
-using static System.Net.Mime.MediaTypeNames;
 using NetOpenX.Rest.Core.Helper;
 using static NetOpenX.Rest.Core.Helper.SafeNsUtility;
 using NetOpenX.Rest.Model.NetOpenX;
@@ -399,7 +398,7 @@ namespace NetOpenX.Rest.Dorlevel
                     if (resultB64.IsSuccess)
                         return new TResult<string>() { IsSuccessful = true, Data = resultB64.DataJson };
                     else
-                        throw new Exception(resultB64.ErrorCode.ToString() + ": " + resultB64.ErrorDescription);
+                        throw new Exception(resultB64.ErrorCode + ": " + resultB64.ErrorDescription);
                 }
                 catch (Exception ex)
                 {
@@ -455,7 +454,7 @@ namespace NetOpenX.Rest.Dorlevel
                     if (resultB64.IsSuccess)
                         return new TResult<string>() { IsSuccessful = true, Data = resultB64.DataJson };
                     else
-                        throw new Exception(resultB64.ErrorCode.ToString() + ": " + resultB64.ErrorDescription);
+                        throw new Exception(resultB64.ErrorCode + ": " + resultB64.ErrorDescription);
                 }
                 catch (Exception ex)
                 {
