@@ -16,7 +16,7 @@ namespace NetOpenX.Rest.Tests
     public class My64BitServiceTests : IDisposable
     {
         // FtIrSip numbers of three document types: invoice, delivery note, order.
-        private const string Invoice = "1", DeliveryNote = "3", Order = "7";
+        private const string Invoice = "1", DeliveryNote = "3", Order = "9";
 
         private readonly CompanionService service = new CompanionService();
         private readonly OAuthItem auth;
